@@ -1,0 +1,31 @@
+using System;
+
+namespace Belnotro.Domain.Management
+{
+    /// <summary>
+    /// Flags can be combined; matches ComponentProperties without the professional-version bit.
+    /// </summary>
+    [Flags]
+    public enum EffectProperties
+    {
+        /// <summary>
+        /// No special properties
+        /// </summary>
+        None = 0,
+
+        /// <summary>
+        /// The effect cannot be changed or deleted
+        /// </summary>
+        IsImmutable = 1
+        ,
+        /// <summary>
+        /// Is a default Belnotro effect
+        /// </summary>
+        IsDefault = 2,
+
+        /// <summary>
+        /// Show on default component menu
+        /// </summary>
+        IsShownOnMenu = 4
+    }
+}

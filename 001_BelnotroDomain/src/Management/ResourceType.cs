@@ -1,0 +1,39 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace Belnotro.Domain.Management
+{
+    /// <summary>
+    /// Values are fixed explicitly; SmallIcon through DefaultResource run from 1 to 7.
+    /// </summary>
+    public enum ResourceType
+    {
+        None = 0,
+
+        /// <summary>
+        /// Small Component Icon
+        /// </summary>
+        SmallIcon = 1,
+
+        /// <summary>
+        /// Large Component Icon
+        /// </summary>
+        LargeIcon = 2,
+
+        /// <summary>
+        /// Transparency data for the large icon.
+        /// </summary>
+        LargeIconTransparency = 3,
+
+        /// <summary>
+        /// Component Icon
+        /// </summary>
+        ComponentIcon = 4,
+
+        ComponentLogo = 5,
+
+        [SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "SWF")]
+        ComponentSWF = 6,
+
+        DefaultResource = 7
+    }
+}

@@ -1,0 +1,8 @@
+namespace Belnotro.AutoUpdate.Library
+{
+    public interface IPostUpdateInstaller
+    {
+        bool NeedsInstall();
+        void Install();
+    }
+}

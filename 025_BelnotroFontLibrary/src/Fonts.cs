@@ -1,0 +1,57 @@
+using System;
+using System.Drawing.Text;
+using System.IO;
+using System.Runtime.InteropServices;
+
+namespace Belnotro.FontLibrary
+{
+    public class Fonts
+    {
+        private static PrivateFontCollection _globalFonts;
+
+        public static System.Drawing.FontFamily SEGOE_UI
+        {
+            get
+            {
+                // Fonts load on first access only.
+                if (_globalFonts == null)
+                {
+                    LoadFonts();
+                }
+                // The four style files share one family, so Families holds one entry and index 0
+                // is that typeface. An empty list means no file was added.
+                if (_globalFonts.Families.Length <= 0)
+                {
+                    throw new Exception("Unable to load Fonts.");
+                }
+                return _globalFonts.Families[0];
+            }
+        }
+
+        private static void LoadFonts()
+        {
+            _globalFonts = new PrivateFontCollection();
+            // The instance overload reads resources from the assembly that holds this class, found
+            // through GetType().
+            Fonts loader = new Fonts();
+            loader.LoadFonts("Belnotro.FontLibrary.Fonts.segoeui.ttf");
+            loader.LoadFonts("Belnotro.FontLibrary.Fonts.segoeuib.ttf");
+            loader.LoadFonts("Belnotro.FontLibrary.Fonts.segoeuii.ttf");
+            loader.LoadFonts("Belnotro.FontLibrary.Fonts.segoeuiz.ttf");
+        }
+
+        private void LoadFonts(string fontResourceName)
+        {
+            Stream srcStream = base.GetType().Assembly.GetManifestResourceStream(fontResourceName);
+            // The cast to int limits each embedded file to int.MaxValue bytes.
+            IntPtr data = Marshal.AllocCoTaskMem((int)srcStream.Length);
+            byte[] destinationStream = new byte[srcStream.Length];
+            srcStream.Read(destinationStream, 0, (int)srcStream.Length);
+            Marshal.Copy(destinationStream, 0, data, (int)srcStream.Length);
+            _globalFonts.AddMemoryFont(data, (int)srcStream.Length);
+            srcStream.Close();
+            srcStream.Dispose();
+            Marshal.FreeCoTaskMem(data);
+        }
+    }
+}

@@ -1,0 +1,5 @@
+using Belnotro.AppCloud;
+
+namespace Belnotro.ServiceModel
+{
+}
