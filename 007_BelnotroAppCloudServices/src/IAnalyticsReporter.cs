@@ -8,6 +8,9 @@ namespace Belnotro.AppCloud.Services {
 
 
 
+    // A repeat of IAnalyticsReporter in IAnalyticsReporter.2.cs, the copy that is built (it carries
+    // the contract's namespace, actions and faults).
+#if false
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
     [System.ServiceModel.ServiceContractAttribute(ConfigurationName="AnalyticsReporter.IAnalyticsReporter")]
     public interface IAnalyticsReporter {
@@ -100,6 +103,7 @@ namespace Belnotro.AppCloud.Services {
         
         System.Xml.XmlElement EndExportFormData(System.IAsyncResult result);
     }
+#endif
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]

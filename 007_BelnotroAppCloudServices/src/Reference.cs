@@ -19,6 +19,9 @@ namespace Belnotro.AppCloud.Services {
         }
     }
     
+    // Repeats of GetTotalHitCountsCompletedEventArgs and StoryListCompletedEventArgs in
+    // IAnalyticsReporter.cs, the copies that are built.
+#if false
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     public class GetTotalHitCountsCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -56,6 +59,7 @@ namespace Belnotro.AppCloud.Services {
             }
         }
     }
+#endif
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]

@@ -84,12 +84,12 @@ namespace Belnotro.AppCloud.Services {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(Belnotro.AppCloud.Story))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(Belnotro.AppCloud.Transition))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(Belnotro.AppCloud.Effect))]
-        Belnotro.AppCloud.ItemMessage UploadItem(Belnotro.AppCloud.ItemStreamMessage request);
+        Belnotro.AppCloud.Services.ItemMessage UploadItem(Belnotro.AppCloud.Services.ItemStreamMessage request);
         
         [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="urn:belnotro.net/2008/03/19/web/services/IItemShareService/UploadItem", ReplyAction="urn:belnotro.net/2008/03/19/web/services/IItemShareService/UploadItemResponse")]
-        System.IAsyncResult BeginUploadItem(Belnotro.AppCloud.ItemStreamMessage request, System.AsyncCallback callback, object asyncState);
+        System.IAsyncResult BeginUploadItem(Belnotro.AppCloud.Services.ItemStreamMessage request, System.AsyncCallback callback, object asyncState);
         
-        Belnotro.AppCloud.ItemMessage EndUploadItem(System.IAsyncResult result);
+        Belnotro.AppCloud.Services.ItemMessage EndUploadItem(System.IAsyncResult result);
         
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(Belnotro.AppCloud.Model))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(Belnotro.AppCloud.Effect))]
@@ -103,12 +103,12 @@ namespace Belnotro.AppCloud.Services {
             "t", Name="ArgumentFault", Namespace="urn:belnotro.net/2008/06/23/web/")]
         [System.ServiceModel.FaultContractAttribute(typeof(Belnotro.AppCloud.FileNotFoundFault), Action="urn:belnotro.net/2008/03/19/web/services/IItemShareService/DowloadItemFileNotFo" +
             "undFaultFault", Name="FileNotFoundFault", Namespace="urn:belnotro.net/2008/06/23/web/")]
-        Belnotro.AppCloud.ItemStreamMessage DowloadItem(Belnotro.AppCloud.ItemMessage request);
+        Belnotro.AppCloud.Services.ItemStreamMessage DowloadItem(Belnotro.AppCloud.Services.ItemMessage request);
         
         [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="urn:belnotro.net/2008/03/19/web/services/IItemShareService/DowloadItem", ReplyAction="urn:belnotro.net/2008/03/19/web/services/IItemShareService/DowloadItemResponse")]
-        System.IAsyncResult BeginDowloadItem(Belnotro.AppCloud.ItemMessage request, System.AsyncCallback callback, object asyncState);
+        System.IAsyncResult BeginDowloadItem(Belnotro.AppCloud.Services.ItemMessage request, System.AsyncCallback callback, object asyncState);
         
-        Belnotro.AppCloud.ItemStreamMessage EndDowloadItem(System.IAsyncResult result);
+        Belnotro.AppCloud.Services.ItemStreamMessage EndDowloadItem(System.IAsyncResult result);
         
         [System.ServiceModel.FaultContractAttribute(typeof(Belnotro.AppCloud.GeneralFault), Action="urn:belnotro.net/2008/03/19/web/services/IItemShareService/GetUserQuotaGeneralF" +
             "aultFault", Name="GeneralFault", Namespace="urn:belnotro.net/2008/06/23/web/")]

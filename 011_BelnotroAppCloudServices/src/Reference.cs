@@ -13,10 +13,10 @@ namespace Belnotro.AppCloud.Services {
             this.results = results;
         }
         
-        public Belnotro.AppCloud.Licensing.DataContracts.RegisterKeyResponse Result {
+        public Belnotro.AppCloud.Services.RegisterKeyResponse Result {
             get {
                 this.RaiseExceptionIfNecessary();
-                return ((Belnotro.AppCloud.Licensing.DataContracts.RegisterKeyResponse)(this.results[0]));
+                return ((Belnotro.AppCloud.Services.RegisterKeyResponse)(this.results[0]));
             }
         }
     }
@@ -47,27 +47,27 @@ namespace Belnotro.AppCloud.Services {
                 base(binding, remoteAddress) {
         }
         
-        public Belnotro.AppCloud.Licensing.DataContracts.RegisterKeyResponse RegisterKey(Belnotro.AppCloud.Licensing.DataContracts.RegisterKeyRequest request) {
+        public Belnotro.AppCloud.Services.RegisterKeyResponse RegisterKey(Belnotro.AppCloud.Services.RegisterKeyRequest request) {
             return base.Channel.RegisterKey(request);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginRegisterKey(Belnotro.AppCloud.Licensing.DataContracts.RegisterKeyRequest request, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginRegisterKey(Belnotro.AppCloud.Services.RegisterKeyRequest request, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginRegisterKey(request, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public Belnotro.AppCloud.Licensing.DataContracts.RegisterKeyResponse EndRegisterKey(System.IAsyncResult result) {
+        public Belnotro.AppCloud.Services.RegisterKeyResponse EndRegisterKey(System.IAsyncResult result) {
             return base.Channel.EndRegisterKey(result);
         }
         
         private System.IAsyncResult OnBeginRegisterKey(object[] inValues, System.AsyncCallback callback, object asyncState) {
-            Belnotro.AppCloud.Licensing.DataContracts.RegisterKeyRequest request = ((Belnotro.AppCloud.Licensing.DataContracts.RegisterKeyRequest)(inValues[0]));
+            Belnotro.AppCloud.Services.RegisterKeyRequest request = ((Belnotro.AppCloud.Services.RegisterKeyRequest)(inValues[0]));
             return this.BeginRegisterKey(request, callback, asyncState);
         }
         
         private object[] OnEndRegisterKey(System.IAsyncResult result) {
-            Belnotro.AppCloud.Licensing.DataContracts.RegisterKeyResponse retVal = this.EndRegisterKey(result);
+            Belnotro.AppCloud.Services.RegisterKeyResponse retVal = this.EndRegisterKey(result);
             return new object[] {
                     retVal};
         }
@@ -79,11 +79,11 @@ namespace Belnotro.AppCloud.Services {
             }
         }
         
-        public void RegisterKeyAsync(Belnotro.AppCloud.Licensing.DataContracts.RegisterKeyRequest request) {
+        public void RegisterKeyAsync(Belnotro.AppCloud.Services.RegisterKeyRequest request) {
             this.RegisterKeyAsync(request, null);
         }
         
-        public void RegisterKeyAsync(Belnotro.AppCloud.Licensing.DataContracts.RegisterKeyRequest request, object userState) {
+        public void RegisterKeyAsync(Belnotro.AppCloud.Services.RegisterKeyRequest request, object userState) {
             if ((this.onBeginRegisterKeyDelegate == null)) {
                 this.onBeginRegisterKeyDelegate = new System.ServiceModel.ClientBase<Belnotro.AppCloud.Services.ILicensingRegistrationService>.BeginOperationDelegate(this.OnBeginRegisterKey);
             }
@@ -109,10 +109,10 @@ namespace Belnotro.AppCloud.Services {
             this.results = results;
         }
         
-        public Belnotro.AppCloud.Licensing.DataContracts.ValidateKeyResponse Result {
+        public Belnotro.AppCloud.Services.ValidateKeyResponse Result {
             get {
                 this.RaiseExceptionIfNecessary();
-                return ((Belnotro.AppCloud.Licensing.DataContracts.ValidateKeyResponse)(this.results[0]));
+                return ((Belnotro.AppCloud.Services.ValidateKeyResponse)(this.results[0]));
             }
         }
     }
@@ -143,27 +143,27 @@ namespace Belnotro.AppCloud.Services {
                 base(binding, remoteAddress) {
         }
 
-        public Belnotro.AppCloud.Licensing.DataContracts.ValidateKeyResponse ValidateKey(Belnotro.AppCloud.Licensing.DataContracts.ValidateKeyRequest request) {
+        public Belnotro.AppCloud.Services.ValidateKeyResponse ValidateKey(Belnotro.AppCloud.Services.ValidateKeyRequest request) {
             return base.Channel.ValidateKey(request);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginValidateKey(Belnotro.AppCloud.Licensing.DataContracts.ValidateKeyRequest request, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginValidateKey(Belnotro.AppCloud.Services.ValidateKeyRequest request, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginValidateKey(request, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public Belnotro.AppCloud.Licensing.DataContracts.ValidateKeyResponse EndValidateKey(System.IAsyncResult result) {
+        public Belnotro.AppCloud.Services.ValidateKeyResponse EndValidateKey(System.IAsyncResult result) {
             return base.Channel.EndValidateKey(result);
         }
         
         private System.IAsyncResult OnBeginValidateKey(object[] inValues, System.AsyncCallback callback, object asyncState) {
-            Belnotro.AppCloud.Licensing.DataContracts.ValidateKeyRequest request = ((Belnotro.AppCloud.Licensing.DataContracts.ValidateKeyRequest)(inValues[0]));
+            Belnotro.AppCloud.Services.ValidateKeyRequest request = ((Belnotro.AppCloud.Services.ValidateKeyRequest)(inValues[0]));
             return this.BeginValidateKey(request, callback, asyncState);
         }
         
         private object[] OnEndValidateKey(System.IAsyncResult result) {
-            Belnotro.AppCloud.Licensing.DataContracts.ValidateKeyResponse retVal = this.EndValidateKey(result);
+            Belnotro.AppCloud.Services.ValidateKeyResponse retVal = this.EndValidateKey(result);
             return new object[] {
                     retVal};
         }
@@ -175,11 +175,11 @@ namespace Belnotro.AppCloud.Services {
             }
         }
         
-        public void ValidateKeyAsync(Belnotro.AppCloud.Licensing.DataContracts.ValidateKeyRequest request) {
+        public void ValidateKeyAsync(Belnotro.AppCloud.Services.ValidateKeyRequest request) {
             this.ValidateKeyAsync(request, null);
         }
         
-        public void ValidateKeyAsync(Belnotro.AppCloud.Licensing.DataContracts.ValidateKeyRequest request, object userState) {
+        public void ValidateKeyAsync(Belnotro.AppCloud.Services.ValidateKeyRequest request, object userState) {
             if ((this.onBeginValidateKeyDelegate == null)) {
                 this.onBeginValidateKeyDelegate = new System.ServiceModel.ClientBase<Belnotro.AppCloud.Services.ILicensingValidationService>.BeginOperationDelegate(this.OnBeginValidateKey);
             }
@@ -205,10 +205,10 @@ namespace Belnotro.AppCloud.Services {
             this.results = results;
         }
         
-        public Belnotro.AppCloud.Licensing.DataContracts.LicenseResponse Result {
+        public Belnotro.AppCloud.Services.LicenseResponse Result {
             get {
                 this.RaiseExceptionIfNecessary();
-                return ((Belnotro.AppCloud.Licensing.DataContracts.LicenseResponse)(this.results[0]));
+                return ((Belnotro.AppCloud.Services.LicenseResponse)(this.results[0]));
             }
         }
     }
@@ -239,27 +239,27 @@ namespace Belnotro.AppCloud.Services {
                 base(binding, remoteAddress) {
         }
         
-        public Belnotro.AppCloud.Licensing.DataContracts.LicenseResponse GetLicense(Belnotro.AppCloud.Licensing.DataContracts.LicenseRequest request) {
+        public Belnotro.AppCloud.Services.LicenseResponse GetLicense(Belnotro.AppCloud.Services.LicenseRequest request) {
             return base.Channel.GetLicense(request);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetLicense(Belnotro.AppCloud.Licensing.DataContracts.LicenseRequest request, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetLicense(Belnotro.AppCloud.Services.LicenseRequest request, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetLicense(request, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public Belnotro.AppCloud.Licensing.DataContracts.LicenseResponse EndGetLicense(System.IAsyncResult result) {
+        public Belnotro.AppCloud.Services.LicenseResponse EndGetLicense(System.IAsyncResult result) {
             return base.Channel.EndGetLicense(result);
         }
         
         private System.IAsyncResult OnBeginGetLicense(object[] inValues, System.AsyncCallback callback, object asyncState) {
-            Belnotro.AppCloud.Licensing.DataContracts.LicenseRequest request = ((Belnotro.AppCloud.Licensing.DataContracts.LicenseRequest)(inValues[0]));
+            Belnotro.AppCloud.Services.LicenseRequest request = ((Belnotro.AppCloud.Services.LicenseRequest)(inValues[0]));
             return this.BeginGetLicense(request, callback, asyncState);
         }
         
         private object[] OnEndGetLicense(System.IAsyncResult result) {
-            Belnotro.AppCloud.Licensing.DataContracts.LicenseResponse retVal = this.EndGetLicense(result);
+            Belnotro.AppCloud.Services.LicenseResponse retVal = this.EndGetLicense(result);
             return new object[] {
                     retVal};
         }
@@ -271,11 +271,11 @@ namespace Belnotro.AppCloud.Services {
             }
         }
         
-        public void GetLicenseAsync(Belnotro.AppCloud.Licensing.DataContracts.LicenseRequest request) {
+        public void GetLicenseAsync(Belnotro.AppCloud.Services.LicenseRequest request) {
             this.GetLicenseAsync(request, null);
         }
         
-        public void GetLicenseAsync(Belnotro.AppCloud.Licensing.DataContracts.LicenseRequest request, object userState) {
+        public void GetLicenseAsync(Belnotro.AppCloud.Services.LicenseRequest request, object userState) {
             if ((this.onBeginGetLicenseDelegate == null)) {
                 this.onBeginGetLicenseDelegate = new System.ServiceModel.ClientBase<Belnotro.AppCloud.Services.ILicenseRetrievalService>.BeginOperationDelegate(this.OnBeginGetLicense);
             }

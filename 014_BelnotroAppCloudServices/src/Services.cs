@@ -62,7 +62,7 @@ namespace Belnotro.AppCloud.Services {
     public partial class UserRegistrationResponse {
         
         [System.ServiceModel.MessageHeaderAttribute(Namespace="urn:belnotro.net/2008/07/30/web/services")]
-        public System.Collections.Generic.List<Belnotro.AppCloud.Services.ValidationItem> ValidationWarnings;
+        public System.Collections.Generic.List<Belnotro.AppCloud.ValidationItem> ValidationWarnings;
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="urn:belnotro.net/2008/07/30/web/services", Order=0)]
         public Belnotro.AppCloud.UserManagement.UserRegistration Result;
@@ -70,7 +70,7 @@ namespace Belnotro.AppCloud.Services {
         public UserRegistrationResponse() {
         }
         
-        public UserRegistrationResponse(System.Collections.Generic.List<Belnotro.AppCloud.Services.ValidationItem> ValidationWarnings, Belnotro.AppCloud.UserManagement.UserRegistration Result) {
+        public UserRegistrationResponse(System.Collections.Generic.List<Belnotro.AppCloud.ValidationItem> ValidationWarnings, Belnotro.AppCloud.UserManagement.UserRegistration Result) {
             this.ValidationWarnings = ValidationWarnings;
             this.Result = Result;
         }
@@ -98,7 +98,7 @@ namespace Belnotro.AppCloud.Services {
     public partial class BooleanResponse {
         
         [System.ServiceModel.MessageHeaderAttribute(Namespace="urn:belnotro.net/2008/07/30/web/services")]
-        public System.Collections.Generic.List<Belnotro.AppCloud.Services.ValidationItem> ValidationWarnings;
+        public System.Collections.Generic.List<Belnotro.AppCloud.ValidationItem> ValidationWarnings;
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="urn:belnotro.net/2008/07/30/web/services", Order=0)]
         public bool Result;
@@ -106,7 +106,7 @@ namespace Belnotro.AppCloud.Services {
         public BooleanResponse() {
         }
         
-        public BooleanResponse(System.Collections.Generic.List<Belnotro.AppCloud.Services.ValidationItem> ValidationWarnings, bool Result) {
+        public BooleanResponse(System.Collections.Generic.List<Belnotro.AppCloud.ValidationItem> ValidationWarnings, bool Result) {
             this.ValidationWarnings = ValidationWarnings;
             this.Result = Result;
         }
