@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
-using Belnotro.FaultTracking;
 using System.Windows.Data;
 
 namespace Belnotro.WpfControls

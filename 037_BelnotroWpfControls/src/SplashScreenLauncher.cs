@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Threading;
 using System.Threading;
-using Belnotro.FaultTracking;
 
 namespace Belnotro.WpfControls {
     /// <summary>
@@ -51,7 +50,7 @@ namespace Belnotro.WpfControls {
                 VisualHints.ShowWindow(_splashScreen, _async);
             }
             catch (Exception x) {
-                FaultTracking.FaultTracking.LogException(x, "Error showing Splash Screen");
+                FaultTracking.LogException(x, "Error showing Splash Screen");
             }
         }
 
@@ -70,7 +69,7 @@ namespace Belnotro.WpfControls {
                 _splashScreen.Stop();
             }
             catch (Exception x) {
-                FaultTracking.FaultTracking.LogException(x, "Error hiding Splash Screen");
+                FaultTracking.LogException(x, "Error hiding Splash Screen");
             }
         }
 
@@ -88,7 +87,7 @@ namespace Belnotro.WpfControls {
                 _splashScreen.Pause();
             }
             catch (Exception x) {
-                FaultTracking.FaultTracking.LogException(x, "Error pausing Splash Screen");
+                FaultTracking.LogException(x, "Error pausing Splash Screen");
             }
         }
 
@@ -106,7 +105,7 @@ namespace Belnotro.WpfControls {
                 _splashScreen.Reshow();
             }
             catch (Exception x) {
-                FaultTracking.FaultTracking.LogException(x, "Error reshowing Splash Screen");
+                FaultTracking.LogException(x, "Error reshowing Splash Screen");
             }
         }
     }

@@ -17,7 +17,10 @@ namespace Belnotro.WpfControls
             DownAndLeft,
             UpAndLeft,
             DownAndRight,
-            UpAndRight
+            UpAndRight,
+            Left = UpAndLeft,
+            Down = DownAndLeft,
+            Up = UpAndRight
         }
 
         public event EventHandler Completed;

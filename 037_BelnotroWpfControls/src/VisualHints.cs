@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Threading;
 using System.Threading;
-using Belnotro.FaultTracking;
 
 namespace Belnotro.WpfControls
 {

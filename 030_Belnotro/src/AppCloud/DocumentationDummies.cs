@@ -14,7 +14,7 @@ namespace Belnotro.AppCloud
 
 	public enum InvalidCredentialsReason
 	{
-		InvalidUsernamePassword,
+		IncorrectCredentials,
 		ConnectionFailure
 	}
 }
