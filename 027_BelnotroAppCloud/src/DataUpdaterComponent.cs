@@ -15,7 +15,7 @@ namespace Belnotro.AppCloud
 	/// successful fetch is cached and passed to the manager. A communication failure falls back to
 	/// local data and reschedules itself.
 	/// </summary>
-	public class DataUpdaterComponent : Component
+	public class DataUpdaterComponent : System.ComponentModel.Component
 	{
 		/// <summary>
 		/// Intervals at or below this many milliseconds mean "run now": Start fetches at once

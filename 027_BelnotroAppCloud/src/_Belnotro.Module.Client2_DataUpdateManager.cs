@@ -18,7 +18,11 @@ namespace Belnotro.AppCloud
         {
             ModelCategory,
             StoryCategory,
-            ItemGroup
+            ItemGroup,
+            // The names the main program registers its handlers under.
+            Remote = ModelCategory,
+            Story = StoryCategory,
+            All = ItemGroup
         }
         public abstract class Persister
         {

@@ -169,7 +169,7 @@ namespace Belnotro.AppCloud
                     address = new EndpointAddress(ub.Uri, EndpointIdentity.CreateDnsIdentity("belnotro.example"));
                     break;
                 case "basichttpcontextbinding":
-                    rval = new BasicHttpContextBinding(endpoint.BindingConfiguration);
+                    rval = CreateBasicHttpContextBinding(endpoint.BindingConfiguration);
                     address = new EndpointAddress(ub.Uri);
                     break;
                 default:
@@ -177,6 +177,16 @@ namespace Belnotro.AppCloud
             }
 
             return rval;
+        }
+
+        /// <summary>
+        /// Kept out of CreateBindingInstance: Mono's System.ServiceModel has no
+        /// BasicHttpContextBinding, so the type may only be loaded when this binding is asked for.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static Binding CreateBasicHttpContextBinding(string configurationName)
+        {
+            return new BasicHttpContextBinding(configurationName);
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System.ServiceModel;
 
 using Belnotro.AppCloud;
+using Belnotro.AppCloud.ClientStatistics;
 
 namespace Belnotro.AppCloud.Services
 {

@@ -1,7 +1,6 @@
 using System.ServiceModel;
 
 using Belnotro.AppCloud;
-using Belnotro.AppCloud.Items;
 namespace Belnotro.AppCloud.Services
 {
     public class ItemSearchService
@@ -22,7 +21,7 @@ namespace Belnotro.AppCloud.Services
             // CommunicationException and must come before it.
             try
             {
-                return m_proxy.Search(request);
+                return ((IItemSearchService)m_proxy).Search(request);
             }
             catch (FaultException)
             {
@@ -77,7 +76,7 @@ namespace Belnotro.AppCloud.Services
 
             try
             {
-                return m_proxy.GetDemoStories(new Belnotro.AppCloud.Items.GetDemoStoriesRequest());
+                return ((IItemSearchService)m_proxy).GetDemoStories(new GetDemoStoriesRequest());
             }
             catch (FaultException)
             {
