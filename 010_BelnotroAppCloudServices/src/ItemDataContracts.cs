@@ -19,6 +19,7 @@ namespace Belnotro.AppCloud {
     /// A community item: a listing from a search, or the information sent before an upload.
     /// </summary>
     [DataContract(Name="Item", Namespace="urn:belnotro.net/2008/03/19/web/")]
+    [KnownType(typeof(Model)), KnownType(typeof(Component)), KnownType(typeof(Story)), KnownType(typeof(Transition)), KnownType(typeof(Effect))]
     public class Item {
         [DataMember]
         public Guid ItemGuid { get; set; }

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Runtime.Serialization;
+using Belnotro.Domain.Model;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace Belnotro.Services
@@ -77,6 +79,36 @@ namespace Belnotro.Services
 
 			// An archive with no file entries gives an empty dictionary, not null.
 			return returnDictionary;
+		}
+
+		/// <summary>
+		/// Reads the story description (story.xml) out of a .soz zip file.
+		/// </summary>
+		/// <param name="dataStream">The data file stream.</param>
+		/// <returns>The story, or null when the stream is not a zip file or holds no story.xml.</returns>
+		public static Story GetStory(System.IO.Stream dataStream)
+		{
+			if (dataStream == null)
+			{
+				throw new ArgumentNullException("dataStream");
+			}
+
+			if (!IsZipFile(dataStream))
+			{
+				return null;
+			}
+
+			dataStream.Seek(0, SeekOrigin.Begin);
+			ZipFile zipFile = new ZipFile(dataStream); //can throw invalid operation if non-valid set of magic numbers
+			using (Stream storyXml = GetZipEntryData(zipFile, Story.StoryXmlName))
+			{
+				if (storyXml == null)
+				{
+					return null;
+				}
+				DataContractSerializer serializer = new DataContractSerializer(typeof(Story));
+				return (Story)serializer.ReadObject(storyXml);
+			}
 		}
 
 		/// <summary>

@@ -315,7 +315,7 @@ namespace Belnotro.SessionTracking
 			}
 			catch (Exception ex)
 			{
-				Belnotro.FaultTracking.FaultTracking.LogException(ex);
+				Belnotro.FaultTracking.LogException(ex);
 			}
 		}
 

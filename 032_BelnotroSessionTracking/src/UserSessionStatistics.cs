@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Belnotro.AppCloud.ClientStatistics;
-using Belnotro.Module.Client;
 
 namespace Belnotro.SessionTracking {
     #region UserSessionStatistics

@@ -95,7 +95,7 @@ namespace Belnotro
         /// <summary>
         /// Executes the specified command
         /// </summary>
-        public abstract object SendCommand(SendCommand command, object[] args);
+        public abstract object SendCommand(SendCommand command, params object[] args);
 
         /// <summary>
         /// Gets the value of a specified property

@@ -34,6 +34,71 @@ namespace Belnotro
         /// <summary>
         /// Preview Page
         /// </summary>
-        PreviewPage
+        PreviewPage,
+
+        /// <summary>
+        /// Data was dropped on the story
+        /// </summary>
+        OnStoryDataDrop,
+
+        /// <summary>
+        /// Same as OnStoryDataDrop: data was dropped on the page editor
+        /// </summary>
+        DragDrop = OnStoryDataDrop,
+
+        /// <summary>
+        /// Same as SelectTab: the tab ("Content" or "Format") is the first argument
+        /// </summary>
+        SelectPageEditorTab = SelectTab,
+
+        /// <summary>
+        /// Same as SelectTab
+        /// </summary>
+        Command = SelectTab,
+
+        /// <summary>
+        /// Same as SelectTab
+        /// </summary>
+        ParentEvent = SelectTab,
+
+        /// <summary>
+        /// Same as SelectTab
+        /// </summary>
+        WidgetDisplayActivate = SelectTab,
+
+        /// <summary>
+        /// Same as GetGridData
+        /// </summary>
+        GetData = GetGridData,
+
+        /// <summary>
+        /// Same as GetPageAttribute
+        /// </summary>
+        GetMeasureAttributeDefaultValue = GetPageAttribute,
+
+        /// <summary>
+        /// Same as GetPageAttribute
+        /// </summary>
+        GetAttribute = GetPageAttribute,
+
+        /// <summary>
+        /// Same as SetPageAttribute
+        /// </summary>
+        SetMeasureAttributeValue = SetPageAttribute,
+
+        /// <summary>
+        /// Same as SetPageAttribute
+        /// </summary>
+        SetAttribute = SetPageAttribute,
+
+        /// <summary>
+        /// Same as PreviewPage
+        /// </summary>
+        PreviewCurrentPage = PreviewPage,
+
+        /// <summary>
+        /// Same as PreviewPage
+        /// </summary>
+        PreviewSelection = PreviewPage
     }
 }

@@ -4,8 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Belnotro.Domain.Interfaces;
-using Belnotro.Common;
-using FenriVel.Domain.Framework.Controller.AppModel;
 
 namespace Belnotro.Domain.Facade
 {

@@ -13,6 +13,11 @@ namespace Belnotro.Domain.Generic
         /// </summary>
         KeyValue = 0x00,
         Key = 0x01,
-        Value = 0x02
+        Value = 0x02,
+
+        /// <summary>
+        /// Same as Value.
+        /// </summary>
+        ByValue = Value
     }
 }

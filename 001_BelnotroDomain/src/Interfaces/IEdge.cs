@@ -8,7 +8,7 @@ namespace Belnotro.Domain.Interfaces
     /// <summary>
     /// A link between two pages, from NodeIdFrom to NodeIdTo.
     /// </summary>
-    public interface IEdge : ITimeStamp, IComparable<IEdge>, IDisposable
+    public interface IEdge : ITimeStamp, IDrawableEdge, IComparable<IEdge>, IDisposable
     {
         int EdgeId { get; }
         string Name { get; }

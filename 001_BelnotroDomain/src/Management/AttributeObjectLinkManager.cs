@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using System.Linq;
-using Belnotro.Domain.Factory;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Domain.Model;
 
@@ -19,6 +18,14 @@ namespace Belnotro.Domain.Management
         static AttributeObjectLinkManager sm_instance = null;
         static bool sm_isCreated = false;
         #endregion
+        /// <summary>
+        /// Domain object ids that stand for fixed objects: the story itself is object 1.
+        /// </summary>
+        public enum SupportedObjects
+        {
+            System = 1
+        }
+
         #region Link Variables
         List<IAttributeObjectLink> _attributeObjectLinks;
         #endregion

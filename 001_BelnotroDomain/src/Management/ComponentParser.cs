@@ -1,8 +1,6 @@
 using System;
-using Belnotro.Common;
 using Belnotro.Domain.Interfaces;
 using FenriVel.Domain.Framework.Model.Domain.Model;
-using FenriVel.Domain.Framework.Controller.AppModel;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Belnotro.Domain.Management

@@ -7,7 +7,7 @@ namespace Belnotro.Domain.Management
     /// component shown on the menu.
     /// </summary>
     [Flags]
-    public enum ComponentProperties
+    public enum ComponentPropertyFlags
     {
         /// <summary>
         /// No special properties

@@ -3,7 +3,7 @@ using System;
 namespace Belnotro.Domain.Management
 {
     /// <summary>
-    /// Flags can be combined; matches ComponentProperties without the professional-version bit.
+    /// Flags can be combined; matches ComponentPropertyFlags without the professional-version bit.
     /// </summary>
     [Flags]
     public enum EffectProperties
@@ -26,6 +26,16 @@ namespace Belnotro.Domain.Management
         /// <summary>
         /// Show on default component menu
         /// </summary>
-        IsShownOnMenu = 4
+        IsShownOnMenu = 4,
+
+        /// <summary>
+        /// An effect shipped with Belnotro: default and immutable
+        /// </summary>
+        Factory = IsImmutable | IsDefault,
+
+        /// <summary>
+        /// A factory effect that is also shown on the menu
+        /// </summary>
+        FactoryShared = Factory | IsShownOnMenu
     }
 }

@@ -37,6 +37,32 @@ namespace Belnotro.Domain.Management
 
         Theme = 13,
 
-        PageTransition = 14
+        PageTransition = 14,
+
+        Widget = 15,
+
+        Image = 16,
+
+        Picture = 17,
+
+        GraphicFiles = 18,
+
+        AudioFiles = 19,
+
+        VideoFiles = 20,
+
+        FlashFiles = 21,
+
+        SoundEffect = 22,
+
+        SoundTrackMedia = 23,
+
+        Model = 24,
+
+        Galleries = 25,
+
+        SupportedInsertTypes = 26,
+
+        ThemeEditorFilter = 27
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Collections.ObjectModel;
-using FenriVel.Domain.Framework.Model.Domain.Interface;
 using FenriVel.Domain.Framework.Model.Domain.Model;
 using Belnotro.Domain.Interfaces;
 

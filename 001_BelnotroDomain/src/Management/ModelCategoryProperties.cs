@@ -1,12 +1,12 @@
 using System;
 
-namespace Belnotro.Domain.Management
+namespace FenriVel.Domain.Framework.Model.Domain.Model
 {
     /// <summary>
     /// Flags; IsDisabled uses a high bit kept apart from the low ones.
     /// </summary>
     [Flags]
-    public enum ModelCategoryProperties
+    public enum CategoryPropertyFlags
     {
         None         = 0,
         IsImmutable  = 1,

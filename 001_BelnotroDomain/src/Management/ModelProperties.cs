@@ -21,7 +21,11 @@ namespace Belnotro.Domain.Management
         /// <summary>
         /// Is a default Belnotro model
         /// </summary>
-        IsDefault = 2
+        IsDefault = 2,
 
+        /// <summary>
+        /// A standard item shipped with Belnotro: default and immutable
+        /// </summary>
+        Standard = IsImmutable | IsDefault
     }
 }

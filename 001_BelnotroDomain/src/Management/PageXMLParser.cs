@@ -476,37 +476,37 @@ namespace Belnotro.Domain.Management
                     switch (effectNode.Attributes["name"].Value)
                     {
                         case "Blinds":
-                            effectBase = ApplicationManagerBase.Current.ComponentManager.GetEffect(Belnotro.Domain.DomainConstants.DefaultBlindsEffectId);
+                            effectBase = ApplicationManagerBase.Current.ComponentManager.GetEffect(DomainConstants.DefaultBlindsEffectId);
                             break;
                         case "Blur":
-                            effectBase = ApplicationManagerBase.Current.ComponentManager.GetEffect(Belnotro.Domain.DomainConstants.DefaultBlurEffectId);
+                            effectBase = ApplicationManagerBase.Current.ComponentManager.GetEffect(DomainConstants.DefaultBlurEffectId);
                             break;
                         case "Dissolve":
-                            effectBase = ApplicationManagerBase.Current.ComponentManager.GetEffect(Belnotro.Domain.DomainConstants.DefaultDissolveEffectId);
+                            effectBase = ApplicationManagerBase.Current.ComponentManager.GetEffect(DomainConstants.DefaultDissolveEffectId);
                             break;
                         case "Flip":
-                            effectBase = ApplicationManagerBase.Current.ComponentManager.GetEffect(Belnotro.Domain.DomainConstants.DefaultFlipEffectId);
+                            effectBase = ApplicationManagerBase.Current.ComponentManager.GetEffect(DomainConstants.DefaultFlipEffectId);
                             break;
                         case "Iris":
-                            effectBase = ApplicationManagerBase.Current.ComponentManager.GetEffect(Belnotro.Domain.DomainConstants.DefaultIrisEffectId);
+                            effectBase = ApplicationManagerBase.Current.ComponentManager.GetEffect(DomainConstants.DefaultIrisEffectId);
                             break;
                         case "Move":
-                            effectBase = ApplicationManagerBase.Current.ComponentManager.GetEffect(Belnotro.Domain.DomainConstants.DefaultMoveEffectId);
+                            effectBase = ApplicationManagerBase.Current.ComponentManager.GetEffect(DomainConstants.DefaultMoveEffectId);
                             break;
                         case "Pivot":
-                            effectBase = ApplicationManagerBase.Current.ComponentManager.GetEffect(Belnotro.Domain.DomainConstants.DefaultPivotEffectId);
+                            effectBase = ApplicationManagerBase.Current.ComponentManager.GetEffect(DomainConstants.DefaultPivotEffectId);
                             break;
                         case "Pop":
-                            effectBase = ApplicationManagerBase.Current.ComponentManager.GetEffect(Belnotro.Domain.DomainConstants.DefaultPopEffectId);
+                            effectBase = ApplicationManagerBase.Current.ComponentManager.GetEffect(DomainConstants.DefaultPopEffectId);
                             break;
                         case "Scale":
-                            effectBase = ApplicationManagerBase.Current.ComponentManager.GetEffect(Belnotro.Domain.DomainConstants.DefaultScaleEffectId);
+                            effectBase = ApplicationManagerBase.Current.ComponentManager.GetEffect(DomainConstants.DefaultScaleEffectId);
                             break;
                         case "Swoosh":
-                            effectBase = ApplicationManagerBase.Current.ComponentManager.GetEffect(Belnotro.Domain.DomainConstants.DefaultSwooshEffectId);
+                            effectBase = ApplicationManagerBase.Current.ComponentManager.GetEffect(DomainConstants.DefaultSwooshEffectId);
                             break;
                         case "Wipe":
-                            effectBase = ApplicationManagerBase.Current.ComponentManager.GetEffect(Belnotro.Domain.DomainConstants.DefaultWipeEffectId);
+                            effectBase = ApplicationManagerBase.Current.ComponentManager.GetEffect(DomainConstants.DefaultWipeEffectId);
                             break;
                         default:
                             effectBase = null;

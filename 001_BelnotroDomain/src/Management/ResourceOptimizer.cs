@@ -4,7 +4,6 @@ using System.Linq;
 using System.Drawing;
 using System.IO;
 using System.Xml;
-using Belnotro.Domain.Factory;
 using Belnotro.Domain.Facade;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Domain.Model;

@@ -34,6 +34,38 @@ namespace Belnotro.Domain.Management
         [SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "SWF")]
         ComponentSWF = 6,
 
-        DefaultResource = 7
+        DefaultResource = 7,
+
+        /// <summary>
+        /// Big component icon; the same resource as ComponentIcon
+        /// </summary>
+        ComponentIconBig = ComponentIcon,
+
+        /// <summary>
+        /// Default resource of a page model
+        /// </summary>
+        ModelResource = 8,
+
+        /// <summary>
+        /// Small Effect Icon
+        /// </summary>
+        EffectSmallIcon = 9,
+
+        EffectLogo = 10,
+
+        [SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "SWF")]
+        EffectSWF = 11,
+
+        EffectDefaultResource = 12,
+
+        /// <summary>
+        /// Story database resource type 1: media used by a page
+        /// </summary>
+        Runtime = 1,
+
+        /// <summary>
+        /// Story database resource type 3: skin resource, not tied to a page
+        /// </summary>
+        Skinning = 3
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Belnotro.Domain.Util;
 using Belnotro.Domain.Facade;
 using Belnotro.Domain.Interfaces;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Belnotro.Domain.Interfaces;
-using Belnotro.Domain.Util;
 
 namespace Belnotro.Domain.Model
 {

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Belnotro.Domain.Interfaces;
-using Belnotro.Domain.Util;
 
 namespace Belnotro.Domain.Model
 {

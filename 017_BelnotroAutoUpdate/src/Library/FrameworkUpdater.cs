@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using Belnotro.Services;
 using Microsoft.Win32;
 
 namespace Belnotro.AutoUpdate.Library

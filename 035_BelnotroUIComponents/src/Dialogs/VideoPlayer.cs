@@ -1,4 +1,5 @@
 using f_in_box__lib;
+using Belnotro.DesignCenter.PageEditor;
 using Belnotro.UIComponents.View.CustomControls;
 using Belnotro.Utils;
 using System;
@@ -291,7 +292,7 @@ namespace Belnotro.UIComponents.Dialogs
         private void _flashControl_OnFlashCall(object sender, string request)
         {
             var requestXML = new ASFunction(request);
-            string function = requestXML.Function;
+            string function = requestXML.FunctionText;
 
             // The movie is ready. Any url set by Play(url, fileName) before this point is loaded
             // and played now.

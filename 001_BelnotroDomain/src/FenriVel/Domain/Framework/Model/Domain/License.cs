@@ -1,6 +1,6 @@
 using System;
 
-namespace FenriVel.Domain.Framework.Model.Domain
+namespace FenriVel.Domain.Framework.Model.Domain.Model
 {
     /// <summary>
     /// Do not creatively name classes if they are not creative classes.

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using Belnotro.Domain.Management;
-using Belnotro.Domain.Util;
 
 namespace FenriVel.Domain.Framework.Model.Domain.Model
 {
@@ -361,7 +360,7 @@ namespace FenriVel.Domain.Framework.Model.Domain.Model
         {
             get
             {
-                return (PropertyFlag & (Int32)ComponentProperty.Default) > 0;
+                return (PropertyFlag & (Int32)ComponentPropertyFlags.IsDefault) > 0;
             }
             set
             {
@@ -369,14 +368,14 @@ namespace FenriVel.Domain.Framework.Model.Domain.Model
                 // Example: 3 ^ 1 = 2.
                 if (!value) 
                 {
-                    if ((PropertyFlag & (Int32)ComponentProperty.Default) > 0)
+                    if ((PropertyFlag & (Int32)ComponentPropertyFlags.IsDefault) > 0)
                     {
-                        PropertyFlag = PropertyFlag ^ (Int32)ComponentProperty.Default;
+                        PropertyFlag = PropertyFlag ^ (Int32)ComponentPropertyFlags.IsDefault;
                     }
                 } 
                 else
                 {
-                    PropertyFlag = PropertyFlag | (Int32)ComponentProperty.Default;
+                    PropertyFlag = PropertyFlag | (Int32)ComponentPropertyFlags.IsDefault;
                 }
             }
         }
@@ -385,20 +384,20 @@ namespace FenriVel.Domain.Framework.Model.Domain.Model
         {
             get
             {
-                return (PropertyFlag & (Int32)ComponentProperty.ProVersion) > 0;
+                return (PropertyFlag & (Int32)ComponentPropertyFlags.ProVersionRequired) > 0;
             }
             set
             {
                 if (!value) 
                 {
-                    if ((PropertyFlag & (Int32)ComponentProperty.ProVersion) > 0)
+                    if ((PropertyFlag & (Int32)ComponentPropertyFlags.ProVersionRequired) > 0)
                     {
-                        PropertyFlag = PropertyFlag ^ (Int32)ComponentProperty.ProVersion;
+                        PropertyFlag = PropertyFlag ^ (Int32)ComponentPropertyFlags.ProVersionRequired;
                     }
                 } 
                 else
                 {
-                    PropertyFlag = PropertyFlag | (Int32)ComponentProperty.ProVersion;
+                    PropertyFlag = PropertyFlag | (Int32)ComponentPropertyFlags.ProVersionRequired;
                 }
             }
         }

@@ -1,0 +1,168 @@
+-- Creates a new story database at version 2.1.0.0 (DatabaseInformation.CurrentVersion).
+-- Ids are given by the StoryDataSet (its id columns count up from 1 past the highest id filled).
+CREATE TABLE [DatabaseInformation] (
+	[Id] int NOT NULL PRIMARY KEY,
+	[Version] nvarchar(20) NOT NULL,
+	[UpdateInProcess] bit NOT NULL DEFAULT 0
+)
+GO
+INSERT INTO [DatabaseInformation] ([Id], [Version], [UpdateInProcess]) VALUES (1, '2.1.0.0', 0)
+GO
+CREATE TABLE [Node] (
+	[id] int NOT NULL PRIMARY KEY,
+	[node_type_id] int NOT NULL,
+	[parent_id] int NULL,
+	[is_root] bit NOT NULL,
+	[display_order] tinyint NOT NULL,
+	[x] int NOT NULL,
+	[y] int NOT NULL,
+	[create_date] datetime NOT NULL,
+	[modify_date] datetime NOT NULL
+)
+GO
+CREATE TABLE [Measure] (
+	[id] int NOT NULL PRIMARY KEY,
+	[node_id] int NOT NULL,
+	[alias] nvarchar(50) NOT NULL,
+	[audio] nvarchar(255) NULL,
+	[image] image NULL,
+	[transparency] image NULL,
+	[production_notes] ntext NULL,
+	[timing] tinyint NOT NULL,
+	[xml] ntext NULL,
+	[page_model_id] uniqueidentifier NOT NULL,
+	[create_date] datetime NOT NULL,
+	[modify_date] datetime NOT NULL
+)
+GO
+CREATE TABLE [Sequence] (
+	[id] int NOT NULL PRIMARY KEY,
+	[node_id] int NOT NULL,
+	[IsExpanded] bit NOT NULL,
+	[name] nvarchar(255) NOT NULL,
+	[description] ntext NOT NULL,
+	[create_date] datetime NOT NULL,
+	[modify_date] datetime NOT NULL
+)
+GO
+CREATE TABLE [EdgeType] (
+	[id] int NOT NULL PRIMARY KEY,
+	[name] nvarchar(50) NOT NULL
+)
+GO
+INSERT INTO [EdgeType] ([id], [name]) VALUES (1, 'Normal')
+GO
+INSERT INTO [EdgeType] ([id], [name]) VALUES (2, 'NextEdge')
+GO
+INSERT INTO [EdgeType] ([id], [name]) VALUES (3, 'Link')
+GO
+INSERT INTO [EdgeType] ([id], [name]) VALUES (4, 'Transfer')
+GO
+CREATE TABLE [Edge] (
+	[id] int NOT NULL PRIMARY KEY,
+	[node_id] int NOT NULL,
+	[connect_id] int NULL,
+	[edge_type_id] int NULL,
+	[edge_rule] int NULL,
+	[alias] nvarchar(255) NOT NULL,
+	[create_date] datetime NOT NULL,
+	[modify_date] datetime NOT NULL
+)
+GO
+CREATE TABLE [Attribute] (
+	[id] int NOT NULL PRIMARY KEY,
+	[name] nvarchar(100) NOT NULL,
+	[association] nvarchar(50) NULL,
+	[type] nvarchar(50) NULL,
+	[defaultvalue] nvarchar(255) NULL,
+	[description] ntext NULL,
+	[question] ntext NULL,
+	[values] ntext NULL,
+	[visible] bit NOT NULL,
+	[output] bit NOT NULL
+)
+GO
+CREATE TABLE [Objective] (
+	[id] int NOT NULL PRIMARY KEY,
+	[name] nvarchar(255) NOT NULL,
+	[description] ntext NOT NULL,
+	[min_score] tinyint NOT NULL,
+	[max_score] tinyint NOT NULL,
+	[create_date] datetime NOT NULL,
+	[modify_date] datetime NOT NULL
+)
+GO
+CREATE TABLE [ObjectiveMeasureLink] (
+	[id] int NOT NULL PRIMARY KEY,
+	[measure_id] int NOT NULL,
+	[objective_id] int NOT NULL,
+	[weight] tinyint NOT NULL,
+	[create_date] datetime NOT NULL,
+	[modify_date] datetime NOT NULL
+)
+GO
+CREATE TABLE [AttributeObjectLink] (
+	[id] int NOT NULL PRIMARY KEY,
+	[attribute_id] int NOT NULL,
+	[conditional_operator] nvarchar(10) NULL,
+	[relational_operator] nvarchar(10) NOT NULL,
+	[val] ntext NOT NULL,
+	[project_id] int NULL,
+	[node_id] int NULL,
+	[objective_id] int NULL,
+	[edge_id] int NULL,
+	[create_date] datetime NOT NULL,
+	[modify_date] datetime NOT NULL
+)
+GO
+CREATE TABLE [EdgeRuleLink] (
+	[id] int NOT NULL PRIMARY KEY,
+	[edge_rule_id] int NOT NULL,
+	[attribute_id] int NOT NULL,
+	[conditional_operator] nvarchar(10) NULL,
+	[relational_operator] nvarchar(10) NOT NULL,
+	[val] ntext NOT NULL,
+	[project_id] int NULL,
+	[node_id] int NULL,
+	[objective_id] int NULL,
+	[edge_id] int NULL,
+	[eval_order] int NOT NULL,
+	[left_parens] int NOT NULL,
+	[right_parens] int NOT NULL,
+	[create_date] datetime NOT NULL,
+	[modify_date] datetime NOT NULL
+)
+GO
+CREATE TABLE [Binary] (
+	[id] int NOT NULL PRIMARY KEY,
+	[name] nvarchar(255) NOT NULL,
+	[description] ntext NULL,
+	[create_date] datetime NOT NULL,
+	[modify_date] datetime NOT NULL
+)
+GO
+CREATE TABLE [ResourceType] (
+	[id] int NOT NULL PRIMARY KEY,
+	[name] nvarchar(50) NOT NULL
+)
+GO
+INSERT INTO [ResourceType] ([id], [name]) VALUES (1, 'Runtime')
+GO
+INSERT INTO [ResourceType] ([id], [name]) VALUES (3, 'Skinning')
+GO
+CREATE TABLE [Resource] (
+	[id] int NOT NULL PRIMARY KEY,
+	[measure_id] int NULL,
+	[binary_id] int NOT NULL,
+	[resource_type_id] int NOT NULL,
+	[create_date] datetime NOT NULL,
+	[modify_date] datetime NOT NULL
+)
+GO
+CREATE TABLE [GridData] (
+	[GridDataId] uniqueidentifier NOT NULL PRIMARY KEY,
+	[Data] ntext NULL,
+	[CreateDate] datetime NOT NULL,
+	[ModifyDate] datetime NOT NULL
+)
+GO

@@ -1,0 +1,2 @@
+-- Story database step to version 1.0.0.1: no change to the tables is known for this step;
+-- Maintenance moves the stored version on once it has run.
