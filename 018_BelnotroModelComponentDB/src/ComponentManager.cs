@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Windows.Forms;
 using FenriVel.Domain.Framework.Model.Domain.Model;
-using Belnotro.Domain.Enumerations;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Domain.Management;
 using Belnotro.Domain.Validation;

@@ -28,6 +28,17 @@ namespace Belnotro.Media {
         static int m_counter = 0;
         static object m_lock = new object ();
 
+        /// <summary>
+        /// ffmpeg.exe beside the program where it ships with it (Windows), else ffmpeg from the
+        /// PATH (the system's ffmpeg package).
+        /// </summary>
+        static string FFMpegPath {
+            get {
+                string path = Path.Combine (FileManager.Current.ExecutionDirectory, FFMPEG);
+                return File.Exists (path) ? path : "ffmpeg";
+            }
+        }
+
 
         /// <summary>
         /// EXAMPLE: ffmpeg -i input.avi -r 29.97 -vcodec flv -b 512k -acodec libmp3lame -ab 128k -ar 44100 output.flv
@@ -45,7 +56,7 @@ namespace Belnotro.Media {
             string arguments = p.ToString ();
 
             Process process = new Process ();
-            process.StartInfo.FileName = Path.Combine (FileManager.Current.ExecutionDirectory, FFMPEG);
+            process.StartInfo.FileName = FFMpegPath;
             process.StartInfo.Arguments = arguments;
             process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             process.StartInfo.CreateNoWindow = true;
@@ -71,7 +82,11 @@ namespace Belnotro.Media {
                     //This is where FFMPEG outputs duration, so let's update the progress bar.
                     if (p.ShowProgress) {
                         //10.04 bitrate=1155.3kbits/s
-                        double.TryParse (output.Substring (i + timePrefix.Length, output.IndexOf (timeSufix) - i - timePrefix.Length), NumberStyles.Number, StringUtils.USNumberFormatInfo, out outputVal);
+                        string value = output.Substring (i + timePrefix.Length, output.IndexOf (timeSufix) - i - timePrefix.Length);
+                        // Newer encoders write "time=00:00:10.04" where older ones wrote seconds.
+                        TimeSpan ts;
+                        if (!double.TryParse (value, NumberStyles.Number, StringUtils.USNumberFormatInfo, out outputVal) && TimeSpan.TryParse (value, CultureInfo.InvariantCulture, out ts))
+                            outputVal = ts.TotalSeconds;
                         // Example: a duration of 100 s with FrameRate 25 gives 2500 frames, so
                         // "frame=1250" gives 50. If no Duration line has been seen yet, duration
                         // is still 0 and the division isn't finite.
@@ -220,11 +235,11 @@ namespace Belnotro.Media {
 
             // Numbers are formatted with US number formatting so the decimal separator is always
             // '.', whatever the user's culture.
-            string arguments = "-i \"" + sourceFile + "\" -y -sameq -ss " + position.ToString (StringUtils.USNumberFormatInfo) + " -t " + duration.ToString (StringUtils.USNumberFormatInfo)
+            string arguments = "-i \"" + sourceFile + "\" -y -q:v 0 -ss " + position.ToString (StringUtils.USNumberFormatInfo) + " -t " + duration.ToString (StringUtils.USNumberFormatInfo)
                 + (video ? "" : " -vn") + (audio ? "" : " -an") + " \"" + destinationFile + "\"";
 
             Process process = new Process ();
-            process.StartInfo.FileName = Path.Combine (FileManager.Current.ExecutionDirectory, FFMPEG);
+            process.StartInfo.FileName = FFMpegPath;
             process.StartInfo.Arguments = arguments;
             process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             process.StartInfo.CreateNoWindow = true;
@@ -267,7 +282,11 @@ namespace Belnotro.Media {
                         }
                         if ((i = output.IndexOf ("time=")) > -1) {
                             //10.04 bitrate=1155.3kbits/s
-                            double.TryParse (output.Substring (i + 5, output.IndexOf (" bitrate=") - i - 5), NumberStyles.Number, StringUtils.USNumberFormatInfo, out val);
+                            string value = output.Substring (i + 5, output.IndexOf (" bitrate=") - i - 5);
+                            // Newer encoders write "time=00:00:10.04" where older ones wrote seconds.
+                            TimeSpan ts;
+                            if (!double.TryParse (value, NumberStyles.Number, StringUtils.USNumberFormatInfo, out val) && TimeSpan.TryParse (value, CultureInfo.InvariantCulture, out ts))
+                                val = ts.TotalSeconds;
                             progress = System.Convert.ToInt32 (((val) * 100) / (d));
                             if (progress > 100) {
                                 progress = 100;
@@ -357,7 +376,7 @@ namespace Belnotro.Media {
 
             try {
                 Process p = new Process ();
-                p.StartInfo.FileName = Path.Combine (FileManager.Current.ExecutionDirectory, FFMPEG);
+                p.StartInfo.FileName = FFMpegPath;
                 p.StartInfo.Arguments = "-i \"" + videoFile + "\" -y -f image2 -ss " +
                   position.ToString(StringUtils.USNumberFormatInfo) + " -r 1 -vframes 1 -an \"" + imageFile + "\"";
                 p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
@@ -422,7 +441,7 @@ namespace Belnotro.Media {
 
             Process process = new Process ();
             try {
-                process.StartInfo.FileName = Path.Combine (FileManager.Current.ExecutionDirectory, FFMPEG);
+                process.StartInfo.FileName = FFMpegPath;
                 process.StartInfo.Arguments = "-i \"" + mediaFile + "\"";
                 process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 process.StartInfo.CreateNoWindow = true;
@@ -505,10 +524,10 @@ namespace Belnotro.Media {
                                 int i;
 
                                 for (int j = 3; j < args.Length; j++) {
-                                    if (args[j].EndsWith ("tb(r)")) {
-                                        //25 tb(r)
+                                    if (args[j].EndsWith (" tbr")) {
+                                        //25 tbr
                                         double rate;
-                                        // For " 25 tb(r)" the length equals the index of the
+                                        // For " 25 tbr" the length equals the index of the
                                         // space, so "25 " is parsed. The trailing space is allowed
                                         // by NumberStyles.Number.
                                         if (double.TryParse (args[j].Substring (1, args[j].IndexOf (" ", 1)), NumberStyles.Number, StringUtils.USNumberFormatInfo, out rate)) {
@@ -564,7 +583,9 @@ namespace Belnotro.Media {
             catch {
             }
             finally {
-                // Always stops the encoder, including when reading ended early on an error line.
+                // Always stops the encoder, including when reading ended early on an error line. Once
+                // stderr has closed the process may still be exiting, so it gets a moment first.
+                process.WaitForExit (5000);
                 if (!process.HasExited) {
                     process.Kill ();
                 }
@@ -594,10 +615,10 @@ namespace Belnotro.Media {
             bool success = false;
 
             SetErrorMode (true);
-            string arguments = "-i \"" + sourceFile + "\" -y -vcodec flv -b 700k -acodec libmp3lame -ab 128k -ar 44100 \"" + destinationFile + "\"";
+            string arguments = "-i \"" + sourceFile + "\" -y -vcodec flv -b:v 700k -acodec libmp3lame -ab 128k -ar 44100 \"" + destinationFile + "\"";
             Process process = new Process ();
             try {
-                process.StartInfo.FileName = Path.Combine (FileManager.Current.ExecutionDirectory, FFMPEG);
+                process.StartInfo.FileName = FFMpegPath;
                 process.StartInfo.Arguments = arguments;
                 process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 process.StartInfo.CreateNoWindow = true;
@@ -651,10 +672,10 @@ namespace Belnotro.Media {
             bool success = false;
 
             SetErrorMode (true);
-            string arguments = "-i \"" + sourceFile + "\" -y -vn -sameq -acodec libmp3lame \"" + destinationFile + "\"";
+            string arguments = "-i \"" + sourceFile + "\" -y -vn -q:v 0 -acodec libmp3lame \"" + destinationFile + "\"";
             Process process = new Process ();
             try {
-                process.StartInfo.FileName = Path.Combine (FileManager.Current.ExecutionDirectory, FFMPEG);
+                process.StartInfo.FileName = FFMpegPath;
                 process.StartInfo.Arguments = arguments;
                 process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 process.StartInfo.CreateNoWindow = true;
@@ -692,6 +713,8 @@ namespace Belnotro.Media {
         /// </summary>
         static void SetErrorMode (bool disabled)
         {
+            // kernel32 exists on Windows only; elsewhere there is no error mode to switch.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return;
             lock (m_lock)
             {
                 if (disabled)
@@ -757,7 +780,7 @@ namespace Belnotro.Media {
 
         public string VideoType = "FLV";
         public string VideoCodec = "flv";
-        public string VideoParams = "-b 700k";
+        public string VideoParams = "-b:v 700k";
         public string AudioCodec = "libmp3lame";
         public string AudioBitrate = "128k";
         public string AudioRate = "44100";
@@ -785,7 +808,7 @@ namespace Belnotro.Media {
                     audioParams = "-itsoffset " + AudioOffset;
                 }
 
-                audioParams += string.Format("-i \"{0}\"  -map 0:x -map 1:y", AudioFile);
+                audioParams += string.Format("-i \"{0}\"  -map 0:0 -map 1:0", AudioFile);
             }
 
             // -t is added only for a positive Duration, so the default of 0 converts the whole
@@ -795,7 +818,7 @@ namespace Belnotro.Media {
             }
 
 			// {8} (the -r option) comes before the first -i, so it applies to the main input. With
-			// the defaults this gives: -i "in" -y -vcodec flv -b 700k -acodec libmp3lame -ac 2 -ab
+			// the defaults this gives: -i "in" -y -vcodec flv -b:v 700k -acodec libmp3lame -ac 2 -ab
 			// 128k -ar 44100 "out".
 			string differences = "{8} -i \"{0}\" {1} -y -vcodec {2} {3} -acodec {4} {9} -ab {5} -ar {6} {10} \"{7}\"";
 			

@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 
 using Belnotro.Domain.Management;
-using Belnotro.Domain.UnitOfWork;
 
 namespace Belnotro.ModelComponentDB.Data
 {
@@ -337,7 +336,7 @@ namespace Belnotro.ModelComponentDB.Data
         /// Gets or sets the property flag.
         /// </summary>
         /// <remarks>
-        /// ModelPropertyType must be OR'ed together.
+        /// ModelProperties must be OR'ed together.
         /// </remarks>
         public virtual int PropertyFlag
         {
@@ -660,23 +659,23 @@ namespace Belnotro.ModelComponentDB.Data
             get
             {
                 // The "> 0" test holds because PropertyFlag can never be negative.
-                return (this.PropertyFlag & (int)(ModelPropertyType.IsImmutable)) > 0;
+                return (this.PropertyFlag & (int)(ModelProperties.IsImmutable)) > 0;
 
             }
             set
             {
-                if (!value && ((this.PropertyFlag & (int)(ModelPropertyType.IsImmutable)) > 0))
+                if (!value && ((this.PropertyFlag & (int)(ModelProperties.IsImmutable)) > 0))
                 {
                     // XOR clears the bit only because this branch has confirmed it is set; on an
                     // unset bit it would set it.
-                    this.PropertyFlag = this.PropertyFlag ^ (int)(ModelPropertyType.IsImmutable);
+                    this.PropertyFlag = this.PropertyFlag ^ (int)(ModelProperties.IsImmutable);
                 }
                 else if (value)
                 {
                     // Going through PropertyFlag applies its range check and dirty marking.
                     // Setting a bit that is already set leaves the flag unchanged and the model
                     // clean.
-                    this.PropertyFlag = this.PropertyFlag | (int)(ModelPropertyType.IsImmutable);
+                    this.PropertyFlag = this.PropertyFlag | (int)(ModelProperties.IsImmutable);
                 }
             }
         }
@@ -692,17 +691,17 @@ namespace Belnotro.ModelComponentDB.Data
         {
             get
             {
-                return (this.PropertyFlag & (int)(ModelPropertyType.IsDefault)) > 0;
+                return (this.PropertyFlag & (int)(ModelProperties.IsDefault)) > 0;
             }
             set
             {
-                if (!value && ((this.PropertyFlag & (int)(ModelPropertyType.IsDefault)) > 0))
+                if (!value && ((this.PropertyFlag & (int)(ModelProperties.IsDefault)) > 0))
                 {
-                    this.PropertyFlag = this.PropertyFlag ^ (int)(ModelPropertyType.IsDefault);
+                    this.PropertyFlag = this.PropertyFlag ^ (int)(ModelProperties.IsDefault);
                 }
                 else if (value)
                 {
-                    this.PropertyFlag = this.PropertyFlag | (int)(ModelPropertyType.IsDefault);
+                    this.PropertyFlag = this.PropertyFlag | (int)(ModelProperties.IsDefault);
                 }
             }
         }
@@ -883,10 +882,9 @@ namespace Belnotro.ModelComponentDB.Data
 
             if (search != null)
             {
-                // Builds a LIKE pattern embedded in a quoted SQL literal: "it's" becomes
-                // "%it''s%", and "5%" becomes "%5%\%%%".
+                // Builds a LIKE pattern for a query parameter, so quotes stay as they are: "it's"
+                // becomes "%it's%", and "5%" becomes "%5%\%%%".
                 search = search.Replace("%", "%\\%%");
-                search = search.Replace("'", "''");
 
                 criteria = String.Format("%{0}%", search);
             }

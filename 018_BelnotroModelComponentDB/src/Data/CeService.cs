@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlServerCe;
 using System.Data;
 using System.IO;
-using FenriVel.Domain.Framework.Model.Integration;
 
 namespace Belnotro.ModelComponentDB.Data {
 	/// <summary>

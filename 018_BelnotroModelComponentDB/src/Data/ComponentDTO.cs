@@ -8,7 +8,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Drawing.Imaging;
 using FenriVel.Domain.Framework.Model.Domain.Model;
-using Belnotro.Exceptions;
 using Belnotro.Domain.Management;
 using Belnotro.Domain.Validation;
 
@@ -141,7 +140,7 @@ namespace Belnotro.ModelComponentDB.Data
 				this.CreateDate = component.CreateDate;
 			}
 
-			FBLicense license = component.License;
+			License license = component.License;
 			// This rebuilds the resource list from the component, reusing stored resource rows
 			// where they match. That keeps their Ids, so SyncResources does not delete and
 			// recreate them.

@@ -7,8 +7,6 @@ using System.IO;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
-using Belnotro.Utilities;
-using Belnotro.Client.BusinessLayer;
 
 namespace Belnotro.ModelComponentDB.Data
 {

@@ -1,0 +1,13 @@
+namespace Belnotro.PowerPointConverter
+{
+	/// <summary>
+	/// A sound of a slide, converted to MP3.
+	/// </summary>
+	public class PptAudio : PptMedia
+	{
+		public override string ConvertTo
+		{
+			get { return "mp3"; }
+		}
+	}
+}
