@@ -20,6 +20,13 @@ namespace Belnotro.Database.Utility
             Initialize();            
         }
 
+        protected override void Initialize()
+        {
+            // The 018 managers find the database and the default content through the FileManager
+            // of this context; it is made here, which also creates the user data folder.
+            this.GetFileManager();
+        }
+
         protected override ApplicationManagerBase GetCurrent()
         {
             return ApplicationManagerBase.Current;
