@@ -5,9 +5,9 @@
 // - A movie is read at once (first offered to AxCode.OnLoadExternalResourceByFullPath, then read
 //   from the local file its URL names; nothing is fetched from a network). Its stage size, frame
 //   rate, background colour and main-timeline frame scripts come from the SWF file.
-// - Once the control has a window, the movie's first frame makes the movie's load-complete call
-//   (CS_loadComplete) through OnFlashCall, and the frames' fscommand calls are raised through
-//   OnFSCommand as the timeline plays at the movie's frame rate.
+// - Loading a movie gives the control its window, shown or hidden; the movie's first frame then
+//   makes the movie's load-complete call (CS_loadComplete) through OnFlashCall, and the frames'
+//   fscommand calls are raised through OnFSCommand as the timeline plays at the movie's frame rate.
 // - FlashMethod_CallFunction answers the calls of the project's movies with values computed from
 //   their arguments (see CallFunction below); calls that start work in a movie are followed by the
 //   movie's callback, raised through OnFlashCall after the call returns.
@@ -171,6 +171,10 @@ namespace f_in_box__lib
 		/// </summary>
 		private void Load(byte[] data)
 		{
+			// The player makes its window when a movie is loaded, whether the control is shown
+			// or not, so a hidden player's movie runs too.
+			if (!IsHandleCreated && !IsDisposed)
+				CreateHandle();
 			SwfMovie movie = SwfMovie.Read(data);
 			lock (_sync)
 			{
