@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Net;
+using System.Configuration;
 using Belnotro.Search.Interfaces;
 using Belnotro.Search.Model;
 
@@ -33,11 +34,14 @@ namespace Belnotro.Search.Control
 
         
 
+        /// <summary>
+        /// Resolves the host of the appSettings key "Search.Flickr.TestHost", else www.flickr.com.
+        /// </summary>
         public bool TestConnection()
         {
             try
             {
-                IPHostEntry hostEntry = Dns.GetHostEntry("www.flickr.com");
+                IPHostEntry hostEntry = Dns.GetHostEntry(ConfigurationManager.AppSettings["Search.Flickr.TestHost"] ?? "www.flickr.com");
                 return true;
             }
             catch

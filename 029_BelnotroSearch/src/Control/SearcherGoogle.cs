@@ -2,6 +2,7 @@ using System;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using System.Net;
+using System.Configuration;
 
 using Belnotro.Search.Interfaces;
 using Belnotro.Search.Model;
@@ -25,13 +26,14 @@ namespace Belnotro.Search.Control
         }
 
         /// <summary>
-        /// Only resolves the host name through DNS; no request is sent to the search service.
+        /// Only resolves the host name through DNS (the appSettings key "Search.Google.TestHost",
+        /// else www.google.com); no request is sent to the search service.
         /// </summary>
         public bool TestConnection()
         {
             try
             {
-                IPHostEntry entry = Dns.GetHostEntry("www.google.com");
+                IPHostEntry entry = Dns.GetHostEntry(ConfigurationManager.AppSettings["Search.Google.TestHost"] ?? "www.google.com");
                 return true;
             }
             catch

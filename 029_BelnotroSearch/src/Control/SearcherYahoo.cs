@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
+using System.Configuration;
 using System.ComponentModel;
 using Belnotro.Search.Interfaces;
 using Belnotro.Search.Model;
@@ -24,11 +25,14 @@ namespace Belnotro.Search.Control
             get { return _Name; }
         }
 
+        /// <summary>
+        /// Resolves the host of the appSettings key "Search.Yahoo.TestHost", else www.yahoo.com.
+        /// </summary>
         public bool TestConnection()
         {
             try
             {
-                IPHostEntry hostEntry = Dns.GetHostEntry("www.yahoo.com");
+                IPHostEntry hostEntry = Dns.GetHostEntry(ConfigurationManager.AppSettings["Search.Yahoo.TestHost"] ?? "www.yahoo.com");
                 return true;
             }
             catch

@@ -4,6 +4,7 @@ using System.Net;
 using System.Xml;
 using System.IO;
 using System.Collections.Generic;
+using System.Configuration;
 
 using Google.GData.Client;
 
@@ -43,17 +44,47 @@ namespace Belnotro.Search.Control
         }
         #endregion
 
+        #region Service Addresses
+        // Each address is an appSettings key, else the address YouTube has it at.
+
+        private static string GDataAddress
+        {
+            get { return GetAddress("Search.YouTube.GDataAddress", "http://gdata.youtube.com"); }
+        }
+
+        private static string ImageAddress
+        {
+            get { return GetAddress("Search.YouTube.ImageAddress", "http://img.youtube.com"); }
+        }
+
+        private static string WwwAddress
+        {
+            get { return GetAddress("Search.YouTube.WwwAddress", "http://www.youtube.com"); }
+        }
+
+        private static string VideoAddress
+        {
+            get { return GetAddress("Search.YouTube.VideoAddress", "http://youtube.com"); }
+        }
+
+        private static string GetAddress(string key, string defaultAddress)
+        {
+            string address = ConfigurationManager.AppSettings[key];
+            return string.IsNullOrEmpty(address) ? defaultAddress : address.TrimEnd('/');
+        }
+        #endregion
+
         #region URI Generation Functions
         private static string GetSearchUrl(string searchString)
         {
             // searchString goes into the query unchanged; any URL encoding is left to the caller.
-            return string.Format("http://gdata.youtube.com/feeds/videos?q={0}", searchString);
+            return string.Format("{1}/feeds/videos?q={0}", searchString, GDataAddress);
         }
 
         private static string GetSearchUrlByTag(string searchString)
         {
             // GDATA API Reference - http://code.google.com/intl/de/apis/youtube/2.0/reference.html#Searching_for_videos
-            return string.Format("http://gdata.youtube.com/feeds/videos/-/{0}", searchString);
+            return string.Format("{1}/feeds/videos/-/{0}", searchString, GDataAddress);
         }
         #endregion
 
@@ -61,22 +92,22 @@ namespace Belnotro.Search.Control
 
         public static string GetThumbnailUrl(string simpleId)
         {
-            return string.Format("http://img.youtube.com/vi/{0}/2.jpg", simpleId);
+            return string.Format("{1}/vi/{0}/2.jpg", simpleId, ImageAddress);
         }
 
         public static string GetImageUrl(string simpleId)
         {
-            return string.Format("http://img.youtube.com/vi/{0}/0.jpg", simpleId);
+            return string.Format("{1}/vi/{0}/0.jpg", simpleId, ImageAddress);
         }
 
         public static string GetWatchUrl(string simpleId)
         {
-            return string.Format("http://www.youtube.com/watch?v={0}", simpleId);
+            return string.Format("{1}/watch?v={0}", simpleId, WwwAddress);
         }
 
         public static string GetVideoUrl(string simpleId)
         {
-            return string.Format("http://www.youtube.com/v/{0}", simpleId);
+            return string.Format("{1}/v/{0}", simpleId, WwwAddress);
         }
 
         public static string GetVideoUrlFromDownloadUrl(string downloadUrl)
@@ -91,7 +122,7 @@ namespace Belnotro.Search.Control
 
         public static string GetGDataUrl(string simpleId)
         {
-            return string.Format("http://gdata.youtube.com/feeds/videos/{0}", simpleId);
+            return string.Format("{1}/feeds/videos/{0}", simpleId, GDataAddress);
         }
 
         /// <summary>
@@ -109,9 +140,9 @@ namespace Belnotro.Search.Control
             StringBuilder builder = new StringBuilder("");
             builder.Append("<div id=\"video{0}\">");
             builder.Append("<object width=\"425\" height=\"355\">");
-            builder.Append("<param name=\"movie\" value=\"http://www.youtube.com/v/{0}&rel=1\"></param>");
+            builder.Append("<param name=\"movie\" value=\"" + WwwAddress + "/v/{0}&rel=1\"></param>");
             builder.Append("<param name=\"wmode\" value=\"transparent\"></param>");
-            builder.Append("<embed src=\"http://www.youtube.com/v/{0}&rel=1\"");
+            builder.Append("<embed src=\"" + WwwAddress + "/v/{0}&rel=1\"");
             builder.Append("   type=\"application/x-shockwave-flash\"");
             builder.Append("   wmode=\"transparent\"");
             builder.Append("   width=\"425\"");
@@ -134,7 +165,7 @@ namespace Belnotro.Search.Control
         /// </summary>
         public static string GetDownloadUrl(string videoId)
         {
-            string url = string.Format("http://www.youtube.com/watch?v={0}", videoId);
+            string url = string.Format("{1}/watch?v={0}", videoId, WwwAddress);
             WebClient client = new WebClient();
             Stream strm = client.OpenRead(url);
             StreamReader rdr = new StreamReader(strm);
@@ -176,7 +207,7 @@ namespace Belnotro.Search.Control
 
             // video_id goes first so that GetVideoUrlFromDownloadUrl finds the id between the
             // first '=' and the first '&'. A missing key throws KeyNotFoundException.
-            string ret = string.Format("http://youtube.com/get_video?video_id={0}&l={1}&t={2}", dict["video_id"], dict["l"], dict["t"]);
+            string ret = string.Format("{3}/get_video?video_id={0}&l={1}&t={2}", dict["video_id"], dict["l"], dict["t"], VideoAddress);
 
             return ret;
         }
@@ -283,7 +314,7 @@ namespace Belnotro.Search.Control
         /// </summary>
         public bool TestConnection()
         {
-            Uri uri = new Uri("http://gdata.youtube.com/feeds/videos");
+            Uri uri = new Uri(GDataAddress + "/feeds/videos");
             WebRequest request = WebRequest.Create(uri);
             bool ret = false;
 

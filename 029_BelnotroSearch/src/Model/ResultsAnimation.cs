@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 
-using Belnotro.Utils.Parsing;
-
 namespace Belnotro.Search.Model
 {
     public class ResultsAnimation : ResultsItem

@@ -42,9 +42,7 @@ namespace Belnotro.Search.Model
             base._thumbnailURL = googleImage.ThumbnailUrl;
             base._title = googleImage.FileName;
             base._URL = googleImage.ImageUrl;
-            // Width is taken from ImageHeight, so Google results report a width equal to their
-            // height.
-            base._width = googleImage.ImageHeight;
+            base._width = googleImage.ImageWidth;
             base._fileSize = googleImage.ImageSize;
             base._source = "Google";
         }
