@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Belnotro.UIComponents.View.CustomControls;
-using Belnotro.Core.Utility;
 using Belnotro.ThemeEditor.Editor;
 using System.IO;
 using Belnotro.Domain.Management;
@@ -799,7 +798,7 @@ namespace Belnotro.ThemeEditor {
 		}
 
 		private void btnLoad_Click(object sender, EventArgs e) {
-			openFileDialog1.Filter = FileFilters.Values(FileFilter.ThemeEditorFilter);
+			openFileDialog1.Filter = FileFilters.Values(FileFilter.Theme);
 			openFileDialog1.FileName = "";
 			if (openFileDialog1.ShowDialog() == DialogResult.OK) {
 				LoadTheme(openFileDialog1.FileName);
@@ -852,6 +851,9 @@ namespace Belnotro.ThemeEditor {
 			refresh();
 			if (theme.Background != null) txtBackground.Text = theme.Background.FileName;
 			if (theme.Logo != null) txtLogo.Text = theme.Logo._XMLFileName;
+			// The spinners show the loaded padding and spacing, not those of the theme before.
+			numPadding.Value = theme.Padding;
+			numSpacing.Value = theme.Spacing;
 		}
 
 		private void iaColorPicker1_ColorChanged(object sender, EventArgs e) {

@@ -75,7 +75,10 @@ namespace Belnotro.ThemeEditor
             outputWidth = (int)(img.Width * ratio);
 
             Bitmap bitMap = new Bitmap(outputWidth, outputHeight, img.PixelFormat);
-            bitMap.SetResolution(img.HorizontalResolution, img.VerticalResolution);
+            // Under Mono a Bitmap made in memory reports 0 dpi, which SetResolution refuses; such an
+            // image keeps the new bitmap's default resolution.
+            if (img.HorizontalResolution > 0 && img.VerticalResolution > 0)
+                bitMap.SetResolution(img.HorizontalResolution, img.VerticalResolution);
             Graphics graphics = Graphics.FromImage(bitMap);
             
             graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;

@@ -61,8 +61,6 @@ namespace Belnotro.Domain.Management
 
         Galleries = 25,
 
-        SupportedInsertTypes = 26,
-
-        ThemeEditorFilter = 27
+        SupportedInsertTypes = 26
     }
 }

@@ -246,14 +246,5 @@ namespace Belnotro.Domain.Properties {
                 return ((string)(this["SupportedInsertTypes"]));
             }
         }
-        
-        [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("Themes (*.fth)|*.fth")]
-        public string ThemeEditorFilter {
-            get {
-                return ((string)(this["ThemeEditorFilter"]));
-            }
-        }
     }
 }

@@ -1,10 +1,8 @@
-using Belnotro.Engine.UI;
 using System;
 using System.Drawing;
 using System.Drawing.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Belnotro.ThemeEditor.Properties;
 using Belnotro.ThemeEditor.Model;
 
 namespace Belnotro.ThemeEditor.View
