@@ -24,6 +24,16 @@ namespace Belnotro.FontLibrary
                 {
                     throw new Exception("Unable to load Fonts.");
                 }
+                // Mono's libgdiplus makes no Font from a private collection's family; there the
+                // system's sans serif family stands in.
+                try
+                {
+                    _globalFonts.Families[0].GetEmHeight(System.Drawing.FontStyle.Regular);
+                }
+                catch (ArgumentException)
+                {
+                    return System.Drawing.FontFamily.GenericSansSerif;
+                }
                 return _globalFonts.Families[0];
             }
         }

@@ -2,7 +2,6 @@ using System;
 using Belnotro.UndoRedo;
 using Belnotro.DesignCenter.View;
 using System.Xml;
-using Belnotro.Components;
 using Belnotro.Utils;
 using Belnotro.DesignCenter.Model;
 
@@ -55,6 +54,11 @@ namespace Belnotro.DesignCenter.Management
             : base(actionText, nodeId)
         {
             _componentXmls = componentXmls;
+        }
+
+        public InsertComponentCommand(string actionText, int nodeId, string componentXml)
+            : this(actionText, nodeId, new string[] { componentXml })
+        {
         }
 
         public override IUndo Restore()

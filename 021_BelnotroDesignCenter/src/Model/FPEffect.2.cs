@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using Belnotro.AppModel;
 
 namespace Belnotro.DesignCenter.Model
 {

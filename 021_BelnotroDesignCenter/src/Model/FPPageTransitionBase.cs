@@ -4,7 +4,6 @@ using System.IO;
 using System.Xml;
 using System.Drawing;
 using FenriVel.Domain.Framework.Model.Domain.Model;
-using Belnotro.Model.Utils;
 
 namespace Belnotro.DesignCenter.Model
 {
@@ -358,7 +357,6 @@ namespace Belnotro.DesignCenter.Model
 			{
 				if (!HasProperty(control.Property, parentNode))
 				{
-					XmlNode node;
 					// A MultiSelectComboBox value such as "a,b,c" becomes three Value elements:
 					// "a", "b" and "c". A null value falls through to the single-value path.
 					if (control.Name.Equals("MultiSelectComboBox") && control.Value != null)
@@ -498,7 +496,9 @@ namespace Belnotro.DesignCenter.Model
 			None,
 			Corners,
 			Sides,
-			All
+			All,
+			LeftRight,
+			UpDown
 		}
 	}
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
-using FenriVel.Domain.Framework.View.View;
 using Belnotro.Domain;
 using System.Net;
 using System.Text;

@@ -1,10 +1,8 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Belnotro.DesignCenter.View.DesignControl.Manager;
-using Belnotro.UIComponents.Controller;
-using Belnotro.UIComponents.UIModel;
 using Belnotro.UIComponents.View.CustomControls;
+using Belnotro.DesignCenter.View;
 
 namespace Belnotro.DesignCenter.PageEditor
 {
@@ -368,7 +366,7 @@ namespace Belnotro.DesignCenter.PageEditor
         private void scrollPanel_DragEnter(object sender, DragEventArgs e)
         {
             // Only data the application would accept as a paste gets the Copy effect.
-            if (ApplicationManager.IsPasteAllowed(e.Data))
+            if (DesignControl.Manager.ApplicationManager.IsPasteAllowed(e.Data))
             {
                 e.Effect = DragDropEffects.Copy;
             }
@@ -376,7 +374,7 @@ namespace Belnotro.DesignCenter.PageEditor
 
         private void scrollPanel_DragDrop(object sender, DragEventArgs e)
         {
-            ApplicationManager.SendCommand(SendCommand.DragDrop, e.Data);
+            DesignControl.Manager.ApplicationManager.SendCommand(SendCommand.DragDrop, e.Data);
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Belnotro.DesignCenter.PageEditor.AudioCtl;
 using f_in_box__lib;
 using Belnotro.UIComponents.View.CustomControls;
 using Belnotro.Domain.Management;

@@ -203,7 +203,7 @@ namespace Belnotro.DesignCenter.View
 		{
 			// On the Components tab a mouse press checks the button at once, instead of waiting
 			// for a full click.
-			if (Tab == FPGridTabType.Components)
+			if (Tab == ControlBuilder.Tab.Content)
 			{
 				RadioButton rb = sender as RadioButton;
 

@@ -231,7 +231,7 @@ namespace Belnotro.DesignCenter.View
 
                 // Registers this control as the one to refresh when the source changes, on
                 // whichever tab the dialog belongs to.
-                if (Tab == DesignControl.ContentTab)
+                if (Tab == ControlBuilder.Tab.Content)
                     fp.ComponentControl.ContentInvisibleControl = fp;
                 else
                     fp.ComponentControl.FormatInvisibleControl = fp;

@@ -3,12 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Belnotro.DefaultContent;
-using Belnotro.Domain.EventArguments;
-using Belnotro.Domain.EventDelegates;
 using Belnotro.Domain.Generic;
-using Belnotro.DragDrop.Attributes;
-using Belnotro.DesignCenter.Interfaces;
 
 namespace Belnotro.DesignCenter.View
 {

@@ -8,17 +8,11 @@ using System.Runtime.InteropServices;
 using System.Xml;
 using System.Windows.Forms;
 
-using Belnotro.AppModel;
 using Belnotro.SessionTracking;
 using Belnotro.UIComponents.View.CustomControls;
-using Belnotro.UIComponents.View.Management;
 using Belnotro.DesignCenter.Management;
 using Belnotro.DesignCenter.Model;
-using Belnotro.DesignCenter.Model.History;
 using Belnotro.DesignCenter.PageEditor;
-using Belnotro.DesignCenter.View.Forms.Modal;
-using Belnotro.DesignCenter.View.Management;
-using Belnotro.DesignCenter.View.RTFText;
 using Belnotro.Domain.Management;
 using Belnotro.Media;
 using Belnotro.UndoRedo;
@@ -26,7 +20,6 @@ using Belnotro.Utils;
 using Belnotro.Utils.Audio;
 
 using FenriVel.Domain.Framework.Model.Domain.Model;
-using FenriVel.Domain.Framework.Model.Domain.Management;
 
 namespace Belnotro.DesignCenter.View
 {

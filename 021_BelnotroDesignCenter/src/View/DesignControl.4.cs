@@ -14,8 +14,6 @@ using Belnotro.Domain;
 using Belnotro.Domain.Generic;
 using Belnotro.Domain.Management;
 using Belnotro.Media;
-using Belnotro.UIComponents.Properties;
-using Belnotro.UIComponents.View.Generic;
 using UndoController = Belnotro.UndoRedo.UndoController;
 using CompoundUndo = Belnotro.UndoRedo.CompoundUndo;
 using Alignment = Belnotro.UIComponents.View.CustomControls.Alignment;

@@ -10,13 +10,11 @@ using System.Data;
 using System.Xml;
 using System.IO;
 
-using AxShockwaveFlashObjects;
 using Belnotro.Domain.Management;
 using Belnotro.DesignCenter.Management;
 using Belnotro.DesignCenter.Model;
 using Belnotro.UndoRedo;
 using Belnotro.Utils;
-using gma.System.Windows;
 using FenriVel.Domain.Framework.Model.Domain.Model;
 using System.Drawing.Text;
 

@@ -11,22 +11,14 @@ using Belnotro.DesignCenter.Management;
 using Belnotro.DesignCenter.Model;
 using Belnotro.DesignCenter.PageEditor;
 using Belnotro.Domain.Management;
-using Belnotro.Domain.Util;
 using Belnotro.Media;
 using Belnotro.UIComponents.Dialogs;
 using Belnotro.UIComponents.View.CustomControls;
 using Belnotro.UndoRedo;
 using Belnotro.Utils;
 using Belnotro.Utils.Files;
-using Button = Belnotro.UIComponents.View.CustomControls.Button;
-using CheckBox = Belnotro.UIComponents.View.CustomControls.CheckBox;
 using FPComponent = Belnotro.DesignCenter.Model.FPComponent;
-using ImageControl = Belnotro.DesignCenter.Management.ImageControl;
-using Label = Belnotro.UIComponents.View.CustomControls.Label;
-using LabelControl = Belnotro.DesignCenter.Management.LabelControl;
-using ProgressBar = Belnotro.UIComponents.View.CustomControls.ProgressBar;
 using Property = Belnotro.DesignCenter.Model.Property;
-using RadioButton = Belnotro.UIComponents.View.CustomControls.RadioButton;
 using Rectangle = System.Drawing.Rectangle;
 #endregion
 namespace Belnotro.DesignCenter.View
@@ -87,9 +79,9 @@ namespace Belnotro.DesignCenter.View
                         component.GroupID = Guid.Empty;
                     }
 
-                    if (aa != null)
+                    if (GroupChanged != null)
                     {
-                        aa(false, component.ID, groupList.ToArray());
+                        GroupChanged(false, component.ID, groupList.ToArray());
                     }
                 }
                 else
@@ -198,9 +190,9 @@ namespace Belnotro.DesignCenter.View
             }
             
 
-            if (aa != null)
+            if (GroupChanged != null)
             {
-                aa(true, group.ID, groupList.ToArray());
+                GroupChanged(true, group.ID, groupList.ToArray());
             }
 
             // The group is recorded for undo only after the children's groupID changes, so all of
@@ -288,9 +280,9 @@ namespace Belnotro.DesignCenter.View
                         childComponentIds.Add(child.Component.ID);
                     }
 
-                    if (aa != null)
+                    if (GroupChanged != null)
                     {
-                        aa(false, component.ID, childComponentIds.ToArray());
+                        GroupChanged(false, component.ID, childComponentIds.ToArray());
                     }
                 }
             }

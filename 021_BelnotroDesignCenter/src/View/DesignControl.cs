@@ -8,17 +8,9 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
-using Belnotro.DesignCenter.Activation;
-using Belnotro.DesignCenter.Logging;
-using Belnotro.DesignCenter.Main;
 using Belnotro.DesignCenter.Model;
 using Belnotro.DesignCenter.PageEditor;
-using Belnotro.DesignCenter.Validation;
-using Belnotro.DesignCenter.View.ContentControls;
 using Belnotro.Domain.Management;
-using Belnotro.UIComponents.IO.FBComponentsFolder;
-using Belnotro.UIComponents.IO.FBComponentsFolder.Common;
-using Belnotro.UIComponents.IO.FBComponentsFolder.Common.Manifest;
 using Belnotro.UIComponents.View.CustomControls;
 using FenriVel.Domain.Framework.Model.Domain.Model;
 using RichChart;
@@ -28,15 +20,6 @@ namespace Belnotro.DesignCenter.View
 {
     public partial class DesignControl : UserControl
     {
-        
-        private enum Sort
-        {
-            Defined,
-            InPoint,
-            Name,
-            Type,
-            Depth
-        }
 
         private const string FPComponents = "FPComponents";
         internal static bool LoadCanceled;
@@ -148,11 +131,9 @@ namespace Belnotro.DesignCenter.View
         private bool _allTrulyLocked;
         private bool _allLocked;
 
-        public event EventHandler PageLoaded;
         public event EventHandler ContentChanged;
         public event EventHandler SelectionChanged;
         public event FontLoadEventHandler FontLoad;
-        public event GroupChangedEventHandler GroupChanged;
 
         /// <summary>
         /// Cancels any load in progress and starts a new one. LoadCanceled is raised first so the

@@ -41,7 +41,10 @@ namespace Belnotro.DesignCenter.View
 			InAll,
 			OutCorners,
 			OutSides,
-			OutAll
+			OutAll,
+			AllDirections = InAll,
+			LeftRight_4,
+			UpDown_6
 		}
 
 		private Type _directionType = Type.InAll;
@@ -107,6 +110,16 @@ namespace Belnotro.DesignCenter.View
 
                     bl.Tag = br.Tag = tl.Tag = tr.Tag = false;
                     bc.Tag = lc.Tag = rc.Tag = tc.Tag = true;
+                }
+                else if (value == Type.LeftRight_4 || value == Type.UpDown_6)
+                {
+                    // Only the two side boxes of the one axis are enabled: left and right, or top and bottom.
+                    bool leftRight = value == Type.LeftRight_4;
+                    foreach (PictureBox box in new PictureBox[] { bl, br, tl, tr, bc, lc, rc, tc })
+                    {
+                        box.Tag = leftRight ? (box == lc || box == rc) : (box == tc || box == bc);
+                        box.Image = (bool)box.Tag ? _images.Images[box.Name + _inOut + _Active] : _images.Images[box.Name + "_Inactive"];
+                    }
                 }
 
                 // A mode change can disable the selected box, e.g. tl when switching to InSides.

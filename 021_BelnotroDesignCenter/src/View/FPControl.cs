@@ -362,18 +362,18 @@ namespace Belnotro.DesignCenter.View
 
                     // Undoability is taken from the first property for the whole selection.
                     if (!properties[0].Undoable) {
-                        foreach (Property property in properties)
-                            property.Values = values;
+                        foreach (Property prop in properties)
+                            prop.Values = values;
                     } else {
-                        foreach (Property property in properties) {
+                        foreach (Property prop in properties) {
                             // Unchanged values are skipped, except File properties, which are
                             // always recorded. The command is built before the assignment so that
                             // it captures the old values.
-                            if (property.DataType == DataType.File || !property.ValuesEquals(values)) {
-                                DesignControl.Manager.ChangePropertyCommand(property.Component.ID,
-                                                                               property.ParentGroup.ID, property.Name,
-                                                                               property.Values, (values));
-                                property.Values = values;
+                            if (prop.DataType == DataType.File || !prop.ValuesEquals(values)) {
+                                DesignControl.Manager.ChangePropertyCommand(prop.Component.ID,
+                                                                               prop.ParentGroup.ID, prop.Name,
+                                                                               prop.Values, (values));
+                                prop.Values = values;
                             }
                         }
                     }
@@ -474,7 +474,7 @@ namespace Belnotro.DesignCenter.View
             	}
                 if (ComponentControl != null) {
                     // Only the Visual tab detaches the content control from its component control.
-                    if (_tab == ControlBuilder.Tab.Visual)
+                    if (_tab == ControlBuilder.Tab.Content)
                         ComponentControl.ContentControl = null;
 
                     _propertyListeners.Clear();

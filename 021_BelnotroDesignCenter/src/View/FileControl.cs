@@ -123,7 +123,7 @@ namespace Belnotro.DesignCenter.View
             }
             // This must match the condition in AddProperties, so that only listeners that were
             // registered get removed.
-            if (_pasteAllowed && ((Tab == TABS.CONTENT) || (ComponentControl.ContentIndex < 0)))
+            if (_pasteAllowed && ((Tab == ControlBuilder.Tab.Content) || (ComponentControl.ContentIndex < 0)))
             {
                 foreach (Property property in m_Properties)
                 {
@@ -139,7 +139,7 @@ namespace Belnotro.DesignCenter.View
             // Nothing is bound when the component control names no property.
             if (!string.IsNullOrEmpty(ComponentControl.Property))
             {
-                if (_pasteAllowed && ((Tab == TABS.CONTENT) || (ComponentControl.ContentIndex < 0)))
+                if (_pasteAllowed && ((Tab == ControlBuilder.Tab.Content) || (ComponentControl.ContentIndex < 0)))
                 {
                     group.Component.AddFileDropListner(this);
                 }

@@ -64,7 +64,7 @@ namespace Belnotro.DesignCenter.View
                 sizeComboBox.Items.Add(size);
             }
             new IntegerValidation( sizeComboBox );
-            DesignControl.Manager.FontLoadComplete += new Belnotro.DesignCenter.DesignControl.FontLoadEventHandler(DesignControl_FontLoadComplete);
+            DesignControl.Manager.FontLoadComplete += new Belnotro.DesignCenter.View.DesignControl.FontLoadEventHandler(DesignControl_FontLoadComplete);
             IsSelfUpdating = false;
         }
 

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using Belnotro.Domain;
 using Belnotro.Domain.Management;
 using Belnotro.DesignCenter.Model;
-using Belnotro.DesignCenter.Controller;
-using Belnotro.DesignCenter.UpdateEngine;
 using Belnotro.DesignCenter.Properties;
 using Belnotro.UIComponents.View.CustomControls;
 
@@ -318,7 +316,7 @@ namespace Belnotro.DesignCenter.View
             // If a set of components is of the same type, then show its icon
             if (propsAdded)
             {
-                FPComponentType componentType = components[0].Base;
+                FPComponentBase componentType = components[0].Base;
                 _icon.Image = componentType.Icon;
             }
             else

@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Reflection;
 using System.Windows.Forms;
 
-using Belnotro.DesignCenter.Delegate;
-using Belnotro.DesignCenter.Method;
 using Belnotro.DesignCenter.Model;
 using Belnotro.DesignCenter.Utils;
 

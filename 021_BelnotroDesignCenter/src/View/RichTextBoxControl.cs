@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using Belnotro.UIComponents.View.CustomControls;
 using Belnotro.Utils.UI;
 using Belnotro.DesignCenter.Model;
-using Belnotro.DesignCenter.Model.CustomTypes;
 using Belnotro.UIComponents.Model;
 
 namespace Belnotro.DesignCenter.View

@@ -155,7 +155,18 @@ namespace Belnotro.DesignCenter.View
             get {
                 return ((GenericItem<string, string>)shapeCBControl.SelectedItem).Value; 
             }
-            set { shapeCBControl.SelectedItem = value; }
+            set
+            {
+                // The items are GenericItems; the one whose value is the shape name is selected.
+                foreach (GenericItem<string, string> item in shapeCBControl.Items)
+                {
+                    if (item.Value.Equals(value))
+                    {
+                        shapeCBControl.SelectedItem = item;
+                        break;
+                    }
+                }
+            }
         }
 
         #endregion

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 
 using Belnotro.DesignCenter.Model;
 using Belnotro.DesignCenter.View;
-using Belnotro.DesignCenter.Model.FP;
-using Belnotro.AppModel;
 using Belnotro.UIComponents;
 
 namespace Belnotro.DesignCenter.View

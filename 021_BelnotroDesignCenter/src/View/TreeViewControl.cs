@@ -187,7 +187,7 @@ namespace Belnotro.DesignCenter.View
 
                 // The twin control on the other tab is updated first. Then the manager is told and
                 // the group leaves the model.
-                if (Tab == ControlBuilder.Tab.Design && ComponentControl.FormatControl != null)
+                if (Tab == ControlBuilder.Tab.Content && ComponentControl.FormatControl != null)
                     ((TreeViewControl)ComponentControl.FormatControl).RemoveGroup(group);
                 else if (Tab == ControlBuilder.Tab.Format && ComponentControl.ContentControl != null)
                     ((TreeViewControl)ComponentControl.ContentControl).RemoveGroup(group);
@@ -237,7 +237,7 @@ namespace Belnotro.DesignCenter.View
 
             DesignControl.Manager.SendCreateGroup(_group.Component.ID, _group.ID, group);
 
-            if (Tab == ControlBuilder.Tab.Design && ComponentControl.FormatControl != null)
+            if (Tab == ControlBuilder.Tab.Content && ComponentControl.FormatControl != null)
                 ((TreeViewControl)ComponentControl.FormatControl).AddGroup(group);
             else if (Tab == ControlBuilder.Tab.Format && ComponentControl.ContentControl != null)
                 ((TreeViewControl)ComponentControl.ContentControl).AddGroup(group);

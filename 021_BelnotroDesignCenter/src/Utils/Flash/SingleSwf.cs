@@ -3,7 +3,7 @@ using System.IO;
 using System.Text;
 
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using Belnotro.DesignCenter.Utils.Flash;
 using Belnotro.UIComponents.View;
 using System.Diagnostics;

@@ -1,0 +1,179 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using Belnotro.DesignCenter.Model;
+using Belnotro.DesignCenter.View;
+using Belnotro.Domain.Management;
+using Belnotro.UIComponents.View.CustomControls;
+using FenriVel.Domain.Framework.Model.Domain.Model;
+using Xunit;
+
+namespace Belnotro.DesignCenter.Tests
+{
+    public class DesignControlTests
+    {
+        private const string LoadedId = "0b7e4a44-9a1f-4a57-8c61-1e6f0e2b6c10";
+        private const string SecondId = "5d2c8a31-6b0e-4f7d-9e42-3a1b7c9d0e22";
+
+        /// <summary>
+        /// The page editor as the main program uses it: a page (one text component) is opened,
+        /// a text component inserted and its text typed into its content field, Save writes both
+        /// components into the page XML, and undoing removes the inserted one again.
+        /// </summary>
+        [Fact]
+        public void EditPage_InsertTextUndoAndSave()
+        {
+            RunOnUiThread(delegate
+            {
+                using (Form form = new Form())
+                {
+                    DesignControl editor = OpenPage(form, PageXml(Component(LoadedId, "Hello", 10, 20, 200, 40)));
+                    Assert.Single(editor.Components);
+                    Assert.Equal("Hello", editor.Components[0].GetProperty("FBText").Value);
+
+                    editor.InsertText();
+                    WaitFor(() => editor.Components.Count == 2 && !editor.Busy);
+                    FPComponent inserted = editor.Components.Find(c => c.ID != new Guid(LoadedId));
+                    FPControl textField = inserted.ContentControl.ContentFBControls[0];
+                    textField.Text = "World";
+                    Assert.Equal("World", inserted.GetProperty("FBText").Value);
+
+                    Assert.True(editor.Save());
+                    XmlDocument page = new XmlDocument();
+                    page.LoadXml(editor.Model.PageXML);
+                    XmlNodeList saved = page.DocumentElement["Phase"].ChildNodes;
+                    Assert.Equal(2, saved.Count);
+                    XmlNode savedInserted = page.SelectSingleNode("//Phase/Component[@id='" + inserted.ID + "']");
+                    Assert.NotNull(savedInserted);
+                    Assert.Equal(DomainConstants.DefaultTextComponentId.ToString(), savedInserted.Attributes["baseID"].Value);
+                    Assert.Equal("World", savedInserted.SelectSingleNode("PropertyGroup/Property[@name='FBText']/Value").InnerText);
+
+                    // The typed text is one step, the insert the one before it.
+                    var undo = ApplicationManagerBase.Current.UndoController;
+                    undo.Undo();
+                    Assert.Equal(string.Empty, inserted.GetProperty("FBText").Value);
+                    undo.Undo();
+                    WaitFor(() => editor.Components.Count == 1 && !editor.Busy);
+                    Assert.Equal(new Guid(LoadedId), editor.Components[0].ID);
+
+                    Assert.True(editor.Save());
+                    page.LoadXml(editor.Model.PageXML);
+                    Assert.Single(page.DocumentElement["Phase"].ChildNodes);
+                    form.Close();
+                }
+            });
+        }
+
+        /// <summary>
+        /// Center and Middle in the align menu line the selected components up on their common
+        /// horizontal and vertical centre lines.
+        /// </summary>
+        [Fact]
+        public void Align_CenterAndMiddle_LineUpTheCentres()
+        {
+            RunOnUiThread(delegate
+            {
+                using (Form form = new Form())
+                {
+                    DesignControl editor = OpenPage(form, PageXml(
+                        Component(LoadedId, "One", 10, 20, 200, 40),
+                        Component(SecondId, "Two", 300, 100, 100, 60)));
+                    FPComponent one = editor.Components.Find(c => c.ID == new Guid(LoadedId));
+                    FPComponent two = editor.Components.Find(c => c.ID == new Guid(SecondId));
+                    editor.ReplaceSelection(one);
+                    editor.AddToSelection(two);
+
+                    editor.Align(Alignment.Center);
+                    editor.Align(Alignment.Middle);
+
+                    // The span 10..400 has its centre at 205, the span 20..160 at 90.
+                    Assert.Equal("105", one["x"].Value);
+                    Assert.Equal("155", two["x"].Value);
+                    Assert.Equal("70", one["y"].Value);
+                    Assert.Equal("60", two["y"].Value);
+                    form.Close();
+                }
+            });
+        }
+
+        /// <summary>
+        /// Sets up what the main program gives the editor, shows the content list and the page
+        /// editor in form and opens pageXml, returning once the page has loaded.
+        /// </summary>
+        private static DesignControl OpenPage(Form form, string pageXml)
+        {
+            ApplicationManagerBase.Current = new TestApplicationManager();
+            FileManager.Current = new FileManager();
+            // The movies of the Runtime folder, as the application manager stages them.
+            string runtime = Path.Combine(FileManager.Current.ExecutionDirectory, "Runtime");
+            MemoryStorage.Global["PageEditor.swf"] = new BinaryReference(Path.Combine(runtime, "PageEditor.swf"));
+            MemoryStorage.Global["TimeLine.swf"] = new BinaryReference(Path.Combine(runtime, "TimeLine.swf"));
+            // The text component's font, as the installed fonts folder holds it.
+            string fonts = Path.Combine(runtime, "fonts");
+            Directory.CreateDirectory(fonts);
+            File.WriteAllBytes(Path.Combine(fonts, "Folio Medium.swf"), TextComponent.BlankMovie());
+
+            // As the main window does: the content list on one side, the page editor (the Flash
+            // stage) beside it.
+            DesignControl editor = new DesignControl();
+            Assert.Same(editor, DesignControl.Manager);
+            editor.Dock = DockStyle.Left;
+            editor.Width = 350;
+            editor.PageEditorLayout.Dock = DockStyle.Fill;
+            form.Size = new System.Drawing.Size(1200, 800);
+            form.Controls.Add(editor.PageEditorLayout);
+            form.Controls.Add(editor);
+            form.Show();
+
+            bool loaded = false;
+            editor.PageLoaded += delegate { loaded = true; };
+            editor.Model = new ComponentModel { PageXML = pageXml };
+            WaitFor(() => loaded);
+            return editor;
+        }
+
+        private static string PageXml(params string[] components)
+        {
+            return "<Presentation version=\"1.0.0.0\"><Phase>" + string.Concat(components) + "</Phase></Presentation>";
+        }
+
+        private static string Component(string id, string text, int x, int y, int width, int height)
+        {
+            return "<Component id=\"" + id + "\" baseID=\"" + DomainConstants.DefaultTextComponentId + "\" groupID=\"\" label=\"" + text + "\" z=\"0\"" +
+                   " x=\"" + x + "\" y=\"" + y + "\" width=\"" + width + "\" height=\"" + height + "\">" +
+                   "<PropertyGroup name=\"Text\" id=\"" + id + "\">" +
+                   "<Property name=\"FBText\" type=\"Text\"><Value><![CDATA[" + text + "]]></Value></Property>" +
+                   "</PropertyGroup></Component>";
+        }
+
+        /// <summary>Lets the window's messages run until the condition holds (at most 30 s).</summary>
+        private static void WaitFor(Func<bool> condition)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!condition())
+            {
+                Assert.True(clock.Elapsed < TimeSpan.FromSeconds(30), "Timed out waiting for the page editor.");
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        private static void RunOnUiThread(ThreadStart test)
+        {
+            Exception failure = null;
+            var thread = new Thread(delegate()
+            {
+                try { test(); }
+                catch (Exception e) { failure = e; }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (failure != null)
+                throw new Exception("Failed on the UI thread", failure);
+        }
+    }
+}
