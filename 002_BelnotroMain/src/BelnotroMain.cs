@@ -49,7 +49,7 @@ namespace Belnotro.Main
     private static readonly string SemaphoreName = String.Format("Belnotro{1}-{0}", MutexNameBase,
         ApplicationInformation.Configuration);
 
-    private const string sm_downloadUrl = "http://updater.example/app/updates/version1_0_3";
+    private static readonly string sm_downloadUrl = Properties.Settings.Default.UpdateUrl;
 
     private static bool sm_previousInstance = false;
     private static string sm_storyNameAndPath;
@@ -169,14 +169,14 @@ namespace Belnotro.Main
         {
           foreach (string effectFile in Directory.GetFiles("DefaultEffects"))
           {
-            Effect effect = EffectSerialization.Deserialize(effectFile);
+            FenriVel.Domain.Framework.Model.Domain.Model.Effect effect = EffectSerialization.Deserialize(effectFile);
             AddRuntimePlugin(zip, "effects", "effect", effect.ClassPath,
                 effect.EffectSWF.Name, effect.EffectSWF.Resource, effect.ID.ToString("N"), effect.ID);
           }
 
           foreach (string componentFile in Directory.GetFiles("DefaultComponents"))
           {
-            Component component = ComponentSerialization.Deserialize(componentFile);
+            FenriVel.Domain.Framework.Model.Domain.Model.Component component = ComponentSerialization.Deserialize(componentFile);
             FBResource componentSwf = component.ComponentSWF;
             AddRuntimePlugin(zip, "components", "component", component.ClassPath,
                 componentSwf.Name, componentSwf.Resource, component.ID.ToString("N"), component.ID);

@@ -15,7 +15,6 @@ namespace Belnotro.Main.Management
     using Belnotro.UIComponents.Dialogs;
     using Belnotro.Domain.Management;
     using Belnotro.Domain.Interfaces;
-    using Belnotro.Domain.Interfaces.Management;
     using Belnotro.Domain.Generic;
     using Belnotro.Domain.Model;
     using Belnotro.ModelComponentDB.Data;
@@ -32,7 +31,6 @@ namespace Belnotro.Main.Management
     using Belnotro.Properties;
     using Belnotro.Search.Model;
     using Belnotro.Media;
-    using Belnotro.FaultTracking;
     using Belnotro.Services;
     using Belnotro.SessionTracking;
 

@@ -39,7 +39,7 @@ namespace Belnotro.Main.Management
             m_builderControl.Init();
         }
         #region Main Interface
-        protected override void Initialize()
+        protected internal override void Initialize()
         {
             sm_isInitialized = true;
         }
@@ -47,7 +47,7 @@ namespace Belnotro.Main.Management
         /// Returns the instance set by the constructor; before any construction this is null even
         /// after Initialize.
         /// </summary>
-        protected override EditManagerBase GetCurrent()
+        protected internal override EditManagerBase GetCurrent()
         {
             if (!sm_isInitialized)
                 Initialize();

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using FenriVel.Domain.Framework.Model.Domain.Model;
 using Belnotro.Domain;
-using Belnotro.Domain.Enumerations;
-using Belnotro.Domain.Extensions;
 using Belnotro.Domain.Facade;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Main.Framework.UndoRedo;

@@ -12,7 +12,6 @@ using System.Windows.Media;
 
 using Belnotro.UIComponents.View.CustomControls;
 using System.ServiceModel;
-using Belnotro.Main.Utils;
 using Belnotro.ServiceModel;
 using Belnotro.Main.Service.Domain;
 using Belnotro.Main.Service.Application;
@@ -23,12 +22,9 @@ using Belnotro.Utils;
 using Belnotro.Main.Service;
 using Belnotro.Main.Event;
 using Belnotro.Main.View.NodeEdgeSetView.Graph;
-using Belnotro.Main.View.MyComputer;
 using Belnotro.DesignCenter.PageEditor;
 using Belnotro.DesignCenter.View;
 using Belnotro.Main.View.ProjectView;
-using Belnotro.Main.View.PageEditor;
-using Belnotro.Domain.OLDMODEL;
 using Belnotro.ThemeEditor;
 using Belnotro.Utils.UI;
 using Belnotro.WpfControls;
@@ -40,14 +36,12 @@ using MessageBox = System.Windows.Forms.MessageBox;
 using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 using MessageBoxButtons = System.Windows.Forms.MessageBoxButtons;
 using DialogResult = System.Windows.Forms.DialogResult;
-using BelnotroLib.Domain;
 using Point = System.Drawing.Point;
 using Size = System.Drawing.Size;
 using Image = System.Drawing.Image;
 using Belnotro.UIComponents;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Utils.Win32;
-using Belnotro.Utils.IO;
 
 namespace Belnotro.Main.View
 {
@@ -288,7 +282,7 @@ namespace Belnotro.Main.View
             _fspPreview = new ToolStripMenuItem("Full Screen");
             // Initial check state comes from the saved default preview format. Any value other
             // than FSP counts as web.
-            if (UserPreferencesManager.DefaultPreviewFormat == PreviewFormat.FSP)
+            if (UserPreferencesManager.DefaultPreviewFormat == PreviewFormat.FullScreen)
             {
                 _fspPreview.Checked = true;
             }
@@ -326,7 +320,7 @@ namespace Belnotro.Main.View
         {
             // The submenu items are re-read from the preference on every opening, so they reflect
             // a change made through the other pair of items.
-            if (UserPreferencesManager.DefaultPreviewFormat == PreviewFormat.FSP)
+            if (UserPreferencesManager.DefaultPreviewFormat == PreviewFormat.FullScreen)
             {
                 _fspPreview.Checked = true;
                 _webPreview.Checked = false;
@@ -372,7 +366,7 @@ namespace Belnotro.Main.View
             if (_webPreview.Checked)
             {
                 PublishSettingsForm.PreviewFormat = PublishSettingsForm.Format.WEB;
-                UserPreferencesManager.DefaultPreviewFormat = PreviewFormat.WEB;                
+                UserPreferencesManager.DefaultPreviewFormat = PreviewFormat.WebBrowser;                
                 WebBrowserOptions webBrowserOptions = new WebBrowserOptions();
                 webBrowserOptions.BrowserSize = UserPreferencesManager.WebBrowserSize;
                 if (webBrowserOptions.ShowDialog(this) == DialogResult.OK)
@@ -384,7 +378,7 @@ namespace Belnotro.Main.View
             {
                 // Picking full screen changes the format only and shows no dialog.
                 PublishSettingsForm.PreviewFormat = PublishSettingsForm.Format.FSP;
-                UserPreferencesManager.DefaultPreviewFormat = PreviewFormat.FSP;
+                UserPreferencesManager.DefaultPreviewFormat = PreviewFormat.FullScreen;
             }
         }
 

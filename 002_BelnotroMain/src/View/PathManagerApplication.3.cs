@@ -9,19 +9,12 @@ namespace Belnotro.Main.View {
     using System.ComponentModel;
     using System.ServiceModel;
     using System.Linq;
-    using Belnotro.AppCloud.Common;
     using Belnotro.Domain;
     using Belnotro.Domain.Management;
-    using Belnotro.Domain.Management.CustomComponents;
     using Belnotro.Domain.Interfaces;
     using Belnotro.Main.Event;
-    using Belnotro.Main.Event.Args;
-    using Belnotro.Main.Event.EventData;
     using Belnotro.Main.Management;
-    using Belnotro.Main.Management.Build;
-    using Belnotro.Main.Management.DataIO;
     using Belnotro.Main.Management.Domain;
-    using Belnotro.Main.Management.Logger;
     using Belnotro.Main.Management.Navigation;
     using Belnotro.Main.Management.Draw;
     using Belnotro.Main.Model.Domain;
@@ -29,19 +22,15 @@ namespace Belnotro.Main.View {
     using Belnotro.Main.Service.Domain;
     using Belnotro.Main.View;
     using Belnotro.Main.View.NodeEdgeSetView.Graph;
-    using Belnotro.Main.View.NodeEdgeSetView.Operator;
     using Belnotro.Main.View.ProjectView;
-    using Belnotro.Main.View.UndoableDialogs;
     using Belnotro.Main.View.UserView;
     using Belnotro.SessionTracking;
-    using Belnotro.DesignCenter.Base;
     using Belnotro.DesignCenter.PageEditor;
     using Belnotro.DesignCenter.View;
     using Belnotro.UIComponents.View.CustomControls;
 
     using Belnotro.AppModel.Legacy;
     using Belnotro.AppModel;
-    using Belnotro.Domain.Management.Drawing;
 
     #region PathManagerApplication
 
@@ -208,7 +197,7 @@ namespace Belnotro.Main.View {
 
                     ProjectSetup();
 
-                    INode node = NodeEdgeSetManager.GetPathStart();
+                    INode node = NodeEdgeSetManager.GetPathStart(0);
                     if (node != null) {
                         // The path start is selected so that selection-based controls have a
                         // target right after opening.
@@ -623,7 +612,7 @@ namespace Belnotro.Main.View {
             }
             else if (control is DesignControl) {
                 focusedObjectText.Text = "Design Control";
-                _focused = FocusedArea.Designer;
+                _focused = FocusedArea.DesignCenter;
             }
             else if (control is PageEditorControl || control is PageEditorLayoutControl) {
                 focusedObjectText.Text = "Page Editor";
@@ -631,7 +620,7 @@ namespace Belnotro.Main.View {
             }
             else {
                 focusedObjectText.Text = "Other";
-                _focused = FocusedArea.General;
+                _focused = FocusedArea.Other;
             }
 
             if (lastFocusedArea != _focused) {

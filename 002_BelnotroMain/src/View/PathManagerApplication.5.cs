@@ -7,48 +7,29 @@ using System.Windows.Forms;
 using System.IO;
 using Belnotro.AutoUpdate;
 using Belnotro.AutoUpdate.Library;
-using Belnotro.Database.Security;
-using Belnotro.Database.Security.Exceptions;
 using Belnotro.Domain;
 using Belnotro.Domain.Management;
-using Belnotro.Domain.ViewModel;
 using Belnotro.ELC;
-using Belnotro.ELC.View;
-using Belnotro.ELC.View.Common;
 using Belnotro.FlashPreview;
-using Belnotro.FlashPreview.Management;
 using Belnotro.FontLibrary;
-using Belnotro.Licensing.CommonDataContracts;
 using Belnotro.Main.Event;
-using Belnotro.Main.Event.Domain;
 using Belnotro.Main.Management;
 using Belnotro.Main.Management.Domain;
 using Belnotro.Main.Service.Domain;
 using Belnotro.Main.View.Common;
-using Belnotro.Main.View.NodeEdgeSetView.StoryGraph.StatusMessageView;
-using Belnotro.Media.FaceGroup;
-using Belnotro.Module.Client;
-using Belnotro.Module.Controller;
 using Belnotro.PowerPointConverter;
-using Belnotro.Project.View;
 using Belnotro.SessionTracking;
 using Belnotro.ThemeEditor;
 using Belnotro.UIComponents;
-using Belnotro.UIComponents.Controls;
-using Belnotro.UIComponents.Controls.Connector;
 using Belnotro.UIComponents.Dialogs;
 using Belnotro.UIComponents.View.CustomControls;
 using Belnotro.Utils;
 using Belnotro.Utils.Win32;
 using Belnotro.WpfControls;
-using Belnotro.WpfControls.Theming;
 using FlashDetectorLib;
 using Belnotro.FlashRecord;
-using Belnotro.FlashRecord.Dialogs;
 using System.Diagnostics;
 using Belnotro.Main.View.NodeEdgeSetView.ControlPanel;
-using Belnotro.Main.View.NodeEdgeSetView.StoryGraph;
-using Belnotro.DesignCenter.View.DesignControlView;
 
 #endregion Using Directives
 
@@ -303,7 +284,7 @@ namespace Belnotro.Main.View
                 }
                 else
                 {
-                    ProgressStream stream = new ProgressStream(file);
+                    Belnotro.Services.ProgressStream stream = new Belnotro.Services.ProgressStream(file);
                     try
                     {
                         // Sizes the file to the expected length before the download writes into

@@ -13,7 +13,6 @@ namespace Belnotro.Main.View
         private delegate void updateImage();
 
         private delegate void EnableControlsCallback();
-        private delegate void SetAppTitleCallback();
 
         private delegate void updateSave();
     }

@@ -6,35 +6,18 @@ using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
 using System.Xml.XPath;
-using Belnotro.Utils.Arrays;
 using Belnotro.DesignCenter.PageEditor;
 using Belnotro.DesignCenter.View;
-using Belnotro.Domain.Data;
 using Belnotro.Domain.Management;
-using Belnotro.Domain.Models;
-using Belnotro.Legacy;
-using Belnotro.Main.Business.Draw;
-using Belnotro.Main.Delegate;
 using Belnotro.Main.Event;
-using Belnotro.Main.IO;
 using Belnotro.Main.Management;
-using Belnotro.Main.Management.Communication;
-using Belnotro.Main.Management.Deprecated;
-using Belnotro.Main.Management.Deprecated.Domain;
 using Belnotro.Main.Management.Domain;
 using Belnotro.Main.Management.Draw;
 using Belnotro.Main.Management.Edit;
-using Belnotro.Main.Management.File;
-using Belnotro.Main.Management.PowerPoint;
-using Belnotro.Main.Management.Save;
-using Belnotro.Main.Management.Service;
-using Belnotro.Main.Management.WinFormMigration;
-using Belnotro.Main.Properties;
 using Belnotro.Main.Service.Application;
 using Belnotro.Main.View.NodeEdgeSetView.Graph;
 using Belnotro.Main.View.Text;
 using Belnotro.UIComponents.View.CustomControls;
-using Belnotro.Utils.String;
 using Belnotro.Utils.UI;
 using Belnotro.Main.Service.Domain;
 using Belnotro.Utils.Win32;
@@ -108,7 +91,6 @@ namespace Belnotro.Main.View
         #endregion
 
         #region Controls
-        private IContainer components;
         private Belnotro.Main.View.NodeEdgeSetView.Graph.GraphCanvasControl graphCanvasControl;
         private FBButton buttonPreviewDone;
         private ToolTip _toolTip;

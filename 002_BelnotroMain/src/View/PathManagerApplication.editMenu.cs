@@ -407,9 +407,9 @@ namespace Belnotro.Main.View
         private void helpOpenOnlineHelp ()
         {
             bool local = true; // Open the local (product specific) help content by default
-            // Remote help is tried only when the preference is FetchLatest; every other setting
+            // Remote help is tried only when the preference is OnlineThenLocal; every other setting
             // goes straight to the local file.
-            if (UserPreferencesManager.HelpLoadContext == HelpLoadContext.FetchLatest && UserPreferencesManager.HelpLoadContext != HelpLoadContext.AlwaysLocalHelp) {
+            if (UserPreferencesManager.HelpLoadContext == HelpLoadContext.OnlineThenLocal && UserPreferencesManager.HelpLoadContext != HelpLoadContext.LocalOnly) {
                 // Load the remote help file, if able
                 UriBuilder urlBuilder = new UriBuilder (DocWebSite);
                 urlBuilder.Path = string.Format ("help/{0}", HelpFile);

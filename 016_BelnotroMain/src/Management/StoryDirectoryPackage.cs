@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Belnotro.Domain.Interfaces;
-using Belnotro.Database.Story;
 
 namespace Belnotro.Main.Management
 {

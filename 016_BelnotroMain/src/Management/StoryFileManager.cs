@@ -12,17 +12,14 @@ namespace Belnotro.Main.Management {
     using Belnotro.AppCloud;
     using Belnotro.AppCloud.Services;
     using Belnotro.Database;
-    using Belnotro.Database.Model;
     using Belnotro.Domain.Facade;
     using Belnotro.Domain.Interfaces;
     using Belnotro.Domain.Management;
     using Belnotro.Domain.Model;
     using AppSettings = Belnotro.AppModel.Legacy.Properties.Application;
-    using Belnotro.Main.Extensions;
     using Belnotro.Main.Management.Domain;
     using Belnotro.Main.Management.Draw;
     using Belnotro.Main.Management.Edit;
-    using Belnotro.Main.ManagementV3.Interfaces;
     using Belnotro.Main.Model.Domain;
     using Belnotro.Main.Service.Application;
     using Belnotro.Main.Service.Domain;
@@ -262,7 +259,7 @@ namespace Belnotro.Main.Management {
             string dbName = StoryData.CreateNewStoryDatabase(tempDir, sdfFile);
 
             if (dbName != null) {
-                IStory newStory = new Story();
+                IStory newStory = new Belnotro.Domain.Model.Story();
                 if (StoryDataService.SetStoryDatabase(newStory, dbName)) {
                     newStory.TemporaryPath = tempFile;
                     newStory.SourcePath = string.Empty;
@@ -724,7 +721,7 @@ namespace Belnotro.Main.Management {
                     // user keeps an untouched copy.
                     BackupOldStoryFile(filename);
 
-                    loadedStory = new Story();
+                    loadedStory = new Belnotro.Domain.Model.Story();
                     // An old file is the database itself, so the whole file is registered as
                     // "story.sdf" and goes through the same temp-copy path as a packaged story.
                     MemoryStorage.Current["story.sdf"] = new BinaryReference(filename);                    

@@ -8,11 +8,7 @@ using Belnotro.Domain.Interfaces;
 using Belnotro.Domain.Management;
 using Belnotro.Domain.Model;
 using Belnotro.Main.Model.Domain;
-using FenriVel.Domain.Framework.Controller.Framework;
-using FenriVel.Domain.Framework.Model.Domain.Media;
 using FenriVel.Domain.Framework.Model.Domain.Model;
-using FenriVel.Domain.Framework.Model.Domain.Text;
-using FenriVel.Domain.Framework.Model.Domain.Xml;
 
 using Belnotro.ModelComponentDB;
 using System;
@@ -342,7 +338,7 @@ namespace Belnotro.Main.Management
         private void WriteStoryImages()
         {
             IMeasure measure;
-            foreach (INode node in NodeEdgeSetManager.GetNodesInLayoutOrder())
+            foreach (INode node in Belnotro.Main.Management.Domain.NodeEdgeSetManager.GetNodesInLayoutOrder())
             {
                 measure = node as IMeasure;
                 if (measure != null && measure.Image != null)

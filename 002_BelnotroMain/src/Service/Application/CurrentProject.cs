@@ -1,6 +1,6 @@
 using System;
 using Belnotro.Main.Management;
-using Belnotro.Main.View.PathManagerApplication;
+using static Belnotro.Main.View.PathManagerApplication;
 
 namespace Belnotro.Main.Service.Application
 {

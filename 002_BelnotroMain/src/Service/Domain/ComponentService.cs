@@ -8,7 +8,6 @@ using Belnotro.DesignCenter.View;
 using Belnotro.Main.Management.Domain;
 using Belnotro.ModelComponentDB;
 using Belnotro.ModelComponentDB.Data;
-using Belnotro.Main.Management.CustomEventArgs;
 using Belnotro.Main.View;
 using Belnotro.Main.View.ProjectView;
 

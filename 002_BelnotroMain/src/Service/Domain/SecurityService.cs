@@ -6,7 +6,6 @@ using System.ServiceModel;
 using Belnotro.AppCloud;
 using Belnotro.AppCloud.Services;
 using Belnotro.AppCloud.Licensing;
-using Belnotro.AppCloud.UserManagement.DataContracts;
 using Belnotro.Domain.Management;
 using Belnotro.Main.Management.Domain;
 using Belnotro.Main.Model.Domain;
@@ -448,8 +447,8 @@ namespace Belnotro.Main.Service.Domain
                             CachedLicenseManager.UpdateLicense(license);
                         }
 
-                        SessionOperationService.GetLicenseDetails(username, ref userId, ref groupId, 
-                            ref usingPaidLicense, ref numberDaysLeft);
+                        SessionOperationService.GetLicenseDetails(username, out userId, out groupId, 
+                            out usingPaidLicense, out numberDaysLeft);
 
                         sm_userId = userId;
                         sm_groupId = groupId;
@@ -495,8 +494,8 @@ namespace Belnotro.Main.Service.Domain
                             // Only allow them to login if the password matches.
                             if (CachedLicenseManager.ValidateUserPassword(username, password))
                             {
-                                SessionOperationService.GetLicenseDetails(username, ref userId, 
-                                    ref groupId, ref usingPaidLicense, ref numberDaysLeft);
+                                SessionOperationService.GetLicenseDetails(username, out userId, 
+                                    out groupId, out usingPaidLicense, out numberDaysLeft);
 
                                 sm_userId = userId;
                                 sm_groupId = groupId;
@@ -579,8 +578,8 @@ namespace Belnotro.Main.Service.Domain
                     // Only allow them to login if the password matches.
                     if (CachedLicenseManager.ValidateUserPassword(username, password))
                     {
-                        SessionOperationService.GetLicenseDetails(username, ref userId, ref groupId, 
-                            ref usingPaidLicense, ref numberDaysLeft);
+                        SessionOperationService.GetLicenseDetails(username, out userId, out groupId, 
+                            out usingPaidLicense, out numberDaysLeft);
 
                         sm_userId = userId;
                         sm_groupId = groupId;

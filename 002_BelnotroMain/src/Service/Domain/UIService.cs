@@ -1,13 +1,9 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Belnotro.Domain;
-using Belnotro.Domain.Factory;
 using Belnotro.Domain.Interfaces;
-using Belnotro.Domain.Shared;
-using Belnotro.Domain.Dto;
 using Belnotro.Main.Management.Domain;
 using Microsoft.Win32;
-using Belnotro.FileManagement;
 using Belnotro.Properties;
 
 namespace Belnotro.Main.Service.Domain

@@ -4,7 +4,6 @@ using Belnotro.Main.View.Common;
 using System.ServiceModel;
 using Belnotro.AppCloud;
 using Belnotro.AppCloud.Licensing;
-using Belnotro.AppCloud.Licensing.Proxy;
 
 namespace Belnotro.Main.View.Common
 {

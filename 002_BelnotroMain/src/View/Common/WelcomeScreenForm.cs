@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 
 using Belnotro.AppCloud.Services;
-using Belnotro.AppCloud.WellKnownPacks.Proxy;
 using Belnotro.Domain.Management;
 using Belnotro.Main.Management.Domain;
 using Belnotro.WpfControls;

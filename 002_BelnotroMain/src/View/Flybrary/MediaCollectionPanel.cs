@@ -7,7 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Belnotro.Domain.Management;
 using Belnotro.Main.Management.Domain;
-using Belnotro.Search.Model.ResultsCollection;
+using static Belnotro.Search.Model.ResultsCollection;
 using Belnotro.SessionTracking;
 using Belnotro.Search.Model;
 using System.IO;

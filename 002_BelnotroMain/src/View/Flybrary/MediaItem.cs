@@ -7,7 +7,7 @@ using System.Net.Mime;
 using System.IO;
 
 using Belnotro.Main.Service.Domain;
-using Belnotro.DesignCenter.View.DesignControl;
+using static Belnotro.DesignCenter.View.DesignControl;
 using Belnotro.Search.Model;
 using Belnotro.Services;
 

@@ -6,7 +6,6 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 
-using Belnotro.Catalog.Model;
 using Belnotro.DesignCenter.View;
 using Belnotro.FlashPreview;
 using Belnotro.Main.Management;
@@ -683,7 +682,7 @@ namespace Belnotro.Main.View.Flybrary
 
           if (container.SearchItem != null)
           {
-            if (container.SearchItem.Status.Value ==
+            if (container.SearchItem.Status ==
               (int)ItemBinderConstants.AccessStates.Private)
             {
               Image privateStoryOverlay = Resources.flybrary_privateResult;

@@ -9,17 +9,9 @@ using Belnotro.FlashPreview;
 using Belnotro.FlashRecord;
 using Belnotro.ModelComponentDB;
 using Belnotro.ModelComponentDB.Data;
-using Belnotro.ModelComponentDB.Exceptions;
-using Belnotro.ModelComponentDB.Nhibernate;
 using Belnotro.ModelComponentDB.View;
-using Belnotro.Domain.Component.Model.Info;
 using Belnotro.Domain.Management;
-using Belnotro.Resources.Domain.Resource.Font;
-using Belnotro.Service.Application.Edit;
-using Belnotro.Service.Domain.Management;
-using Belnotro.Service.Domain.Resource;
 using Belnotro.Search.Model;
-using Belnotro.Service.Application.Preview;
 using Belnotro.UIComponents.Dialogs;
 using Belnotro.UIComponents.View.CustomControls;
 using Belnotro.Utils;
@@ -395,7 +387,7 @@ namespace Belnotro.Main.View.Flybrary
 						if (ritem.SearchItem != null)
 						{
 							// A search status of 2 adds the private-result badge.
-							if (ritem.SearchItem.Status.Value == 2)
+							if (ritem.SearchItem.Status == 2)
 							{
 								Image privateResult = Resources.flybrary_privateResult;
 								xPos -= privateResult.Width;

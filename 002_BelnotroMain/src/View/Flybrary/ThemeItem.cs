@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using Belnotro.Main.Management.Domain;
 using Belnotro.Main.Service.Domain;
-using Belnotro.Main.View.Themeography;
 using Belnotro.Search.Model;
 using Belnotro.UIComponents.Dialogs;
 using SearchItemProperties = Belnotro.Main.View.Flybrary.SearchItemProperties;
@@ -163,7 +162,7 @@ namespace Belnotro.Main.View.Flybrary
 
         protected override Image BuildVisual()
         {
-            Image baseImage = MediaItem.TransparentCanvas;
+            Image baseImage = TransparentCanvas;
 
             // Despite the names, availableHeight is the horizontal room (tile width minus 14) and
             // availableWidth is the vertical room (tile height minus 45). The bitmap at line 184

@@ -4,12 +4,7 @@ using System.Text;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Belnotro.Main.Command.Page;
-using Belnotro.Main.View.Output;
-using Belnotro.Main.View.Document;
 using Belnotro.Main.View.ProjectView;
-using Belnotro.Main.View.Printing;
-using Belnotro.Main.View.CustomControls;
 using Belnotro.Search.Model;
 using Belnotro.UIComponents.Dialogs;
 

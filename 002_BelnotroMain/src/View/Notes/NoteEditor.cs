@@ -6,7 +6,6 @@ using System.ComponentModel;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Main.View.NodeEdgeSetView.Builder;
 using Belnotro.UIComponents.View.CustomControls;
-using Belnotro.Domain.Interfaces.Components;
 using System.Drawing.Design;
 
 namespace Belnotro.Main.View.Notes

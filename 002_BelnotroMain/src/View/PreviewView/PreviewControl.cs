@@ -70,7 +70,7 @@ namespace Belnotro.Main.View.PreviewView
                         Service.Application.Persistence.PersistXML.Save(export, true);
                         var webBrowserSize = Size.Empty;
                         // Only the HTML format gets the size file. Flash receives Size.Empty.
-                        if(UserPreferencesManager.DefaultPreviewFormat == PreviewFormat.HTML) {
+                        if(UserPreferencesManager.DefaultPreviewFormat == PreviewFormat.WebBrowser) {
                             webBrowserSize = UserPreferencesManager.WebBrowserSize;
                             // With a width of 800 and a height of 600 this writes "var screenWidth
                             // = 800;" and "var screenHeight = 600;" on two lines.
@@ -91,7 +91,7 @@ namespace Belnotro.Main.View.PreviewView
 
         internal static void Preview(PreviewFormat format, string url, Size size) {
             switch(format) {
-                case PreviewFormat.Flash:
+                case PreviewFormat.FullScreen:
                     var swfPath = Path.Combine(url, @"Main.swf");
 
                     if(File.Exists(swfPath)) {

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using Belnotro.AppModel.Resource;
 using Belnotro.Domain.Facade;
 using Belnotro.Domain.Management;
 using Belnotro.Main.Service.Application;

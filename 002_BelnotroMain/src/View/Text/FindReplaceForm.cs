@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Windows.Forms;
 using Belnotro.Main.Management.Draw;
-using Belnotro.UIComponents.Properties;
 using Belnotro.UIComponents.View.CustomControls;
 using Belnotro.Domain.Management;
 using Belnotro.Main.Management.Domain;

@@ -13,7 +13,6 @@ using Belnotro.Domain.Management;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Main.Management.Draw;
 using Belnotro.Main.View.NodeEdgeSetView.Graph;
-using Belnotro.Domain.Factory;
 using Belnotro.Main.View;
 using Belnotro.Domain;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Belnotro.Main.View.Utils;
 using Belnotro.Main.Management;
-using Belnotro.UIComponents.View.FlyIcons;
 
 namespace Belnotro.Main.View.UserView
 {

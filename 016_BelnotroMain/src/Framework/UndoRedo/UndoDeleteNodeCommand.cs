@@ -11,7 +11,6 @@ namespace Belnotro.Main.Framework.UndoRedo {
     using Belnotro.Main.Service.Domain;
     using Belnotro.Main.Service.Application;
 
-    using DF = Belnotro.Flyweight.DataFacade;
 
     /// <summary>
     /// Undoes a node deletion by rebuilding the node and its links from the stored facade; the redo

@@ -4,7 +4,6 @@ using Belnotro.Domain.Facade;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Main.Management;
 using Belnotro.Main.Service.Application;
-using Belnotro.Utils.UI.UndoRedo;
 
 namespace Belnotro.Main.Framework.UndoRedo
 {

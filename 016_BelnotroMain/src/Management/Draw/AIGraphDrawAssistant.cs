@@ -6,16 +6,14 @@ namespace Belnotro.Main.Management.Draw {
 
     using Belnotro.Domain.Interfaces;
     using Belnotro.Domain.Facade;
-    using Belnotro.Main.Management.Model;
     using Belnotro.UIComponents;
     using Belnotro.UIComponents.View.CustomControls;
 
 
     using Belnotro.Main.Service.Application;
     using Belnotro.Main.Model.Domain;
-    using Belnotro.AppModel.Legacy.Properties;
+    using Belnotro.Properties;
 
-    using Belnotro.Main.Interfaces.EventHub;
 
     using Belnotro.Services;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using Belnotro.Domain.Facade;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Domain.Management;
-using Belnotro.Main.Domain;
 using Belnotro.Main.Management.Domain;
 using Belnotro.Main.Management.Edit;
 

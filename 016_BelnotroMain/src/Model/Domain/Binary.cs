@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 
 using Belnotro.Database;
-using Belnotro.Domain.Exceptions;
 using Belnotro.Domain.Facade;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Domain.Management;

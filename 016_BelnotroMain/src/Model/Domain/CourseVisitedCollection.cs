@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Xml.Serialization;
 using Belnotro.Main.Management;
-using Belnotro.Domain.Enums;
 using Belnotro.Domain.Management;
 using Belnotro.Domain.Model;
 using Belnotro.Domain.Interfaces;

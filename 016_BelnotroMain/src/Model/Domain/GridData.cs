@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 
-using Belnotro.Component.Management.Draw;
 using Belnotro.Database;
 using Belnotro.Domain;
 using Belnotro.Domain.Facade;
@@ -11,7 +10,6 @@ using Belnotro.Domain.Model;
 using Belnotro.Main.Model;
 using Belnotro.Main.Service.Domain;
 using Belnotro.Utils;
-using Belnotro.UIComponents.Draw;
 
 using GridDataRow = Belnotro.Database.StoryDataSet.GridDataRow;
 

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 
 using Belnotro.Database;
-using Belnotro.Component;
 using Belnotro.Domain;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Domain.Facade;
@@ -80,7 +79,7 @@ namespace Belnotro.Main.Model.Domain
 			AddDefaultAttributes();
 
 			// Process the variables
-			IList<string> pageVariables = PageXMLParser.GetVariables(facade.PageXml);
+			IEnumerable<string> pageVariables = PageXMLParser.GetVariables(facade.PageXml);
 			foreach (string name in pageVariables)
 			{
 				StoryFileManager.CurrentStory.Variables.Add(new StoryVariable(name));
@@ -115,9 +114,9 @@ namespace Belnotro.Main.Model.Domain
 
 			m_measureRow = measureRow;
 			// A loaded node row is forced to the Measure type.
-			if (NodeTypeId != (int) Belnotro.Domain.NodeType.Measure)
+			if (NodeTypeId != (int) NodeType.Measure)
 			{
-				NodeTypeId = (int) Belnotro.Domain.NodeType.Measure;
+				NodeTypeId = (int) NodeType.Measure;
 			}
 			AddDefaultAttributes();
 

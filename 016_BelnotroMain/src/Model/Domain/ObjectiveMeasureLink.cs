@@ -4,7 +4,6 @@ using System.Data;
 using Belnotro.Domain.Facade;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Domain.Management;
-using Belnotro.Main.Model.List;
 using Belnotro.Main.Service.Domain;
 using Belnotro.Main.Management.Domain;
 using Belnotro.Database;

@@ -99,7 +99,7 @@ namespace Belnotro.Main.Model.Domain
                 // Skinning resource stores null, and MeasureId then reads 0.
                 if (value <= 0)
                 {
-                    if ((int)ResourceType.Runtime == m_resourceRow.resource_type_id)
+                    if ((int)Belnotro.Domain.Management.ResourceType.Runtime == m_resourceRow.resource_type_id)
                     {
                         throw new ArgumentException("MeasureId must > 0 for a Runtime Resource");
                     }
@@ -110,7 +110,7 @@ namespace Belnotro.Main.Model.Domain
                 }
                 else
                 {
-                    if ((int)ResourceType.Skinning == m_resourceRow.resource_type_id)
+                    if ((int)Belnotro.Domain.Management.ResourceType.Skinning == m_resourceRow.resource_type_id)
                     {
                         throw new ArgumentException("MeasureId must be <= 0 for a Skinning Resource");
                     }

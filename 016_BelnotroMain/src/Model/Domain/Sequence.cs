@@ -8,11 +8,9 @@ using Belnotro.Domain.Management;
 using Belnotro.Main.Management.Draw;
 using Belnotro.Main.Management.Domain;
 using Belnotro.Main.Management.Edit;
-using Belnotro.Main.Model.Dialog;
 using Belnotro.Main.Service.Domain;
 using StoryDataSet=Belnotro.Database.StoryDataSet;
 using Belnotro.Utils;
-using ProgressDialog=Belnotro.UIComponents.ProgressDialog;
 
 namespace Belnotro.Main.Model.Domain
 {

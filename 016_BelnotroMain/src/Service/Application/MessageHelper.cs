@@ -1,7 +1,5 @@
 using System;
 using System.Resources;
-using Belnotro.Utils.String;
-using Belnotro.Utils.Exceptions;
 using Belnotro.Utils.UI.Messages;
 
 namespace Belnotro.Main.Service.Application

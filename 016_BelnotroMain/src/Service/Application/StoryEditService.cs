@@ -7,7 +7,6 @@ namespace Belnotro.Main.Service.Application
     using System.Linq;
     using System.Windows.Forms;
 
-    using Belnotro.ApplicationFramework.Configuration;
     using Belnotro.Domain.Interfaces;
     using Belnotro.Domain.Management;
     using Belnotro.Domain.Facade;
@@ -18,8 +17,7 @@ namespace Belnotro.Main.Service.Application
     using Belnotro.Main.Management.Draw;
     using Belnotro.Main.Model.Domain;
     using Belnotro.Main.Service.Domain;
-    using Belnotro.Main.View.NodeEdgeSetView;
-    using Belnotro.ModelComponentDB.Connection;
+    using Graph = Belnotro.Main.View.NodeEdgeSetView.Graph;
     using Belnotro.ModelComponentDB.Data;
     using Belnotro.UIComponents.View.CustomControls;
     using Belnotro.UndoRedo;

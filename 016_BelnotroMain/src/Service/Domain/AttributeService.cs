@@ -16,7 +16,7 @@ namespace Belnotro.Main.Service.Domain
         /// attribute matches a facade. The second adds a link for each facade whose attribute the
         /// object does not have yet. A null facade array does nothing.
         /// </summary>
-        public static void UpdateAttributeObjectLinkRows(object domainObject, AttributeObjectLinkFacade[] attributeObjectLinkFacades)
+        public static void UpdateAttributeObjectLinkRows(object domainObject, params AttributeObjectLinkFacade[] attributeObjectLinkFacades)
         {
             if (attributeObjectLinkFacades == null)
             {

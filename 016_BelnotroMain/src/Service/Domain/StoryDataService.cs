@@ -7,18 +7,14 @@ using System.IO;
 using System.Windows.Forms;
 
 using Belnotro.AppCloud;
-using Belnotro.AppCloud.Client;
 using Belnotro.Database;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Domain.Management;
 using Belnotro.Main.Management.Domain;
-using Belnotro.Log;
 using Belnotro.Main.Management.Draw;
 using Belnotro.Main.Management.Edit;
-using Belnotro.Main.Management.Play;
 using Belnotro.Main.Model.Domain;
 using Belnotro.Main.Service.Application;
-using Belnotro.Module.Client;
 using Belnotro.ModelComponentDB.Data;
 using Belnotro.Utils;
 

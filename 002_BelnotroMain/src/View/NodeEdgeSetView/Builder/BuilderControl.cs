@@ -9,12 +9,10 @@ namespace Belnotro.Main.View.NodeEdgeSetView.Builder
     using Belnotro;
     using Belnotro.Domain.Interfaces;
     using Belnotro.Main.Model.Build;
-    using Belnotro.Main.View.Export;
     using Belnotro.Main.View.NodeEdgeSetView.ControlPanel;
     using Belnotro.Main.Management;
     using Belnotro.Main.Management.Domain;
     using Belnotro.DesignCenter.View;
-    using Belnotro.DesignCenter.View.Util;
     using Belnotro.DesignCenter;
     using Belnotro.Main.View;
 

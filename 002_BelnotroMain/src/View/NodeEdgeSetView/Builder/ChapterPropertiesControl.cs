@@ -2,13 +2,11 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
-using Belnotro.UIComponents.Theme.Base;
 using Belnotro.Utils.UI.Messages;
 using Belnotro.Utils;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Main.Service.Domain;
 using Belnotro.Main.Service.Application;
-using Belnotro.Main.ViewModel;
 using Belnotro.Main.Management.Domain;
 using Belnotro.UIComponents.View.CustomControls;
 

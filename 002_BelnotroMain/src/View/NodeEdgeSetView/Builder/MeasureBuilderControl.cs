@@ -8,9 +8,7 @@ using Belnotro.Main.Model.Build;
 using Belnotro.Main.Management;
 using Belnotro.Main.Management.Domain;
 using Belnotro.Main.Service.Domain;
-using Belnotro.Main.Service.Object;
 using Belnotro.Properties;
-using Belnotro.FlashPlayerControl;
 using Belnotro.Utils;
 
 using Belnotro.DesignCenter.View;

@@ -4,10 +4,6 @@ using Belnotro.Utils;
 using Belnotro.UIComponents.View.CustomControls;
 using Belnotro.UIComponents.Model;
 using Belnotro.Properties;
-using Belnotro.UIComponents.Interface;
-using Belnotro.UIComponents.Controller;
-using Belnotro.Model.StoryBuilder;
-using MessageBox=Belnotro.Utils.FBMessageBox;
 namespace Belnotro.Main.View.NodeEdgeSetView.Builder
 {
     public partial class NarrationControl : UserControl

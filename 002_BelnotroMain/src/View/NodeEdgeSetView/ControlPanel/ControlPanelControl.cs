@@ -5,9 +5,6 @@ using System.Drawing;
 using System.Windows;
 using System.Windows.Media;
 using Belnotro.Main.Management;
-using Belnotro.Main.Management.Edit.BusinessLogic;
-using Belnotro.Main.Management.Workflow;
-using Belnotro.Main.Management.Workflow.Strategy;
 using Belnotro.Main.Management.Domain;
 using Belnotro.Utils.UI;
 

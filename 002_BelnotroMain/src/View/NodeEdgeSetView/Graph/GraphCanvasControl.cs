@@ -1,12 +1,8 @@
 using System;
-using Belnotro.Main.View.PathManagerApplication;
-using Belnotro.UIComponents.View.Animation;
-using Belnotro.Utils.EffectsUtils;
-using Belnotro.Utils.Log;
+using static Belnotro.Main.View.PathManagerApplication;
 using System.Windows.Forms;
 using System.Drawing;
 using Belnotro.Utils.UI;
-using Belnotro.Main.Controller;
 
 namespace Belnotro.Main.View.NodeEdgeSetView.Graph
 {

@@ -4,31 +4,23 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using Belnotro.Database.Story;
 using Belnotro.Domain;
-using Belnotro.DesignCenter.View.DesignControl;
+using static Belnotro.DesignCenter.View.DesignControl;
 using Belnotro.Main.Management;
 using Belnotro.Main.Management.Domain;
 using Belnotro.Main.Management.Draw;
 using Belnotro.Main.Management.Edit;
-using Belnotro.Main.Management.User;
-using Belnotro.Main.Management.View;
 using Belnotro.Main.Model.Domain.DTO;
 using Belnotro.Main.Service.Application;
-using Belnotro.Main.Service.Database;
 using Belnotro.Main.Service.Domain;
-using Belnotro.Main.Service.I18N;
-using Belnotro.Main.View.PathManagerApplication;
-using Belnotro.Main.Service.View;
+using static Belnotro.Main.View.PathManagerApplication;
 
 using Belnotro.ModelComponentDB.Data;
-using Belnotro.FaultTracking.Utils;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Domain.Management;
 using Belnotro.Search.Model;
 using Belnotro.UIComponents.View.CustomControls;
 using Belnotro.Utils.UI;
-using Belnotro.Utils.Logging;
 
 namespace Belnotro.Main.View.NodeEdgeSetView.Graph
 {

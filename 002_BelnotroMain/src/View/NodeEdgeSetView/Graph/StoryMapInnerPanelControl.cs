@@ -9,22 +9,17 @@ using System.Drawing.Imaging;
 using Belnotro.Domain.Management;
 using Belnotro.Main.Management;
 using Belnotro.Main.Model.Domain;
-using Belnotro.Main.Services.Menu;
-using Belnotro.Main.Utils.Edit;
 using Belnotro.ModelComponentDB.Data;
 using Belnotro.Utils.UI;
-using Belnotro.DesignCenter.DomainObjects;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Main.Service.Application;
 using Belnotro.Main.Event;
-using Belnotro.Main.View.PathManagerApplication;
+using static Belnotro.Main.View.PathManagerApplication;
 using Belnotro.Main.Management.Edit;
 using Belnotro.Main.Management.Draw;
 using Belnotro.Main.Model.Domain.DTO;
 using Belnotro.Main.Management.Domain;
 using Belnotro.Search.Model;
-using Belnotro.Main.Utils;
-using Belnotro.Main.View.TimelineView.Interfaces;
 
 namespace Belnotro.Main.View.NodeEdgeSetView.Graph
 {

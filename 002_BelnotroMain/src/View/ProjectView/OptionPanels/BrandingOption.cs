@@ -4,10 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Belnotro.Domain.Facade;
-using Belnotro.Domain.Interfaces.BusinessLogic.Strategy;
-using Belnotro.Domain.Interfaces.Linker;
-using Belnotro.Domain.Interfaces.ModelFacade;
-using Belnotro.Main.Controller.ExportImports;
 using Belnotro.Main.Service.Domain;
 using Belnotro.UIComponents.View.CustomControls;
 using Belnotro.Utils.UI;

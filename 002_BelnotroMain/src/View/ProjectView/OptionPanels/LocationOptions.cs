@@ -1,4 +1,3 @@
-using Belnotro.Database.Story.Wrappers;
 using Belnotro.Main.View.ProjectView.OptionPanels;
 using System;
 using System.ComponentModel;

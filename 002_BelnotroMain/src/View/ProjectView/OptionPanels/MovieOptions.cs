@@ -3,15 +3,13 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using Belnotro.PlayAgent;
 using System.Windows.Forms;
 using Belnotro.Domain;
 using Belnotro.Domain.Generic;
 using Belnotro.Properties;
 using Belnotro.UIComponents.View.CustomControls;
 using Belnotro.Domain.Facade;
-using Belnotro.FlashPublisher;
-using StoryRecorder;
+using static Belnotro.Main.View.ProjectView.StoryRecorder;
 
 
 namespace Belnotro.Main.View.ProjectView.OptionPanels

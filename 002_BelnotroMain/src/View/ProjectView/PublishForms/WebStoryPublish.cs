@@ -1,18 +1,9 @@
 using System.Drawing;
 using System.Windows.Forms;
-using Belnotro.Model.DataService;
-using Belnotro.UIComponents.Controller;
-using Belnotro.UIComponents.Interface;
 using Belnotro.UIComponents.Model;
 using Belnotro.UIComponents.View.CustomControls;
 using Belnotro.Utils;
-using MessageBox=Belnotro.Utils.FBMessageBox;
-using Belnotro.Main.Controller.PackagingController;
 using Belnotro.Main.View.ProjectView.OptionPanels;
-using Belnotro.Model.StoryBuilder;
-using Belnotro.Model.Shared;
-using Belnotro.PowerPointConverter.BL;
-using Belnotro.AppCloud.Licensing.DataContracts;
 using Belnotro.Main.View.ProjectView;
 
 namespace Belnotro.Main.View.ProjectView.PublishForms

@@ -1,14 +1,8 @@
 using System;
-using Belnotro.Images.Editing;
-using Belnotro.DB;
 using Belnotro.Domain.Interfaces;
 using System.Net;
 using System.IO;
 using System.Drawing;
-using Belnotro.Main.Management.Storage;
-using Belnotro.DB.Reference;
-using Belnotro.ModelComponents;
-using Belnotro.DB.Model;
 using Belnotro.Utils;
 using Belnotro.Main.Management;
 using Belnotro.AppCloud;

@@ -14,6 +14,20 @@ namespace Belnotro.Main.View.NodeEdgeSetView.Graph
     /// <summary>
     /// A mouse button was pressed over the graph.
     /// </summary>
-    MouseDown
+    MouseDown,
+    // The names the main window's views use: the first three are the members above under other
+    // names, the rest further reasons that repaint without laying out again.
+    Layout = UpdateLayout,
+    Selected = ObjectsSelected,
+    SelectionChange = ObjectsSelected,
+    Other,
+    Dragged,
+    ProjectChanged,
+    GraphChange,
+    GraphNodeChanged,
+    BackgroundChange,
+    FindReplace,
+    FullCheck,
+    LifeState
   }
 }
