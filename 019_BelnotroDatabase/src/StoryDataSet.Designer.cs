@@ -1726,6 +1726,7 @@ namespace Belnotro.Database {
                 this.columnid.Unique = true;
                 this.columnattribute_id.AllowDBNull = false;
                 this.columnrelational_operator.AllowDBNull = false;
+                this.columnrelational_operator.DefaultValue = ((string)(""));
                 this.columnval.AllowDBNull = false;
                 this.columncreate_date.AllowDBNull = false;
                 this.columnmodify_date.AllowDBNull = false;

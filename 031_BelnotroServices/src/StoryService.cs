@@ -59,9 +59,9 @@ namespace Belnotro.Services
 				if (!entry.IsFile)
 					continue;
 
-				// Zip entry names always use forward slashes, so keys are converted to backslash
-				// paths for lookup with Windows-style paths.
-				filePath = entry.Name.Replace("/", "\\");
+				// Zip entry names always use forward slashes, so keys are converted to the system's
+				// paths, the form Path.Combine gives for lookup.
+				filePath = entry.Name.Replace('/', Path.DirectorySeparatorChar);
 				
 				// Convert the Zip's stream into an in-memory stream.
 				using (Stream zipStream = zipFile.GetInputStream(entry))

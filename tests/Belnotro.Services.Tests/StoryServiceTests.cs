@@ -45,7 +45,7 @@ namespace Belnotro.Services.Tests
             Assert.Equal(((IStory)written).StoryId, ((IStory)read).StoryId);
 
             var files = StoryService.GetStoryFiles(package);
-            Assert.True(files.ContainsKey("resources\\narration.txt"));
+            Assert.True(files.ContainsKey(Path.Combine("resources", "narration.txt")));
             Assert.True(files.ContainsKey("story.xml"));
         }
 

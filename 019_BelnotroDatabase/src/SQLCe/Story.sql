@@ -82,6 +82,86 @@ CREATE TABLE [Attribute] (
 	[output] bit NOT NULL
 )
 GO
+-- The options a story keeps as attributes: the publish settings and story properties (on the
+-- story, object 1) and the page properties. Two-value ones hold their "on" value first.
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (1, 'ScaleImages', 'STORY', 'BOOLEAN', 'False', 'True,False', 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (2, 'CompressImages', 'STORY', 'BOOLEAN', 'False', 'True,False', 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (3, 'CompressImagesQuality', 'STORY', 'STRING', '80', NULL, 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (4, 'ShareMenu', 'STORY', 'BOOLEAN', 'True', 'True,False', 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (5, 'Branding', 'STORY', 'BOOLEAN', 'True', 'True,False', 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (6, 'WEB_AspectRatio', 'STORY', 'STRING', '4:3', NULL, 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (7, 'WEB_Resolution', 'STORY', 'STRING', '1024x768', NULL, 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (8, 'WEB_Popup', 'STORY', 'BOOLEAN', 'True', 'True,False', 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (9, 'ELC_AspectRatio', 'STORY', 'STRING', '4:3', NULL, 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (10, 'ELC_Resolution', 'STORY', 'STRING', '1024x768', NULL, 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (11, 'ELC_Popup', 'STORY', 'BOOLEAN', 'True', 'True,False', 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (12, 'FSP_SingleFile', 'STORY', 'BOOLEAN', 'True', 'True,False', 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (13, 'MOV_Type', 'STORY', 'ARRAY', 'FLV', 'FLV,MP4,MPG', 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (14, 'MOV_Resolution', 'STORY', 'ARRAY', '320x240', '320x240,480x360,640x480', 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (15, 'MOV_FPS', 'STORY', 'STRING', '25', NULL, 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (16, 'MOV_PageTime', 'STORY', 'STRING', '5', NULL, 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (17, 'MOV_TransitionType', 'STORY', 'ARRAY', 'None', 'None,Random,Fade,FadeScale,PageTurn', 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (18, 'MOV_TransitionDuration', 'STORY', 'STRING', '1', NULL, 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (19, 'MOV_TransitionDirection', 'STORY', 'ARRAY', 'Random', 'Random,Left,Right,Up,Down', 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (20, 'YouTube_PageTime', 'STORY', 'STRING', '5', NULL, 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (21, 'YouTube_TransitionType', 'STORY', 'ARRAY', 'None', 'None,Random,Fade,FadeScale,PageTurn', 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (22, 'YouTube_TransitionDuration', 'STORY', 'STRING', '1', NULL, 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (23, 'YouTube_TransitionDirection', 'STORY', 'ARRAY', 'Random', 'Random,Left,Right,Up,Down', 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (24, 'ELC_LMSType', 'STORY', 'ARRAY', 'SCORM 1.2', 'SCORM 1.2', 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (25, 'ELC_StatusReporting', 'STORY', 'ARRAY', 'Passed/Failed', 'Passed/Failed,Completed/Incomplete', 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (26, 'ELC_Identifier', 'STORY', 'STRING', '', NULL, 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (27, 'ELC_CompletedBy', 'STORY', 'ARRAY', 'PassingScore', 'PassingScore,PagesVisited', 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (28, 'ELC_PagesVisited', 'STORY', 'STRING', '', NULL, 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (29, 'ELC_PassingScore', 'STORY', 'STRING', '80', NULL, 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (30, 'SHR_Resolution', 'STORY', 'STRING', '800x600', NULL, 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (31, 'WebServices', 'STORY', 'BOOLEAN', 'False', 'True,False', 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (32, 'WebTracker', 'STORY', 'BOOLEAN', 'False', 'True,False', 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (33, 'Loop', 'STORY', 'BOOLEAN', 'False', 'True,False', 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (34, 'BackgroundAudio', 'STORY', 'STRING', '', NULL, 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (35, 'BackgroundAudioLoop', 'STORY', 'BOOLEAN', 'False', 'True,False', 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (36, 'BackgroundAudioVolume', 'STORY', 'STRING', '1', NULL, 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (37, 'AutoAdvance', 'MEASURE', 'BOOLEAN', 'False', 'True,False', 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (38, 'AdvanceDelay', 'MEASURE', 'STRING', '0', NULL, 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (39, 'PageTransition', 'MEASURE', 'STRING', '', NULL, 0, 1)
+GO
 CREATE TABLE [Objective] (
 	[id] int NOT NULL PRIMARY KEY,
 	[name] nvarchar(255) NOT NULL,

@@ -351,7 +351,7 @@ namespace Belnotro.Main.View.Flybrary {
             }
 
             // Run the search against the selected sources
-            this.RunSearch(ResultsCollection.SearchType.Templates, selectedSearchLocations, queryTerm);
+            this.RunSearch(ResultsCollection.SearchType.Components, selectedSearchLocations, queryTerm);
         }
 
         /// <summary>

@@ -227,12 +227,11 @@ namespace Belnotro.Main.Management.Domain
         }
 
         /// <summary>
-        /// The key of a theme file among the story's files. Story packages are read into keys
-        /// written with backslashes (StoryService.GetStoryFiles), so the theme's keys are too.
+        /// The key of a theme file among the story's files.
         /// </summary>
         private static string SkinPath(string name)
         {
-            return SkinsFolder + "\\" + name;
+            return Path.Combine(SkinsFolder, name);
         }
 
         private static void OnThemeChanged()
