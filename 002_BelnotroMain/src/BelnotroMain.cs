@@ -32,6 +32,8 @@ using Belnotro.Main.Management.Domain;
 using Belnotro.UIComponents.View.CustomControls;
 using LegacyApplication = Belnotro.AppModel.Legacy.Properties.Application;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Belnotro.Main.Tests")]
+
 namespace Belnotro.Main
 {
   /// <summary>
@@ -174,7 +176,7 @@ namespace Belnotro.Main
                 effect.EffectSWF.Name, effect.EffectSWF.Resource, effect.ID.ToString("N"), effect.ID);
           }
 
-          foreach (string componentFile in Directory.GetFiles("DefaultComponents"))
+          foreach (string componentFile in Directory.GetFiles("DefaultComponents", "*", SearchOption.AllDirectories))
           {
             FenriVel.Domain.Framework.Model.Domain.Model.Component component = ComponentSerialization.Deserialize(componentFile);
             FBResource componentSwf = component.ComponentSWF;

@@ -1,42 +1,268 @@
 using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Diagnostics;
+using System.Drawing;
 using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Belnotro.AppCloud;
+using Belnotro.AppCloud.Services;
+using Belnotro.AutoUpdate.Library;
+using Belnotro.Domain.Management;
+using Belnotro.FontLibrary;
 using Belnotro.Main.Management;
+using Belnotro.Main.Service.Application;
+using Belnotro.Main.Service.Domain;
+using Belnotro.Main.View;
+using Belnotro.UIComponents.Dialogs;
 using Xunit;
 
 namespace Belnotro.Main.Tests
 {
     /// <summary>
-    /// Joins the main program's parts as its start-up does (BelnotroMain.Startup): the application
-    /// manager with its data check (the template database and the default templates), then an
-    /// edit manager (TestEditManager, without the page editor). The user data folder is a new,
-    /// empty one: under Mono, LocalApplicationData is XDG_DATA_HOME.
+    /// Starts the main program as BelnotroMain.Startup does, on a window thread of its own: the
+    /// cloud stub (stubs/Belnotro.AppCloud.Server, at the address of this project's app.config)
+    /// and the cloud service manager; the login is a licence check that the stub refuses
+    /// (LoginTests), so the tests begin behind it with what Startup does after the login: the data
+    /// manager and its handlers, fonts, the data check, the Flash check, the main window with its
+    /// menus and, once it is shown, a new default story. The user data folder is a new, empty
+    /// one: under Mono, LocalApplicationData is XDG_DATA_HOME.
     /// </summary>
     public sealed class ProgramFixture : IDisposable
     {
+        private const string CloudBaseAddress = "http://127.0.0.1:18537/";
+
+        private readonly Process m_cloud;
+        private readonly Thread m_windowThread;
+        private readonly ManualResetEvent m_shown = new ManualResetEvent(false);
+        private Exception m_startupError;
+
         public ProgramFixture()
         {
             DataHome = Path.Combine(Path.GetTempPath(), "Belnotro.Main.Tests." + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(DataHome);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
 
-            ApplicationManager manager = new ApplicationManager();
-            ApplicationManagerBase.Current = manager;
-            manager.DataCheck();
+            m_cloud = StartCloudStub(Path.Combine(DataHome, "cloud"));
 
-            new TestEditManager();
+            // As the program's app.config: the Internet check looks up this machine.
+            Type domainSettings = typeof(NetworkService).Assembly.GetType("Belnotro.Domain.Properties.Settings");
+            ((SettingsBase)domainSettings.GetProperty("Default").GetValue(null))["InternetCheckHost"] = "127.0.0.1";
+
+            m_windowThread = new Thread(RunProgram);
+            m_windowThread.SetApartmentState(ApartmentState.STA);
+            m_windowThread.IsBackground = true;
+            m_windowThread.Start();
+            if (!m_shown.WaitOne(TimeSpan.FromMinutes(3)) || m_startupError != null || !DefaultStoryCreated())
+            {
+                // xunit does not dispose a fixture whose constructor fails.
+                StopCloudStub(m_cloud);
+                throw new InvalidOperationException("The program did not start: " + (m_startupError == null ? "the main window was not shown with a new story" : m_startupError.ToString()), m_startupError);
+            }
         }
 
         public string DataHome { get; private set; }
 
-        public void Dispose()
+        /// <summary>
+        /// Errors raised on the window thread (BelnotroMain.Application_ThreadException would report
+        /// them and end the program).
+        /// </summary>
+        public List<Exception> WindowErrors { get; } = new List<Exception>();
+
+        /// <summary>
+        /// CreateDefaultProject makes the story and its first page at once; the page's content then
+        /// loads asynchronously in the page editor, and the main window's timer saves the story and
+        /// resumes the undo controller once it has. That load does not end under the Flash
+        /// stand-in (the runtime's movies are not staged), so after a while the undo controller is
+        /// resumed here as the timer would.
+        /// </summary>
+        private bool DefaultStoryCreated()
         {
-            StoryFileManager.Close();
+            bool created = false;
+            Run(() => created = StoryFileManager.IsStoryLoaded && StoryFileManager.CurrentStory.Pages.Count == 1);
+            if (!created)
+                return false;
+            for (int i = 0; i < 50; i++)
+            {
+                bool open = false;
+                Run(() => open = ApplicationDelegate.ApplicationStatus == ApplicationStatus.ProjectOpen);
+                if (open)
+                    return true;
+                Thread.Sleep(100);
+            }
+            Run(() => ApplicationManagerBase.Current.UndoController.Resume());
+            return true;
+        }
+
+        public bool FlashInstalled { get; private set; }
+
+        internal PathManagerApplication MainWindow { get; private set; }
+
+        /// <summary>
+        /// Runs an action on the main window's thread, as its menus and events do.
+        /// </summary>
+        public void Run(Action action)
+        {
+            Exception error = null;
+            MainWindow.Invoke(new MethodInvoker(() =>
+            {
+                try
+                {
+                    action();
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+            }));
+            if (error != null)
+            {
+                throw new Xunit.Sdk.XunitException("On the window thread: " + error);
+            }
+        }
+
+        private void RunProgram()
+        {
             try
             {
-                Directory.Delete(DataHome, true);
+                AppDomain.CurrentDomain.SetData("GlobalStartTime", Environment.TickCount);
+
+                ApplicationManager manager = new ApplicationManager();
+                ApplicationManagerBase.Current = manager;
+
+                Instance.OfflineCheck = null;
+                Instance.GetUsernameCredentials = SecurityService.GetCredentials;
+                Instance.InvalidCredentials = SecurityService.InvalidCredentials;
+                Instance.BuildServiceManager();
+                FaultTracking.Service = new FaultTrackingService();
+                new ApplicationStartupTrackerService().LogApplicationStartUp();
+
+                // SecurityService.ForceLogin: refused by the licence server (LoginTests).
+
+                Instance.BuildDataManager();
+                Instance.DataManager.RegisterHandler<Category>(DataUpdateManager.SubscriptionType.Remote,
+                    ModelService.UpdateModelCategories);
+                Instance.DataManager.RegisterHandler<Category>(DataUpdateManager.SubscriptionType.Story,
+                    StoryDataService.UpdateStoryCategories);
+                Instance.DataManager.RegisterHandler<Group>(DataUpdateManager.SubscriptionType.All, GroupService.UpdateGroups);
+
+                ProgressForm.ProgressBarMinValue = 0;
+                ProgressForm.ProgressBarMaxValue = 100;
+
+                // BelnotroMain.LoadFonts
+                Belnotro.Properties.Settings.Default.SystemFont = new Font(Fonts.SEGOE_UI, 8.25F, FontStyle.Regular);
+                Belnotro.Properties.Settings.Default.Save();
+                Belnotro.Properties.Settings.Default.ModelsFont = new Font(Fonts.SEGOE_UI, 8.0F, FontStyle.Regular);
+                Belnotro.Properties.Settings.Default.Save();
+
+                manager.DataCheck();
+
+                // BelnotroMain.ValidateFlashPlayer asks no more when the player is installed.
+                FlashInstalled = FlashDetectorLib.Detector.IsFlash9Installed();
+
+                PathManagerApplication pm = PathManagerApplication.PathManager;
+                pm.StoryNameAndPath = null;
+                pm.DisplayNotesOnLoad(false);
+                AutoUpgrade.RunPostUpdateInstallers();
+                pm.init();
+                pm.WindowState = FormWindowState.Normal;
+                MainWindow = pm;
+
+                AppDomain.CurrentDomain.SetData("starttime", Environment.TickCount);
+                Instance.DataManager.TriggerUpdates();
+
+                // OnShown creates the default story; the posted call runs once it has returned.
+                pm.Shown += delegate { pm.BeginInvoke(new MethodInvoker(() => m_shown.Set())); };
+                Application.ThreadException += (s, e) =>
+                {
+                    lock (WindowErrors)
+                        WindowErrors.Add(e.Exception);
+                };
+                Application.Run(pm);
             }
-            catch (IOException)
+            catch (Exception ex)
             {
+                m_startupError = ex;
+                m_shown.Set();
+            }
+        }
+
+        private static Process StartCloudStub(string dataFolder)
+        {
+            // The stub's output beside this one: <repo>/tests/<this>/bin/<configuration>/<framework>/.
+            var output = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
+            string repository = output.Parent.Parent.Parent.Parent.Parent.FullName;
+            string exe = Path.Combine(repository, "stubs", "Belnotro.AppCloud.Server", "bin", output.Parent.Name, output.Name, "Belnotro.AppCloud.Server.exe");
+
+            Directory.CreateDirectory(dataFolder);
+            Process process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" --base " + CloudBaseAddress + " --data \"" + dataFolder + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            });
+
+            // It prints its resolution endpoint once every service is open.
+            Task<string> started = Task.Run(() =>
+            {
+                string line;
+                while ((line = process.StandardOutput.ReadLine()) != null)
+                {
+                    if (line.StartsWith("Host resolution endpoint: "))
+                        return line;
+                }
+                return null;
+            });
+            if (!started.Wait(TimeSpan.FromSeconds(60)) || started.Result == null)
+            {
+                string error = process.HasExited ? process.StandardError.ReadToEnd() : "no answer";
+                StopCloudStub(process);
+                throw new InvalidOperationException("The cloud stub did not start: " + error);
+            }
+            Task.Run(() => process.StandardOutput.ReadToEnd());
+            Task.Run(() => process.StandardError.ReadToEnd());
+            return process;
+        }
+
+        private static void StopCloudStub(Process process)
+        {
+            try
+            {
+                if (!process.HasExited)
+                {
+                    process.Kill();
+                    process.WaitForExit(10000);
+                }
+            }
+            catch (InvalidOperationException)
+            {
+            }
+            process.Dispose();
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                if (MainWindow != null && m_windowThread.IsAlive)
+                {
+                    Run(() => Application.ExitThread());
+                    m_windowThread.Join(TimeSpan.FromSeconds(30));
+                }
+            }
+            finally
+            {
+                StopCloudStub(m_cloud);
+                try
+                {
+                    Directory.Delete(DataHome, true);
+                }
+                catch (IOException)
+                {
+                }
             }
         }
     }

@@ -24,77 +24,86 @@ namespace Belnotro.Main.Tests
         [Fact]
         public void ADeletedPageComesBackWithItsConnectionOnUndo()
         {
-            Assert.True(StoryFileManager.New());
-            IStory story = StoryFileManager.CurrentStory;
+            m_fixture.Run(() =>
+            {
+                Assert.True(StoryFileManager.New());
+                IStory story = StoryFileManager.CurrentStory;
 
-            int first = StoryEditService.InsertPage();
-            int second = StoryEditService.InsertPage();
+                int first = StoryEditService.InsertPage();
+                int second = StoryEditService.InsertPage();
 
-            // The second page is inserted below the first and connected to it.
-            Assert.Equal(2, story.Pages.Count);
-            IEdge edge = story.Connections.Single();
-            Assert.Equal(first, edge.NodeIdFrom);
-            Assert.Equal(second, edge.NodeIdTo);
+                // The second page is inserted below the first and connected to it.
+                Assert.Equal(2, story.Pages.Count);
+                IEdge edge = story.Connections.Single();
+                Assert.Equal(first, edge.NodeIdFrom);
+                Assert.Equal(second, edge.NodeIdTo);
 
-            Assert.True(StoryEditService.Delete(story.Nodes.FindById(second)));
-            Assert.Single(story.Pages);
-            Assert.Empty(story.Connections);
+                Assert.True(StoryEditService.Delete(story.Nodes.FindById(second)));
+                Assert.Single(story.Pages);
+                Assert.Empty(story.Connections);
 
-            ApplicationManagerBase.Current.UndoController.Undo();
+                ApplicationManagerBase.Current.UndoController.Undo();
 
-            Assert.Equal(new[] { first, second }, story.Pages.Select(v => v.NodeId).OrderBy(v => v));
-            edge = story.Connections.Single();
-            Assert.Equal(first, edge.NodeIdFrom);
-            Assert.Equal(second, edge.NodeIdTo);
+                Assert.Equal(new[] { first, second }, story.Pages.Select(v => v.NodeId).OrderBy(v => v));
+                edge = story.Connections.Single();
+                Assert.Equal(first, edge.NodeIdFrom);
+                Assert.Equal(second, edge.NodeIdTo);
+            });
         }
 
         [Fact]
         public void ASavedStoryOpensWithTheSamePagesAndConnection()
         {
-            Assert.True(StoryFileManager.New());
-            StoryEditService.InsertPage();
-            StoryEditService.InsertPage();
-            List<string> pages = StoryFileManager.CurrentStory.Pages.Select(v => v.NodeId + " " + v.Name).OrderBy(v => v).ToList();
+            m_fixture.Run(() =>
+            {
+                Assert.True(StoryFileManager.New());
+                StoryEditService.InsertPage();
+                StoryEditService.InsertPage();
+                List<string> pages = StoryFileManager.CurrentStory.Pages.Select(v => v.NodeId + " " + v.Name).OrderBy(v => v).ToList();
 
-            string file = Path.Combine(m_fixture.DataHome, "Saved.fly");
-            Assert.True(StoryFileManager.SaveAs(file, false));
-            StoryFileManager.Close();
-            Assert.Null(StoryFileManager.CurrentStory);
+                string file = Path.Combine(m_fixture.DataHome, "Saved.fly");
+                Assert.True(StoryFileManager.SaveAs(file, false));
+                StoryFileManager.Close();
+                Assert.Null(StoryFileManager.CurrentStory);
 
-            Assert.True(StoryFileManager.Open(file));
-            IStory opened = StoryFileManager.CurrentStory;
-            Assert.Equal(pages, opened.Pages.Select(v => v.NodeId + " " + v.Name).OrderBy(v => v).ToList());
-            IEdge edge = opened.Connections.Single();
-            Assert.Equal(pages.Count, 2);
-            Assert.NotEqual(edge.NodeIdFrom, edge.NodeIdTo);
+                Assert.True(StoryFileManager.Open(file));
+                IStory opened = StoryFileManager.CurrentStory;
+                Assert.Equal(pages, opened.Pages.Select(v => v.NodeId + " " + v.Name).OrderBy(v => v).ToList());
+                IEdge edge = opened.Connections.Single();
+                Assert.Equal(pages.Count, 2);
+                Assert.NotEqual(edge.NodeIdFrom, edge.NodeIdTo);
+            });
         }
 
         [Fact]
         public void UndoingTheMoveOfACutPageRestoresTheConnectionsAndRedoMovesItAgain()
         {
-            Assert.True(StoryFileManager.New());
-            int first = StoryEditService.InsertPage();
-            int second = StoryEditService.InsertPage();
-            int third = StoryEditService.InsertPage();
-            string chain = Connections();
-            Assert.Equal(string.Format("{0}>{1} {1}>{2}", first, second, third), chain);
+            m_fixture.Run(() =>
+            {
+                Assert.True(StoryFileManager.New());
+                int first = StoryEditService.InsertPage();
+                int second = StoryEditService.InsertPage();
+                int third = StoryEditService.InsertPage();
+                string chain = Connections();
+                Assert.Equal(string.Format("{0}>{1} {1}>{2}", first, second, third), chain);
 
-            // The last page is cut and pasted below the first one.
-            StorySelectionManager.Add(third, false, true);
-            HotSpotManager.SetHotSpotNodeEdgeSet(third, HotSpot.Replace);
-            StoryEditService.Cut();
-            Assert.True(ClipboardManager.WasSelectionCut);
-            HotSpotManager.SetHotSpotNodeEdgeSet(first, HotSpot.Down);
-            StoryEditService.Paste();
-            string moved = Connections();
-            Assert.Equal(string.Format("{0}>{2} {2}>{1}", first, second, third), moved);
-            Assert.False(ClipboardManager.DoesStoryClipboardContainItems);
+                // The last page is cut and pasted below the first one.
+                StorySelectionManager.Add(third, false, true);
+                HotSpotManager.SetHotSpotNodeEdgeSet(third, HotSpot.Replace);
+                StoryEditService.Cut();
+                Assert.True(ClipboardManager.WasSelectionCut);
+                HotSpotManager.SetHotSpotNodeEdgeSet(first, HotSpot.Down);
+                StoryEditService.Paste();
+                string moved = Connections();
+                Assert.Equal(string.Format("{0}>{2} {2}>{1}", first, second, third), moved);
+                Assert.False(ClipboardManager.DoesStoryClipboardContainItems);
 
-            ApplicationManagerBase.Current.UndoController.Undo();
-            Assert.Equal(chain, Connections());
+                ApplicationManagerBase.Current.UndoController.Undo();
+                Assert.Equal(chain, Connections());
 
-            ApplicationManagerBase.Current.UndoController.Redo();
-            Assert.Equal(moved, Connections());
+                ApplicationManagerBase.Current.UndoController.Redo();
+                Assert.Equal(moved, Connections());
+            });
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace Belnotro.Domain.Management
                 {
                     try
                     {
-                        IPHostEntry entry = System.Net.Dns.GetHostEntry("www.belnotro.net");
+                        IPHostEntry entry = System.Net.Dns.GetHostEntry(Belnotro.Domain.Properties.Settings.Default.InternetCheckHost);
                         return true;
                     }
                     catch

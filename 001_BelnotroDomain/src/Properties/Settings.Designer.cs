@@ -12,5 +12,14 @@ namespace Belnotro.Domain.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("www.belnotro.net")]
+        public string InternetCheckHost {
+            get {
+                return ((string)(this["InternetCheckHost"]));
+            }
+        }
     }
 }

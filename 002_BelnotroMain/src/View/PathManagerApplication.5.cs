@@ -203,31 +203,7 @@ namespace Belnotro.Main.View
         {
             try
             {
-                using (WelcomeScreenForm welcomeScreen = new WelcomeScreenForm())
-                {
-                    // Manual placement centres the dialog on the application's centre rather than
-                    // on the screen.
-                    welcomeScreen.StartPosition = FormStartPosition.Manual;
-
-                    Point position = UIService.CalculateAppCenter();
-                    welcomeScreen.Left = position.X - (welcomeScreen.Width / 2);
-                    welcomeScreen.Top = position.Y - (welcomeScreen.Height / 2);
-
-                    // The splash is paused while the modal dialog is up and reshown on every exit
-                    // path.
-                    Belnotro.WpfControls.VisualHints.PauseSplashScreen();
-
-                    if (welcomeScreen.ShowDialog(owner) == System.Windows.Forms.DialogResult.OK)
-                    {
-                        StorySummary item = welcomeScreen.SelectedStory;
-
-                        Belnotro.WpfControls.VisualHints.ReshowSplashScreen();
-
-                        return DownloadStory(item.Name, item.ItemGuid, item.FileSize);
-                    }
-
-                    Belnotro.WpfControls.VisualHints.ReshowSplashScreen();
-                }
+                return showWelcomeScreen(owner);
             }
             catch (Exception ex)
             {
@@ -249,6 +225,41 @@ namespace Belnotro.Main.View
             }
 
             // Null means the dialog was cancelled or the download failed.
+            return null;
+        }
+
+        /// <summary>
+        /// Mono loads the types of WelcomeScreenForm's WPF fields when a method using the form is
+        /// compiled, so the form is used here, where displayWelcomeScreen's catch sees that fail.
+        /// </summary>
+        private string showWelcomeScreen(IWin32Window owner)
+        {
+            using (WelcomeScreenForm welcomeScreen = new WelcomeScreenForm())
+            {
+                // Manual placement centres the dialog on the application's centre rather than
+                // on the screen.
+                welcomeScreen.StartPosition = FormStartPosition.Manual;
+
+                Point position = UIService.CalculateAppCenter();
+                welcomeScreen.Left = position.X - (welcomeScreen.Width / 2);
+                welcomeScreen.Top = position.Y - (welcomeScreen.Height / 2);
+
+                // The splash is paused while the modal dialog is up and reshown on every exit
+                // path.
+                Belnotro.WpfControls.VisualHints.PauseSplashScreen();
+
+                if (welcomeScreen.ShowDialog(owner) == System.Windows.Forms.DialogResult.OK)
+                {
+                    StorySummary item = welcomeScreen.SelectedStory;
+
+                    Belnotro.WpfControls.VisualHints.ReshowSplashScreen();
+
+                    return DownloadStory(item.Name, item.ItemGuid, item.FileSize);
+                }
+
+                Belnotro.WpfControls.VisualHints.ReshowSplashScreen();
+            }
+
             return null;
         }
 

@@ -458,6 +458,12 @@ namespace Belnotro.Main.Service.Domain
                     {
                         unableToConnect = true;
                     }
+                    catch (FaultException ex) when (ex.Code.Name == "FailedAuthentication")
+                    {
+                        // The licence server's refusal, unwrapped where the binding has no message security.
+                        errorText = "Your Username and Password do not match those registered with Belnotro.";
+                        return false;
+                    }
                     catch (TimeoutException)
                     {
                         unableToConnect = true;

@@ -423,7 +423,8 @@ namespace Belnotro.Main.View.NodeEdgeSetView.Graph
 
         private void StoryMapDrawingControl_Resize(object sender, EventArgs e)
 		{
-			if (!UIUtils.DesignMode)
+			// The zoom control is registered after InitializeComponent, whose auto-scale may resize.
+			if (!UIUtils.DesignMode && AIGraphDrawAssistant.ZoomControl != null)
 			{
                 //If fit to window, redraw with a new layout and do not reset the inner panel.
                 if (AIGraphDrawAssistant.ZoomControl.FitAll)
