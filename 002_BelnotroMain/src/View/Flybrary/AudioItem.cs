@@ -1,8 +1,3 @@
-using System;
-using System.IO;
-using System.Text;
-using System.Windows.Forms;
-
 using Belnotro.Search.Model;
 
 namespace Belnotro.Main.View.Flybrary
@@ -11,36 +6,11 @@ namespace Belnotro.Main.View.Flybrary
     /// Media library entry for an audio file.
     /// </summary>
     [System.ComponentModel.DesignerCategory( "" )]
-    public class AudioItem : MediaItem
+    public class AudioItem : LocalMediaItem
     {
-        /// <summary>
-        /// The Name strings are the keys that AdjustContextMenu and ProcessMenuClick look up.
-        /// </summary>
-        public static ContextMenu GetContextMenu()
+        public static System.Windows.Forms.ContextMenu GetContextMenu()
         {
-            ContextMenu mnu = new ContextMenu();
-
-            MenuItem mnuItem = new MenuItem();
-            mnuItem.Name = "addToPageItem";
-            mnuItem.Text = "Add to Page";
-            mnuItem.Click += new System.EventHandler( MediaItem.MenuItemClicked );
-            mnu.MenuItems.Add( mnuItem );
-
-            mnu.MenuItems.Add( new MenuItem( "-" ) );
-
-            mnuItem = new MenuItem();
-            mnuItem.Name = "deleteItem";
-            mnuItem.Text = "Delete Audio";
-            mnuItem.Click += new System.EventHandler( MediaItem.MenuItemClicked );
-            mnu.MenuItems.Add( mnuItem );
-
-            mnuItem = new MenuItem();
-            mnuItem.Name = "propertiesItem";
-            mnuItem.Text = "Properties";
-            mnuItem.Click += new System.EventHandler( MediaItem.MenuItemClicked );
-            mnu.MenuItems.Add( mnuItem );
-
-            return mnu;
+            return CreateContextMenu( "Audio" );
         }
 
         public AudioItem( ResultsItem resultsItem )
@@ -56,89 +26,14 @@ namespace Belnotro.Main.View.Flybrary
             }
         }
 
-        /// <summary>
-        /// Deletes the local file after the user confirms; the entry leaves the library only when
-        /// the file is gone.
-        /// </summary>
-        public override void Delete()
+        protected override string KindName
         {
-            DialogResult answer =
-               MessageBox.Show( "Delete selected audio file?\n" +
-               "The file will be permanently deleted from your system.",
-               "Delete Audio Confirmation",
-               MessageBoxButtons.YesNo,
-               MessageBoxIcon.Warning,
-               MessageBoxDefaultButton.Button2 );
-
-            if ( answer == DialogResult.No || !IsDeletable )
-            {
-                return;
-            }
-
-            try
-            {
-                File.Delete( item.URL );
-            }
-            catch
-            {
-                MessageBox.Show( "Audio could not be deleted.",
-                  "Audio Deletion Unsuccessful",
-                  MessageBoxButtons.OK,
-                  MessageBoxIcon.Information );
-                return;
-            }
-
-            base.Delete();
+            get { return "Audio"; }
         }
 
-        public override void AdjustContextMenu( ContextMenu contextMenu )
+        protected override string KindDescription
         {
-            contextMenu.MenuItems[ "addToPageItem" ].Enabled = EditManagerBase.Current.IsEditingMeasure;
-            contextMenu.MenuItems[ "deleteItem" ].Enabled = IsDeletable;
-        }
-
-        protected override void ProcessMenuClick( MenuItem menuItem )
-        {
-            switch ( menuItem.Name )
-            {
-            case "addToPageItem":
-                AddToPage();
-                break;
-
-            case "deleteItem":
-                Delete();
-                break;
-
-            case "propertiesItem":
-                using ( SearchItemProperties dlg = new SearchItemProperties( item ) )
-                {
-                    dlg.ShowDialog( this );
-                }
-                break;
-
-            default:
-                base.ProcessMenuClick( menuItem );
-                break;
-            }
-        }
-
-        /// <summary>
-        /// Filename, author when known, then size.
-        /// </summary>
-        protected override string BuildToolTipText()
-        {
-            StringBuilder builder = new StringBuilder();
-
-            AddLineOfText( builder, "Filename: " + LimitStringLength( item.FileName, 80 ) );
-
-            if ( item.Author != null && item.Author.Trim() != string.Empty )
-            {
-                AddLineOfText( builder, "Author: " + LimitStringLength( item.Author, 80 ) );
-            }
-
-            AddLineOfText( builder, "Size: " + GetFormattedSize( item.FileSize ) );
-
-            return builder.ToString();
+            get { return "audio file"; }
         }
     }
 }
