@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Belnotro.Domain.Management;
-using FenriVel.Domain.Framework.Model.Domain.Model;
 using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
 
@@ -16,18 +15,14 @@ namespace Belnotro.Main.Tests
         public void ExportRuntimePluginsWritesAnEntryPerDefaultEffectComponentAndTransition()
         {
             // The switch reads the default folders of the current directory: the program's own
-            // effects and components, and a transition of this test's.
+            // effects, components and transitions.
             string program = AppDomain.CurrentDomain.BaseDirectory;
             string folder = Path.Combine(Path.GetTempPath(), "Belnotro.Main.Tests.Export." + Guid.NewGuid().ToString("N"));
             try
             {
                 Copy(Path.Combine(program, "DefaultEffects"), Path.Combine(folder, "DefaultEffects"));
                 Copy(Path.Combine(program, "DefaultComponents"), Path.Combine(folder, "DefaultComponents"));
-                PageTransition fade = new PageTransition();
-                fade.ClassPath = "transitions.Fade";
-                fade.PageTransitionSWF = new FBResource("Fade.swf", new byte[] { 0x46, 0x57, 0x53 });
-                Directory.CreateDirectory(Path.Combine(folder, "DefaultTransitions"));
-                PageTransitionSerialization.Serialize(fade, Path.Combine(folder, "DefaultTransitions", "Fade"));
+                Copy(Path.Combine(program, "DefaultTransitions"), Path.Combine(folder, "DefaultTransitions"));
 
                 ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(program, "BelnotroMain.exe") + "\" -ExportRuntimePlugins")
                 {
@@ -41,17 +36,18 @@ namespace Belnotro.Main.Tests
 
                 List<string> expected = Ids("effects", Path.Combine(folder, "DefaultEffects"), f => EffectSerialization.Deserialize(f).ID)
                     .Concat(Ids("components", Path.Combine(folder, "DefaultComponents"), f => ComponentSerialization.Deserialize(f).ID))
-                    .Concat(new[] { "transitions/" + fade.ID.ToString("N") + ".xml" })
+                    .Concat(Ids("transitions", Path.Combine(folder, "DefaultTransitions"), f => PageTransitionSerialization.Deserialize(f).ID))
                     .OrderBy(v => v).ToList();
                 Assert.Contains(expected, v => v.StartsWith("effects/"));
                 Assert.Contains(expected, v => v.StartsWith("components/"));
+                Assert.Contains(expected, v => v.StartsWith("transitions/"));
 
                 // SharpZipLib writes the program's backslashes as slashes.
                 using (ZipFile zip = new ZipFile(Path.Combine(folder, "belnotro.runtime.package.zip")))
                 {
                     List<string> entries = zip.Cast<ZipEntry>().Select(v => v.Name).ToList();
                     Assert.Equal(expected, entries.Where(v => v.EndsWith(".xml")).OrderBy(v => v).ToList());
-                    Assert.Contains("transitions/transitions/Fade/Fade.swf", entries);
+                    Assert.Contains("transitions/belnotro/transitions/Fade/Fade.swf", entries);
                 }
             }
             finally
