@@ -109,7 +109,9 @@ namespace Belnotro.Main
                 || storyNameAndPath.EndsWith(".fpm", StringComparison.CurrentCultureIgnoreCase)
                 || storyNameAndPath.EndsWith(".fbm", StringComparison.CurrentCultureIgnoreCase))
             {
-              ApplicationManagerBase.Current = new ApplicationManager();
+              ApplicationManager manager = new ApplicationManager();
+              ApplicationManagerBase.Current = manager;
+              manager.DataCheck();
 
               ComponentModel model = Belnotro.ModelComponentDB.ModelManager.GetComponentModelFromFile(storyNameAndPath);
 

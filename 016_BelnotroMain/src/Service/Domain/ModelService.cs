@@ -452,7 +452,7 @@ namespace Belnotro.Main.Service.Domain
                     swfName = string.Empty;
                     try
                     {
-                        int entryIndex = zipFile.FindEntry(entryPath, true);
+                        int entryIndex = zipFile.FindEntry(ZipEntry.CleanName(entryPath), true);
                         if (entryIndex >= 0)
                         {
                             using (Stream zs = zipFile.GetInputStream(entryIndex))
