@@ -1,11 +1,12 @@
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Main.Management;
 using Belnotro.Main.Management.Draw;
-using Belnotro.Main.View;
-using Belnotro.Main.View.NodeEdgeSetView.Graph;
+using Belnotro.Main.Service.Application;
+using Belnotro.Main.View.NodeEdgeSetView.NavigationView;
 using Xunit;
 
 namespace Belnotro.Main.Tests
@@ -38,14 +39,44 @@ namespace Belnotro.Main.Tests
                 Click("menuStripSubItemInsertPage");
                 INode page = story.Pages.Single(v => !before.Contains(v.NodeId));
 
-                // The insert redraws the map with DrawReason.Other, which keeps the old layout;
-                // the map is laid out again as its zoom control does.
-                PathManagerApplication.Draw(DrawReason.Layout);
                 INode drawn = Object2DManager.NodeEdgeSets.Single(v => v.NodeId == page.NodeId);
                 RectangleF bounds = ((IObject2D)drawn).BoundingRectangle;
                 Assert.False(bounds.IsEmpty);
                 PointF centre = new PointF(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2);
                 Assert.Equal(page.NodeId, Object2DManager.GetNodeEdgeSetAtPoint(centre).NodeId);
+            });
+        }
+
+        [Fact]
+        public void AStoryOpenedInTheMainWindowIsLaidOutOnTheStoryMap()
+        {
+            m_fixture.Run(() =>
+            {
+                Assert.True(StoryFileManager.New());
+                StoryEditService.InsertPage();
+                StoryEditService.InsertPage();
+                string file = Path.Combine(m_fixture.DataHome, "Opened.fly");
+                Assert.True(StoryFileManager.SaveAs(file, false));
+                StoryFileManager.Close();
+
+                m_fixture.MainWindow.ProjectOpen(file);
+                Assert.Equal(file, StoryFileManager.CurrentStoryFile);
+                Assert.Equal(StoryFileManager.CurrentStory.Pages.Select(v => v.NodeId).OrderBy(v => v),
+                    Object2DManager.NodeEdgeSets.Select(v => v.NodeId).OrderBy(v => v));
+            });
+        }
+
+        [Fact]
+        public void ThePageEditorsNavigationBarPaintsBehindItsTransparentLabel()
+        {
+            m_fixture.Run(() =>
+            {
+                Label label = FindControl<NavigationBarControl>(m_fixture.MainWindow).Controls.OfType<Label>().Single();
+                using (Bitmap bitmap = new Bitmap(label.Width, label.Height))
+                {
+                    // The label's background is the bar's own painting, done on the label's graphics.
+                    label.DrawToBitmap(bitmap, new Rectangle(Point.Empty, label.Size));
+                }
             });
         }
 
@@ -55,6 +86,17 @@ namespace Belnotro.Main.Tests
         private void Click(string name)
         {
             Find(m_fixture.MainWindow.MainMenuStrip.Items, name).PerformClick();
+        }
+
+        private static T FindControl<T>(Control control) where T : Control
+        {
+            foreach (Control child in control.Controls)
+            {
+                T found = child as T ?? FindControl<T>(child);
+                if (found != null)
+                    return found;
+            }
+            return null;
         }
 
         private static ToolStripItem Find(ToolStripItemCollection items, string name)

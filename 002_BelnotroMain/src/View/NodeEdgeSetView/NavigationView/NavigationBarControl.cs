@@ -142,8 +142,6 @@ namespace Belnotro.Main.View.NodeEdgeSetView.NavigationView
 
 			background.Dispose();
 			bgGradient.Dispose();
-
-			e.Graphics.Dispose();
 		}
 
 		/// <summary>

@@ -15,19 +15,20 @@ namespace Belnotro.Main.View.NodeEdgeSetView.Graph
     /// A mouse button was pressed over the graph.
     /// </summary>
     MouseDown,
-    // The names the main window's views use: the first three are the members above under other
-    // names, the rest further reasons that repaint without laying out again.
-    Layout = UpdateLayout,
-    Selected = ObjectsSelected,
-    SelectionChange = ObjectsSelected,
-    Other,
+    // Further reasons the main window's views give; they repaint without laying out again.
     Dragged,
-    ProjectChanged,
     GraphChange,
     GraphNodeChanged,
     BackgroundChange,
     FindReplace,
     FullCheck,
-    LifeState
+    LifeState,
+    // The views' names for members above: a changed node collection (Other) and a changed story
+    // need a new layout. They come last, so the reasons above keep values of their own.
+    Layout = UpdateLayout,
+    Other = UpdateLayout,
+    ProjectChanged = UpdateLayout,
+    Selected = ObjectsSelected,
+    SelectionChange = ObjectsSelected
   }
 }
