@@ -147,6 +147,22 @@ namespace Belnotro.WpfControls
         {
             try
             {
+                ShowOverlay();
+            }
+            catch (Exception ex)
+            {
+                FaultTracking.LogException(ex, "Error showing WPF Tooltips");
+            }
+        }
+
+        /// <summary>
+        /// Apart from Show, so that where WPF cannot be loaded (Mono) the failure to compile this
+        /// method reaches Show's catch instead of ending the process on the worker thread.
+        /// </summary>
+        private void ShowOverlay()
+        {
+            try
+            {
                 // The window is twice the bubble width and 450 high, centred on the target. With
                 // width 150, centre 300,200 and app corner 100,50, the window is 300 by 450 at
                 // 250,25, and the centre becomes 150,225, the middle of the window.
@@ -211,6 +227,21 @@ namespace Belnotro.WpfControls
         }
 
         private void Show()
+        {
+            try
+            {
+                ShowOverlay();
+            }
+            catch (Exception ex)
+            {
+                FaultTracking.LogException(ex, "Error showing WPF Arrows");
+            }
+        }
+
+        /// <summary>
+        /// Apart from Show for the same reason as TooltipLauncher.ShowOverlay.
+        /// </summary>
+        private void ShowOverlay()
         {
             try
             {

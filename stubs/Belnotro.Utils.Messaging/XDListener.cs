@@ -2,6 +2,7 @@
 // which no registry serves: messages are files dropped into a folder per listener under %TEMP%.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Threading;
 
@@ -15,7 +16,7 @@ namespace Belnotro.Utils.Messaging
 	public class XDListener
 	{
 		private readonly SynchronizationContext m_context = SynchronizationContext.Current;
-		private readonly string m_id = Guid.NewGuid().ToString("N");
+		private readonly string m_id = Process.GetCurrentProcess().Id + "-" + Guid.NewGuid().ToString("N");
 		private readonly List<FileSystemWatcher> m_watchers = new List<FileSystemWatcher>();
 
 		public event EventHandler<XDMessageEventArgs> MessageReceived;

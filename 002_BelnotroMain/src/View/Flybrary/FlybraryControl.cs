@@ -665,7 +665,9 @@ namespace Belnotro.Main.View.Flybrary
       // b becomes true only the first time a type is shown after the fade-in completes. The viewed
       // flag is set at once, so each arrow hint appears at most once.
       bool b = false;
-      SwoopingArrow.Direction direction = SwoopingArrow.Direction.Left;
+      // Held as a number: where WPF cannot be loaded (Mono), a SwoopingArrow type in this method
+      // would stop it from compiling, and so the panel from being shown.
+      int direction = (int)SwoopingArrow.Direction.Left;
       try
       {
         switch (searchType)
@@ -680,7 +682,7 @@ namespace Belnotro.Main.View.Flybrary
             {
               b = !UserPreferencesManager.VisualHintsSettings.TemplatesArrowHintViewed;
               UserPreferencesManager.VisualHintsSettings.TemplatesArrowHintViewed = true;
-              direction = SwoopingArrow.Direction.Down;
+              direction = (int)SwoopingArrow.Direction.Down;
             }
             break;
 
@@ -694,7 +696,7 @@ namespace Belnotro.Main.View.Flybrary
             {
               b = !UserPreferencesManager.VisualHintsSettings.ImagesArrowHintViewed;
               UserPreferencesManager.VisualHintsSettings.ImagesArrowHintViewed = true;
-              direction = SwoopingArrow.Direction.Left;
+              direction = (int)SwoopingArrow.Direction.Left;
             }
             break;
 
@@ -708,7 +710,7 @@ namespace Belnotro.Main.View.Flybrary
             {
               b = !UserPreferencesManager.VisualHintsSettings.VideoArrowHintViewed;
               UserPreferencesManager.VisualHintsSettings.VideoArrowHintViewed = true;
-              direction = SwoopingArrow.Direction.Left;
+              direction = (int)SwoopingArrow.Direction.Left;
             }
             break;
 
@@ -722,7 +724,7 @@ namespace Belnotro.Main.View.Flybrary
             {
               b = !UserPreferencesManager.VisualHintsSettings.AudioArrowHintViewed;
               UserPreferencesManager.VisualHintsSettings.AudioArrowHintViewed = true;
-              direction = SwoopingArrow.Direction.Left;
+              direction = (int)SwoopingArrow.Direction.Left;
             }
             break;
 
@@ -736,7 +738,7 @@ namespace Belnotro.Main.View.Flybrary
             {
               b = !UserPreferencesManager.VisualHintsSettings.AnimationsArrowHintViewed;
               UserPreferencesManager.VisualHintsSettings.AnimationsArrowHintViewed = true;
-              direction = SwoopingArrow.Direction.Left;
+              direction = (int)SwoopingArrow.Direction.Left;
             }
             break;
 
@@ -750,7 +752,7 @@ namespace Belnotro.Main.View.Flybrary
             {
               b = !UserPreferencesManager.VisualHintsSettings.ComponentsArrowHintViewed;
               UserPreferencesManager.VisualHintsSettings.ComponentsArrowHintViewed = true;
-              direction = SwoopingArrow.Direction.Left;
+              direction = (int)SwoopingArrow.Direction.Left;
             }
             break;
 
@@ -764,7 +766,7 @@ namespace Belnotro.Main.View.Flybrary
             {
               b = !UserPreferencesManager.VisualHintsSettings.ThemesArrowHintViewed;
               UserPreferencesManager.VisualHintsSettings.ThemesArrowHintViewed = true;
-              direction = SwoopingArrow.Direction.Down;
+              direction = (int)SwoopingArrow.Direction.Down;
             }
             break;
 
@@ -778,7 +780,7 @@ namespace Belnotro.Main.View.Flybrary
             {
               b = !UserPreferencesManager.VisualHintsSettings.StoriesArrowHintViewed;
               UserPreferencesManager.VisualHintsSettings.StoriesArrowHintViewed = true;
-              direction = SwoopingArrow.Direction.Down;
+              direction = (int)SwoopingArrow.Direction.Down;
             }
             break;
         }
@@ -789,10 +791,25 @@ namespace Belnotro.Main.View.Flybrary
         // The hint is shown after ResumeLayout, so the newly visible panel is laid out first. It
         // also still runs if a case above throws.
         if (b)
-          VisualHints.ShowArrowOverlay(direction, 1200, GetArrowHintPosition(direction), new System.Windows.Point(0, 0), true);
+        {
+          try
+          {
+            ShowArrowHint(direction);
+          }
+          catch (Exception ex)
+          {
+            FaultTracking.LogException(ex, "Error showing WPF Arrows");
+          }
+        }
 
         searchQueryControl.Focus();
       }
+    }
+
+    private void ShowArrowHint(int direction)
+    {
+      SwoopingArrow.Direction swoopDirection = (SwoopingArrow.Direction)direction;
+      VisualHints.ShowArrowOverlay(swoopDirection, 1200, GetArrowHintPosition(swoopDirection), new System.Windows.Point(0, 0), true);
     }
 
     private System.Windows.Point GetArrowHintPosition(SwoopingArrow.Direction swoopDirection)
