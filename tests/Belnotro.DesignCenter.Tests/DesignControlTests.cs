@@ -111,10 +111,6 @@ namespace Belnotro.DesignCenter.Tests
             string runtime = Path.Combine(FileManager.Current.ExecutionDirectory, "Runtime");
             MemoryStorage.Global["PageEditor.swf"] = new BinaryReference(Path.Combine(runtime, "PageEditor.swf"));
             MemoryStorage.Global["TimeLine.swf"] = new BinaryReference(Path.Combine(runtime, "TimeLine.swf"));
-            // The text component's font, as the installed fonts folder holds it.
-            string fonts = Path.Combine(runtime, "fonts");
-            Directory.CreateDirectory(fonts);
-            File.WriteAllBytes(Path.Combine(fonts, "Folio Medium.swf"), TextComponent.BlankMovie());
 
             // As the main window does: the content list on one side, the page editor (the Flash
             // stage) beside it.

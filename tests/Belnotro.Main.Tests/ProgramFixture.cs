@@ -73,10 +73,8 @@ namespace Belnotro.Main.Tests
 
         /// <summary>
         /// CreateDefaultProject makes the story and its first page at once; the page's content then
-        /// loads asynchronously in the page editor, and the main window's timer saves the story and
-        /// resumes the undo controller once it has. That load does not end under the Flash
-        /// stand-in (the runtime's movies are not staged), so after a while the undo controller is
-        /// resumed here as the timer would.
+        /// loads in the page editor, and the main window's timer saves the story, marks the project
+        /// open and resumes the undo controller once it has.
         /// </summary>
         private bool DefaultStoryCreated()
         {
@@ -84,7 +82,7 @@ namespace Belnotro.Main.Tests
             Run(() => created = StoryFileManager.IsStoryLoaded && StoryFileManager.CurrentStory.Pages.Count == 1);
             if (!created)
                 return false;
-            for (int i = 0; i < 50; i++)
+            for (int i = 0; i < 300; i++)
             {
                 bool open = false;
                 Run(() => open = ApplicationDelegate.ApplicationStatus == ApplicationStatus.ProjectOpen);
@@ -92,8 +90,7 @@ namespace Belnotro.Main.Tests
                     return true;
                 Thread.Sleep(100);
             }
-            Run(() => ApplicationManagerBase.Current.UndoController.Resume());
-            return true;
+            return false;
         }
 
         public bool FlashInstalled { get; private set; }

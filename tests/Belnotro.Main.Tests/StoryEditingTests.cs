@@ -1,6 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Belnotro.DesignCenter.View;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Domain.Management;
 using Belnotro.Main.Management;
@@ -103,6 +108,49 @@ namespace Belnotro.Main.Tests
 
                 ApplicationManagerBase.Current.UndoController.Redo();
                 Assert.Equal(moved, Connections());
+            });
+        }
+
+        /// <summary>
+        /// File &gt; Close with the page editor focused and the clipboard empty: the program asks
+        /// whether to save, and on No the story closes and the menus follow.
+        /// </summary>
+        [Fact]
+        public void FileCloseClosesTheStoryFromThePageEditor()
+        {
+            ToolStripMenuItem close = null;
+            m_fixture.Run(() =>
+            {
+                Assert.True(StoryFileManager.New());
+                StoryEditService.InsertPage();
+                DesignControl.Manager.PageEditor.Focus();
+                Clipboard.Clear();
+                ToolStripMenuItem file = (ToolStripMenuItem)m_fixture.MainWindow.MainMenuStrip.Items["menuStripItemFile"];
+                close = (ToolStripMenuItem)file.DropDownItems["menuStripSubItemFileClose"];
+            });
+
+            // The question is answered once it is shown.
+            Task answer = Task.Run(() =>
+            {
+                for (int i = 0; i < 300; i++)
+                {
+                    Form ask = null;
+                    m_fixture.Run(() => ask = Application.OpenForms.Cast<Form>().FirstOrDefault(v => v.Text == "Save?"));
+                    if (ask != null)
+                    {
+                        m_fixture.Run(() => ask.DialogResult = DialogResult.No);
+                        return;
+                    }
+                    Thread.Sleep(100);
+                }
+            });
+            m_fixture.Run(() => close.PerformClick());
+            Assert.True(answer.Wait(TimeSpan.FromSeconds(5)));
+
+            m_fixture.Run(() =>
+            {
+                Assert.False(StoryFileManager.IsStoryLoaded);
+                Assert.False(close.Enabled);
             });
         }
 

@@ -269,7 +269,9 @@ namespace Belnotro.Main.Management
                 // anything it added.
                 ModelService.RefreshModels(Guid.Empty, true);
             }
-           
+            // The page editor reads the runtime's movies and the components, effects and
+            // transitions from the global memory storage.
+            LoadPreviewFiles(MemoryStorage.Global);
         }
         #endregion
 

@@ -140,6 +140,10 @@ namespace Belnotro.DesignCenter.View
             _chartLoader.DoWork += this.ChartInit;
             _chartLoader.RunWorkerAsync();
 
+            // The load threads ask InvokeRequired, which under Mono stays false until the control
+            // has a window of its own (.NET asks a parent that has one), so the window is made
+            // here, on the thread that owns the control, even while it is hidden.
+            this.CreateHandle();
         }
 
         private void ChartInit(object sender, DoWorkEventArgs e)

@@ -416,6 +416,11 @@ namespace Belnotro.DesignCenter.View
 			get
 			{
 				System.Windows.Forms.IDataObject iData = System.Windows.Forms.Clipboard.GetDataObject();
+				// Under Mono an empty clipboard gives no data object at all: nothing to paste.
+				if (iData == null)
+				{
+					return false;
+				}
 				if (iData.GetDataPresent(FPComponents))
 				{
 					return true;
