@@ -50,6 +50,8 @@ namespace Belnotro.Main.Tests
             // As the program's app.config: the Internet check looks up this machine.
             Type domainSettings = typeof(NetworkService).Assembly.GetType("Belnotro.Domain.Properties.Settings");
             ((SettingsBase)domainSettings.GetProperty("Default").GetValue(null))["InternetCheckHost"] = "127.0.0.1";
+            // and updates are asked of this machine.
+            ((SettingsBase)typeof(PathManagerApplication).Assembly.GetType("Belnotro.Properties.Settings").GetProperty("Default").GetValue(null))["UpdateUrl"] = "http://127.0.0.1:8731/app/updates/version1_0_3";
 
             m_windowThread = new Thread(RunProgram);
             m_windowThread.SetApartmentState(ApartmentState.STA);

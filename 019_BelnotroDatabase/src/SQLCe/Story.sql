@@ -162,6 +162,10 @@ INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [v
 GO
 INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (39, 'PageTransition', 'MEASURE', 'STRING', '', NULL, 0, 1)
 GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (40, 'score', 'OBJECTIVE', 'BOOLEAN', 'True', 'True,False', 0, 1)
+GO
+INSERT INTO [Attribute] ([id], [name], [association], [type], [defaultvalue], [values], [visible], [output]) VALUES (41, 'status', 'OBJECTIVE', 'BOOLEAN', 'True', 'True,False', 0, 1)
+GO
 CREATE TABLE [Objective] (
 	[id] int NOT NULL PRIMARY KEY,
 	[name] nvarchar(255) NOT NULL,

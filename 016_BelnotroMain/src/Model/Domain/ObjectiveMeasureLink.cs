@@ -48,7 +48,10 @@ namespace Belnotro.Main.Model.Domain
                 throw new ArgumentNullException("facade", "ObjectiveMeasureLink Facade cannot be null");
             }
 
-            if(facade.Measure == null)
+            // The page is looked up in this link's story by the facade's measure id: a facade made
+            // for a newly chosen page (ObjectivesForm) carries no story of its own.
+            IMeasure measure = story.Pages.FirstOrDefault(v => v.MeasureId == facade.MeasureId);
+            if(measure == null)
             {
                 throw new ArgumentException("ObjectiveMeasureLinkFacade.Measure cannot be null");
             }
@@ -79,9 +82,8 @@ namespace Belnotro.Main.Model.Domain
             }
             m_objectiveMeasureLinkRow = objectiveMeasureLinkRow;
 
-            // Ids come from the facade's Measure and Objective objects, which were checked for
-            // null above.
-            MeasureId   = facade.Measure.MeasureId;
+            // Ids come from the page and the facade's Objective, which were checked for null above.
+            MeasureId   = measure.MeasureId;
             ObjectiveId = facade.Objective.ObjectiveId;
             Weight = facade.Weight;
             CreateDate = facade.CreateDate;
