@@ -117,8 +117,14 @@ namespace Belnotro.Main.View.PreviewView
                     var htmlPath = Path.Combine(url, @"index.html");
                     if(File.Exists(htmlPath)) {
                         // Opens index.html with the shell, which shows it in the default web
-                        // browser.
-                        Process.Start(htmlPath);
+                        // browser; with no browser to open it (Mono without one) the shell
+                        // refuses and the user is told, as for the Flash preview.
+                        try {
+                            Process.Start(htmlPath);
+                        } catch(Exception e) {
+                            System.Console.WriteLine("Error:\n" + e.Message + "\n" + e.StackTrace);
+                            Announcer.AnnounceError("Sorry, we encountered an error during preview. Please try again.", "Preview Error");
+                        }
                     } else {
                         Announcer.AnnounceError("File not exists: \"" + htmlPath + "\"", "Preview Error");
                     }

@@ -1,0 +1,2 @@
+var screenWidth = 800;
+var screenHeight = 600;
