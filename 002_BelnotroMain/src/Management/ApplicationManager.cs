@@ -330,9 +330,10 @@ namespace Belnotro.Main.Management
         {
             switch (command)
             {
-                // Drop data is tested in a fixed order: model or community model, then theme, then
+                // Dropped or pasted data is tested in a fixed order: model or community model, then theme, then
                 // clear-theme, then file drop, then web story. Only the first matching format is
                 // handled. IsPasteAllowed accepts the same formats.
+                case Belnotro.SendCommand.Paste:
                 case Belnotro.SendCommand.OnStoryDataDrop:
                     if(((IDataObject)args[0]).GetDataPresent(typeof(ModelLightDTO))
                         ||((IDataObject)args[0]).GetDataPresent(typeof(CommunityModelDTO)))

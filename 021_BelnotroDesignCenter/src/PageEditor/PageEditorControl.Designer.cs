@@ -915,6 +915,11 @@ namespace Belnotro.DesignCenter.PageEditor
 			}
 			if (_desigenControl.LoadingModel && !_flashControl.InvokeRequired) {
 				ThreadPool.QueueUserWorkItem(new WaitCallback(callTCPFunction), new GenericItem<ASFunction.ASFunctionName, object[]>(name, args));
+			} else if (_flashControl.InvokeRequired && (flashConnection == null || !flashConnection.Connected)) {
+				// Without the movie's socket (the stand-in player keeps none) the call is made on the
+				// window thread; like a socket send it is not waited for, as callers may hold locks
+				// the window thread needs.
+				_flashControl.BeginInvoke(new MethodInvoker(delegate { CallFunction(name, args, true); }));
 			} else {
 				lock (socketSendLock) {
 					// Create a memory stream

@@ -56,6 +56,18 @@ namespace Belnotro.DesignCenter.View
 
         public Guid ID { get { return _id; } }
 
+        /// <summary>
+        /// The window's caption is the Text, which stays null until a value is bound; Mono (X11) makes
+        /// no window for a null caption, so it is given as empty.
+        /// </summary>
+        protected override CreateParams CreateParams {
+            get {
+                CreateParams cp = base.CreateParams;
+                cp.Caption = cp.Caption ?? string.Empty;
+                return cp;
+            }
+        }
+
         public override string Text {
             get { return _text; }
             set {

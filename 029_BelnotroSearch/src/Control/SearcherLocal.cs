@@ -147,7 +147,8 @@ namespace Belnotro.Search.Control
             List<string> extensions = GetExtensions(searchType);
             FileCriteria criteria = GetCriteria(searchType);
 
-            string[] fileNames = Directory.GetFiles(localPath);
+            // Themes lie in a folder per category; with no category chosen all of them are searched.
+            string[] fileNames = Directory.GetFiles(localPath, "*", searchType == ResultsCollection.SearchType.Themes ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly);
             Array.Sort(fileNames, StringComparer.CurrentCultureIgnoreCase);
             foreach (string file in fileNames)
             {

@@ -110,7 +110,7 @@ namespace Belnotro.Utils.Win32
 					sm_heldModifiers = up ? sm_heldModifiers & ~modifier : sm_heldModifiers | modifier;
 				else if (!up)
 					SendKeys.SendWait(((sm_heldModifiers & Keys.Control) != 0 ? "^" : "") + ((sm_heldModifiers & Keys.Shift) != 0 ? "+" : "")
-						+ ((sm_heldModifiers & Keys.Alt) != 0 ? "%" : "") + char.ToLowerInvariant((char)bVk));
+						+ ((sm_heldModifiers & Keys.Alt) != 0 ? "%" : "") + (key == Keys.Delete ? "{DEL}" : char.ToLowerInvariant((char)bVk).ToString()));
 			}
 		}
 	}

@@ -53,7 +53,8 @@ namespace Belnotro.Main.View.Flybrary
                 button.Name = type + "RadioButton";
                 button.Text = type.ToString();
                 button.Tag = type;
-                button.Checked = type == m_searchType;
+                // No button starts checked: the Flybrary's first SelectSearchType then raises
+                // ViewedTypeChanged, which shows that type's panel.
                 button.CheckedChanged += new EventHandler(typeRadioButton_CheckedChanged);
                 this.tableLayoutPanel1.Controls.Add(button);
             }
