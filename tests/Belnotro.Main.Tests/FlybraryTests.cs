@@ -255,22 +255,9 @@ namespace Belnotro.Main.Tests
                 Thread.Sleep(100);
             }
 
-            m_fixture.Run(() => Find(m_fixture.MainWindow.MainMenuStrip.Items, name).PerformClick());
+            m_fixture.Run(() => m_fixture.MenuItem(name).PerformClick());
         }
 
-        private static ToolStripItem Find(ToolStripItemCollection items, string name)
-        {
-            foreach (ToolStripItem item in items)
-            {
-                if (item.Name == name)
-                    return item;
-                ToolStripMenuItem menu = item as ToolStripMenuItem;
-                ToolStripItem found = menu == null ? null : Find(menu.DropDownItems, name);
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
 
         private static IEnumerable<T> FindAll<T>(Control control) where T : Control
         {

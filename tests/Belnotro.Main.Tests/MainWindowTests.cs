@@ -85,7 +85,7 @@ namespace Belnotro.Main.Tests
         /// </summary>
         private void Click(string name)
         {
-            Find(m_fixture.MainWindow.MainMenuStrip.Items, name).PerformClick();
+            m_fixture.MenuItem(name).PerformClick();
         }
 
         private static T FindControl<T>(Control control) where T : Control
@@ -93,20 +93,6 @@ namespace Belnotro.Main.Tests
             foreach (Control child in control.Controls)
             {
                 T found = child as T ?? FindControl<T>(child);
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
-
-        private static ToolStripItem Find(ToolStripItemCollection items, string name)
-        {
-            foreach (ToolStripItem item in items)
-            {
-                if (item.Name == name)
-                    return item;
-                ToolStripMenuItem menu = item as ToolStripMenuItem;
-                ToolStripItem found = menu == null ? null : Find(menu.DropDownItems, name);
                 if (found != null)
                     return found;
             }

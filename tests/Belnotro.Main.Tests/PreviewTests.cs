@@ -178,7 +178,7 @@ namespace Belnotro.Main.Tests
 
         private void ClickText(string menu, string text)
         {
-            ToolStripMenuItem item = (ToolStripMenuItem)Find(m_fixture.MainWindow.MainMenuStrip.Items, menu);
+            ToolStripMenuItem item = (ToolStripMenuItem)m_fixture.MenuItem(menu);
             item.DropDownItems.Cast<ToolStripItem>().Single(v => v.Text == text).PerformClick();
         }
 
@@ -187,21 +187,7 @@ namespace Belnotro.Main.Tests
         /// </summary>
         private void Click(string name)
         {
-            Find(m_fixture.MainWindow.MainMenuStrip.Items, name).PerformClick();
-        }
-
-        private static ToolStripItem Find(ToolStripItemCollection items, string name)
-        {
-            foreach (ToolStripItem item in items)
-            {
-                if (item.Name == name)
-                    return item;
-                ToolStripMenuItem menu = item as ToolStripMenuItem;
-                ToolStripItem found = menu == null ? null : Find(menu.DropDownItems, name);
-                if (found != null)
-                    return found;
-            }
-            return null;
+            m_fixture.MenuItem(name).PerformClick();
         }
     }
 }

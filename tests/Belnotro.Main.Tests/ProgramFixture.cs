@@ -122,6 +122,28 @@ namespace Belnotro.Main.Tests
             }
         }
 
+        /// <summary>
+        /// An item of the main window's menus, found by its name.
+        /// </summary>
+        public ToolStripItem MenuItem(string name)
+        {
+            return Find(MainWindow.MainMenuStrip.Items, name);
+        }
+
+        private static ToolStripItem Find(ToolStripItemCollection items, string name)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                if (item.Name == name)
+                    return item;
+                ToolStripMenuItem menu = item as ToolStripMenuItem;
+                ToolStripItem found = menu == null ? null : Find(menu.DropDownItems, name);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
         private void RunProgram()
         {
             try

@@ -81,7 +81,7 @@ namespace Belnotro.Main.Tests
             AppDomain.CurrentDomain.UnhandledException += handler;
             try
             {
-                m_fixture.Run(() => Find(m_fixture.MainWindow.MainMenuStrip.Items, "menuStripSubItemHelpHints").PerformClick());
+                m_fixture.Run(() => m_fixture.MenuItem("menuStripSubItemHelpHints").PerformClick());
                 Thread.Sleep(3000);
             }
             finally
@@ -101,20 +101,6 @@ namespace Belnotro.Main.Tests
                 Thread.Sleep(100);
             }
             Assert.True(fadedIn);
-        }
-
-        private static ToolStripItem Find(ToolStripItemCollection items, string name)
-        {
-            foreach (ToolStripItem item in items)
-            {
-                if (item.Name == name)
-                    return item;
-                ToolStripMenuItem menu = item as ToolStripMenuItem;
-                ToolStripItem found = menu == null ? null : Find(menu.DropDownItems, name);
-                if (found != null)
-                    return found;
-            }
-            return null;
         }
     }
 }

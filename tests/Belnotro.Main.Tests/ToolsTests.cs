@@ -342,21 +342,7 @@ namespace Belnotro.Main.Tests
         /// </summary>
         private void Click(string name)
         {
-            Find(m_fixture.MainWindow.MainMenuStrip.Items, name).PerformClick();
-        }
-
-        private static ToolStripItem Find(ToolStripItemCollection items, string name)
-        {
-            foreach (ToolStripItem item in items)
-            {
-                if (item.Name == name)
-                    return item;
-                ToolStripMenuItem menu = item as ToolStripMenuItem;
-                ToolStripItem found = menu == null ? null : Find(menu.DropDownItems, name);
-                if (found != null)
-                    return found;
-            }
-            return null;
+            m_fixture.MenuItem(name).PerformClick();
         }
     }
 }
