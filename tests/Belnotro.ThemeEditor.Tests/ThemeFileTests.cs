@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using System.Xml.Serialization;
 using Belnotro.ThemeEditor;
 using Belnotro.ThemeEditor.Model;
@@ -78,6 +80,27 @@ namespace Belnotro.ThemeEditor.Tests
             Assert.Equal(ButtonSkinType.Custom, loaded.ButtonSkins["Prev"].Type);
             Assert.Equal(new Size(30, 20), loaded.ButtonSkins["Prev"].States["Over"].Size);
             Assert.Null(loaded.ButtonSkins["Prev"].States["Off"]);
+            designer.Dispose();
+        }
+
+        [Fact]
+        public void FontChosenFromTheRuntimeFontsIsSavedAndLoadedBack()
+        {
+            CurrentTheme.Files = new Dictionary<string, byte[]>();
+            ThemeDesigner designer = new ThemeDesigner();
+            // The list holds the Runtime/fonts/*.swf that the build puts beside the editor.
+            ComboBox fonts = (ComboBox)designer.Controls.Find("cboFont", true)[0];
+            Assert.Contains("Folio Medium", fonts.Items.Cast<string>());
+            fonts.SelectedItem = "Folio Medium";
+
+            string file = Path.Combine(Path.GetTempPath(), "ThemeFontTests.fth");
+            File.Delete(file);
+            ThemeSaver.SaveTheme(zipOf(CurrentTheme.Theme), file);
+            designer.Dispose();
+
+            designer = new ThemeDesigner();
+            designer.LoadTheme(file);
+            Assert.Equal("Folio Medium", designer.Controls.Find("cboFont", true)[0].Text);
             designer.Dispose();
         }
 
