@@ -44,8 +44,7 @@ namespace Belnotro.Main.Tests
             {
                 field.Text = "Hello page";
                 EditManagerBase.Current.Save();
-                string xml = ((IMeasure)StoryFileManager.CurrentStory.Nodes.FindById(page)).PageXML;
-                Assert.Contains("Hello page", xml);
+                Assert.Contains("Hello page", PageXml(page));
             });
         }
 
@@ -99,6 +98,18 @@ namespace Belnotro.Main.Tests
                 Assert.Contains("horse", PageXml(second));
                 Assert.DoesNotContain("zebra", PageXml(first) + PageXml(second));
             });
+
+            // The word is gone now: Edit > Find goes round the story without finding it.
+            m_fixture.Run(() =>
+            {
+                m_fixture.MenuItem("menuStripSubItemEditFind").PerformClick();
+                form = FindReplaceForm.Instance;
+            });
+            m_fixture.Run(() => Control(form, "m_findControl").FindText = "zebra");
+            ClickLater(form, "m_findNextButton");
+            Assert.Equal("Finished searching initial page. Continue searching rest of story?", AnswerMessageBox(DialogResult.Yes));
+            Assert.Equal("Returned to starting point. Search Again?", AnswerMessageBox(DialogResult.No));
+            WaitFor(() => !form.Visible);
         }
 
         /// <summary>
@@ -124,16 +135,14 @@ namespace Belnotro.Main.Tests
 
             Form spelling = null;
             WaitFor(() => (spelling = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Spelling" && f.Visible)) != null);
-            string suggestion = null;
             m_fixture.Run(() =>
             {
                 Assert.Equal("brwn", spelling.Controls.OfType<TextBox>().Single().Text);
                 ListBox suggestions = spelling.Controls.OfType<ListBox>().Single();
                 Assert.Contains("brown", suggestions.Items.Cast<string>());
                 suggestions.SelectedItem = "brown";
-                suggestion = (string)suggestions.SelectedItem;
             });
-            ClickLater(spelling, spelling.Controls.OfType<Button>().Single(b => b.Text == "&Change"));
+            ClickLater(spelling.Controls.OfType<Button>().Single(b => b.Text == "&Change"));
             Assert.Equal("Finished checking the selected Page. Would you like to check the rest of the Story?", AnswerMessageBox(DialogResult.No));
             m_fixture.Run(() =>
             {
@@ -242,10 +251,10 @@ namespace Belnotro.Main.Tests
         /// <summary>Clicks a button of the form once the current call has returned, as a user does.</summary>
         private void ClickLater(Form form, string name)
         {
-            ClickLater(form, (Button)form.Controls.Find(name, true).Single());
+            ClickLater((Button)form.Controls.Find(name, true).Single());
         }
 
-        private void ClickLater(Form form, Button button)
+        private void ClickLater(Button button)
         {
             m_fixture.MainWindow.BeginInvoke(new MethodInvoker(button.PerformClick));
         }
@@ -253,24 +262,17 @@ namespace Belnotro.Main.Tests
         /// <summary>Answers the message box the program shows next; returns its text.</summary>
         private string AnswerMessageBox(DialogResult answer)
         {
-            for (int i = 0; i < 300; i++)
+            Form box = null;
+            WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible)) != null);
+            string text = null;
+            m_fixture.Run(() =>
             {
-                string text = null;
-                m_fixture.Run(() =>
-                {
-                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
-                    if (box != null)
-                    {
-                        // Mono's message box draws its text, kept in this field.
-                        text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-                        box.DialogResult = answer;
-                    }
-                });
-                if (text != null)
-                    return text;
-                Thread.Sleep(100);
-            }
-            throw new TimeoutException("No message box was shown.");
+                // Mono's message box draws its text, kept in this field.
+                text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                box.DialogResult = answer;
+            });
+            WaitFor(() => !box.Visible);
+            return text;
         }
 
         private void WaitFor(Func<bool> condition)
@@ -283,7 +285,7 @@ namespace Belnotro.Main.Tests
                     return;
                 Thread.Sleep(100);
             }
-            throw new TimeoutException("The page editor did not get there.");
+            throw new TimeoutException("The program did not get there.");
         }
     }
 }
