@@ -23,7 +23,7 @@ namespace Belnotro.Search.Server
     ///   /services/rest/?method=flickr.photos.search&amp;text=&amp;page=&amp;per_page=   Flickr (rsp XML)
     ///   /feeds/videos?q=&amp;start-index=&amp;max-results=, /feeds/videos/-/word   YouTube (Atom feed)
     ///   /watch?v=id (page naming the video's arguments), /get_video?video_id=id (the video),
-    ///   /vi/id/N.jpg (the video's thumbnail), /files/id (any media file).
+    ///   /vi/id/N.jpg (the video's thumbnail), /files/id/name (any media file).
     /// A file matches when its name holds every word of the query, ignoring case; no words match
     /// nothing. Ids are the hex of the file's path under the media folder.
     /// </summary>
@@ -170,7 +170,7 @@ namespace Belnotro.Search.Server
             }
             else if (path.StartsWith("/files/", StringComparison.OrdinalIgnoreCase))
             {
-                WriteFile(request, response, FileForId(path.Substring("/files/".Length)));
+                WriteFile(request, response, FileForId(path.Substring("/files/".Length).Split('/')[0]));
             }
             else
             {
@@ -397,7 +397,9 @@ namespace Belnotro.Search.Server
 
         private string FileUrl(string host, string file)
         {
-            return host + "/files/" + Id(file);
+            // As the services' addresses, it ends in the file's name, which the searchers take
+            // as the result's file name.
+            return host + "/files/" + Id(file) + "/" + Uri.EscapeDataString(Path.GetFileName(file));
         }
 
         /// <summary>

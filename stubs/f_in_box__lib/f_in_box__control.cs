@@ -18,6 +18,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Security;
 using System.Threading;
@@ -46,6 +47,10 @@ namespace f_in_box__lib
 		private readonly List<Action> _pending = new List<Action>();
 		private readonly Stopwatch _clock = new Stopwatch();
 		private readonly Dictionary<string, SizeF> _componentSizes = new Dictionary<string, SizeF>();
+		// The page editor movie's page: each component's depth and group, and the selection.
+		private readonly Dictionary<string, int> _depths = new Dictionary<string, int>();
+		private readonly Dictionary<string, string> _groups = new Dictionary<string, string>();
+		private readonly List<string> _selection = new List<string>();
 		private string _movieUrl = string.Empty;
 		private SwfMovie _movie;
 		private int _generation;
@@ -186,6 +191,9 @@ namespace f_in_box__lib
 				_clock.Reset();
 				_video = null;
 				_componentSizes.Clear();
+				_depths.Clear();
+				_groups.Clear();
+				_selection.Clear();
 				_stepQueued = 0;
 				if (_frameTimer != null)
 				{
@@ -265,7 +273,8 @@ namespace f_in_box__lib
 
 		/// <summary>
 		/// Answers an ExternalInterface call (invoke XML) as the project's movies do:
-		/// the page editor (AS_*), the text measuring movie (getTextMetrics) and the FLV player
+		/// the page editor (AS_*; it keeps the page's depths and selection for the depth calls),
+		/// the text measuring movie (getTextMetrics) and the FLV player
 		/// (LoadMovie, Play, Pause, Rewind, GetCurrentTime, Length, VideoWidth, VideoHeight).
 		/// Other calls return nothing. With no movie loaded the call fails, as in the player.
 		/// </summary>
@@ -320,6 +329,55 @@ namespace f_in_box__lib
 						SetComponentSize(args[0], args[2], null);
 					else if (args[1] == "height")
 						SetComponentSize(args[0], null, args[2]);
+					else if (args[1] == "z")
+						SetDepths(new[] { args[0] }, new[] { args[2] });
+					else if (args[1] == "groupID")
+					{
+						lock (_sync)
+							_groups[args[0]] = args[2] ?? string.Empty;
+					}
+					return Undefined;
+				case "AS_updateComponentDepth":
+					SetDepths(ArrayArgument(arguments, 0), ArrayArgument(arguments, 1));
+					return Undefined;
+				case "AS_destroyComponent":
+					lock (_sync)
+					{
+						_depths.Remove(args[0]);
+						_groups.Remove(args[0]);
+						_selection.Remove(args[0]);
+					}
+					return Undefined;
+				case "AS_replaceSelection":
+				case "AS_deselectAll":
+					lock (_sync)
+					{
+						_selection.Clear();
+						if (args.Count > 0)
+							_selection.Add(args[0]);
+					}
+					return Undefined;
+				case "AS_addToSelection":
+					lock (_sync)
+					{
+						if (!_selection.Contains(args[0]))
+							_selection.Add(args[0]);
+					}
+					return Undefined;
+				case "AS_removeFromSelection":
+					lock (_sync)
+						_selection.Remove(args[0]);
+					return Undefined;
+				case "AS_bringToFront":
+				case "AS_bringForward":
+				case "AS_sendToBack":
+				case "AS_sendBackward":
+					// The movie reports the new depths from within the call, as ExternalInterface
+					// calls back before it returns: the page editor takes the change as an undo
+					// step only while the call runs.
+					string[][] depths = Reorder(name);
+					if (depths[0].Length > 0)
+						RaiseFlashCall(InvokeXml("CS_updateComponentDepth", Arr(depths[0]), Arr(depths[1])));
 					return Undefined;
 				case "AS_componentSnapshot":
 					return Str(Snapshot(args[0], args[1] == "true"));
@@ -413,6 +471,101 @@ namespace f_in_box__lib
 			}
 		}
 
+		/// <summary>The items of the array argument at index (an AS array of strings).</summary>
+		private static string[] ArrayArgument(XmlElement arguments, int index)
+		{
+			XmlNodeList items = arguments.ChildNodes[index].ChildNodes;
+			var values = new string[items.Count];
+			foreach (XmlElement item in items)
+				values[int.Parse(item.GetAttribute("id"), CultureInfo.InvariantCulture)] = item.InnerText;
+			return values;
+		}
+
+		private void SetDepths(string[] ids, string[] depths)
+		{
+			lock (_sync)
+			{
+				for (int i = 0; i < ids.Length && i < depths.Length; i++)
+				{
+					int depth;
+					if (int.TryParse(depths[i], NumberStyles.Integer, CultureInfo.InvariantCulture, out depth))
+						_depths[ids[i]] = depth;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Restacks the selected components among the components of their group: to the top or
+		/// bottom, or one place up or down past an unselected one. The group's depths stay the same
+		/// numbers, handed out again in the new order. Returns the ids whose depth changed and
+		/// their new depths.
+		/// </summary>
+		private string[][] Reorder(string name)
+		{
+			var ids = new List<string>();
+			var depths = new List<string>();
+			lock (_sync)
+			{
+				var groups = new List<string>();
+				foreach (string id in _selection)
+				{
+					string group;
+					_groups.TryGetValue(id, out group);
+					if (_depths.ContainsKey(id) && !groups.Contains(group ?? string.Empty))
+						groups.Add(group ?? string.Empty);
+				}
+				foreach (string group in groups)
+				{
+					var order = new List<string>();
+					foreach (string id in _depths.Keys)
+					{
+						string idGroup;
+						_groups.TryGetValue(id, out idGroup);
+						if ((idGroup ?? string.Empty) == group)
+							order.Add(id);
+					}
+					order.Sort((a, b) => _depths[a].CompareTo(_depths[b]));
+					var levels = order.ConvertAll(id => _depths[id]);
+					switch (name)
+					{
+						case "AS_bringToFront":
+							order = order.FindAll(id => !_selection.Contains(id)).Concat(order.FindAll(_selection.Contains)).ToList();
+							break;
+						case "AS_sendToBack":
+							order = order.FindAll(_selection.Contains).Concat(order.FindAll(id => !_selection.Contains(id))).ToList();
+							break;
+						case "AS_bringForward":
+							for (int i = order.Count - 2; i >= 0; i--)
+								if (_selection.Contains(order[i]) && !_selection.Contains(order[i + 1]))
+									Swap(order, i);
+							break;
+						case "AS_sendBackward":
+							for (int i = 1; i < order.Count; i++)
+								if (_selection.Contains(order[i]) && !_selection.Contains(order[i - 1]))
+									Swap(order, i - 1);
+							break;
+					}
+					for (int i = 0; i < order.Count; i++)
+					{
+						if (_depths[order[i]] != levels[i])
+						{
+							_depths[order[i]] = levels[i];
+							ids.Add(order[i]);
+							depths.Add(levels[i].ToString(CultureInfo.InvariantCulture));
+						}
+					}
+				}
+			}
+			return new[] { ids.ToArray(), depths.ToArray() };
+		}
+
+		private static void Swap(List<string> order, int index)
+		{
+			string id = order[index];
+			order[index] = order[index + 1];
+			order[index + 1] = id;
+		}
+
 		/// <summary>A PNG (base64) of the component's blank stage area, at its last known size.</summary>
 		private string Snapshot(string id, bool transparent)
 		{
@@ -462,6 +615,14 @@ namespace f_in_box__lib
 		private static string Str(string value)
 		{
 			return "<string>" + SecurityElement.Escape(value ?? string.Empty) + "</string>";
+		}
+
+		private static string Arr(string[] values)
+		{
+			var items = new System.Text.StringBuilder("<array>");
+			for (int i = 0; i < values.Length; i++)
+				items.Append("<property id=\"" + i + "\">" + Str(values[i]) + "</property>");
+			return items.Append("</array>").ToString();
 		}
 
 		private static string Num(double value)

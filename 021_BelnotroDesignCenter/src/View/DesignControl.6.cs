@@ -645,6 +645,10 @@ namespace Belnotro.DesignCenter.View
                 savePath = ApplicationManager.GetValue("UserPreferences.DefaultDocumentLocation").ToString();
             }
 
+            // The remembered folder falls back to the system's pictures, music or documents
+            // folder, which a new user's home may not hold yet; the download cannot write into a
+            // missing folder.
+            Directory.CreateDirectory(savePath);
             var tmpPath = Path.Combine(savePath, fileName);
             var saveTo = tmpPath;
             var count = 2;
