@@ -830,7 +830,7 @@ namespace Belnotro.Main.Management {
             if (storyLoaded)
                 return loadedStory;
 
-            UserMessage message = MessageHelper.GetMessage("InvalidProjectFile");
+            UserMessage message = MessageHelper.GetCompositeMessage("InvalidProjectFile", filename);
             Announcer.AnnounceError(message.Text, message.Title);
             return null;
         }

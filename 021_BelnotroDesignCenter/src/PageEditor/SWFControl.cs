@@ -92,8 +92,9 @@ namespace Belnotro.DesignCenter.PageEditor {
 			string result = string.Empty;
 
 			// Runs the call on the control's thread; Invoke blocks until it finishes, so result is
-			// set before returning.
-			if (this.f_in_box__control1.InvokeRequired) {
+			// set before returning. A control without its window (not made yet, or gone on exit)
+			// is called directly, as .NET's InvokeRequired, false without a window, has it.
+			if (this.f_in_box__control1.InvokeRequired && this.f_in_box__control1.IsHandleCreated) {
 				this.f_in_box__control1.Invoke((EventHandler)delegate(object o, EventArgs e) {
 					result = this.f_in_box__control1.FlashMethod_CallFunction(request);
 				});

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -92,8 +94,9 @@ namespace Belnotro.Utils.Win32
 		}
 
 		/// <summary>
-		/// Without user32, modifier presses are remembered and each other key press is sent to the
-		/// focused control through SendKeys with the held modifiers.
+		/// Without user32, each key goes to this program's focused control as user32 delivers it
+		/// there: with the modifiers held through earlier calls, first to the control's
+		/// PreviewKeyDown, then to the forms around it that preview keys, then to the control.
 		/// </summary>
 		public static void keybd_event(byte bVk, byte bScan, int dwFlags, int dwExtraInfo)
 		{
@@ -106,11 +109,49 @@ namespace Belnotro.Utils.Win32
 				Keys key = (Keys)bVk;
 				bool up = (dwFlags & KEYEVENTF_KEYUP) != 0;
 				Keys modifier = key == Keys.ControlKey ? Keys.Control : key == Keys.ShiftKey ? Keys.Shift : key == Keys.Menu ? Keys.Alt : Keys.None;
-				if (modifier != Keys.None)
-					sm_heldModifiers = up ? sm_heldModifiers & ~modifier : sm_heldModifiers | modifier;
-				else if (!up)
-					SendKeys.SendWait(((sm_heldModifiers & Keys.Control) != 0 ? "^" : "") + ((sm_heldModifiers & Keys.Shift) != 0 ? "+" : "")
-						+ ((sm_heldModifiers & Keys.Alt) != 0 ? "%" : "") + (key == Keys.Delete ? "{DEL}" : char.ToLowerInvariant((char)bVk).ToString()));
+				sm_heldModifiers = up ? sm_heldModifiers & ~modifier : sm_heldModifiers | modifier;
+				Control focused = null;
+				foreach (Form form in Application.OpenForms)
+				{
+					focused = focused ?? FindFocused(form);
+				}
+				if (focused == null)
+					return;
+				KeyEventArgs e = new KeyEventArgs(key | sm_heldModifiers);
+				if (!up)
+					CallProtected(focused, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(e.KeyData));
+				for (Control parent = focused.Parent; parent != null && !e.Handled; parent = parent.Parent)
+				{
+					if (parent is Form && ((Form)parent).KeyPreview)
+						CallProtected(parent, up ? "OnKeyUp" : "OnKeyDown", e);
+				}
+				if (!e.Handled)
+					CallProtected(focused, up ? "OnKeyUp" : "OnKeyDown", e);
+			}
+		}
+
+		private static Control FindFocused(Control control)
+		{
+			if (control.Focused)
+				return control;
+			foreach (Control child in control.Controls)
+			{
+				Control focused = FindFocused(child);
+				if (focused != null)
+					return focused;
+			}
+			return null;
+		}
+
+		private static void CallProtected(Control control, string method, EventArgs e)
+		{
+			try
+			{
+				typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
+			}
+			catch (TargetInvocationException ex)
+			{
+				ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
 			}
 		}
 	}
