@@ -1,6 +1,10 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Main.Management;
@@ -8,6 +12,10 @@ using Belnotro.Main.Management.Draw;
 using Belnotro.Main.Service.Application;
 using Belnotro.Main.View.NodeEdgeSetView.NavigationView;
 using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
+
+[assembly: TestFramework("Belnotro.Main.Tests.ExitLastFramework", "Belnotro.Main.Tests")]
 
 namespace Belnotro.Main.Tests
 {
@@ -97,6 +105,82 @@ namespace Belnotro.Main.Tests
                     return found;
             }
             return null;
+        }
+    }
+
+    /// <summary>
+    /// File &gt; Exit ends the program that the collection's tests share, so it runs last.
+    /// </summary>
+    [Collection(ProgramCollection.Name)]
+    public class ExitTests
+    {
+        private readonly ProgramFixture m_fixture;
+
+        public ExitTests(ProgramFixture fixture)
+        {
+            m_fixture = fixture;
+        }
+
+        [Fact]
+        public void FileExitAnsweredYesSavesTheChangedStoryAndClosesTheProgram()
+        {
+            string file = Path.Combine(m_fixture.DataHome, "Exit.fly");
+            m_fixture.Run(() =>
+            {
+                Assert.True(StoryFileManager.New());
+                StoryEditService.InsertPage();
+                Assert.True(StoryFileManager.SaveAs(file, false));
+                StoryEditService.InsertPage();
+            });
+            DateTime saved = File.GetLastWriteTimeUtc(file);
+            Thread.Sleep(1100);
+
+            int errors = m_fixture.WindowErrors.Count;
+            m_fixture.MainWindow.BeginInvoke(new MethodInvoker(() => m_fixture.MenuItem("menuStripSubItemFileExit").PerformClick()));
+            Form question = null;
+            for (int i = 0; i < 300 && question == null; i++)
+            {
+                Thread.Sleep(100);
+                m_fixture.Run(() => question = Application.OpenForms.Cast<Form>().FirstOrDefault(v => v.Visible && v.Text == "Save?"));
+            }
+            Assert.NotNull(question);
+            m_fixture.MainWindow.BeginInvoke(new MethodInvoker(() =>
+                question.Controls.OfType<Button>().Single(v => v.Text.Replace("&", "") == "Yes").PerformClick()));
+
+            for (int i = 0; i < 300 && !m_fixture.MainWindow.IsDisposed; i++)
+                Thread.Sleep(100);
+            Assert.True(m_fixture.MainWindow.IsDisposed);
+            Assert.True(File.GetLastWriteTimeUtc(file) > saved);
+            Assert.Equal(errors, m_fixture.WindowErrors.Count);
+        }
+    }
+
+    /// <summary>
+    /// xunit, with the tests of ExitTests handed to it last: test classes run in the order their
+    /// tests come in.
+    /// </summary>
+    public class ExitLastFramework : XunitTestFramework
+    {
+        public ExitLastFramework(IMessageSink messageSink) : base(messageSink)
+        {
+        }
+
+        protected override ITestFrameworkExecutor CreateExecutor(AssemblyName assemblyName)
+        {
+            return new Executor(assemblyName, SourceInformationProvider, DiagnosticMessageSink);
+        }
+
+        private sealed class Executor : XunitTestFrameworkExecutor
+        {
+            public Executor(AssemblyName assemblyName, ISourceInformationProvider sourceInformationProvider, IMessageSink diagnosticMessageSink)
+                : base(assemblyName, sourceInformationProvider, diagnosticMessageSink)
+            {
+            }
+
+            protected override void RunTestCases(IEnumerable<IXunitTestCase> testCases, IMessageSink executionMessageSink, ITestFrameworkExecutionOptions executionOptions)
+            {
+                base.RunTestCases(testCases.OrderBy(v => v.TestMethod.TestClass.Class.Name == typeof(ExitTests).FullName).ToList(), executionMessageSink, executionOptions);
+            }
         }
     }
 }
