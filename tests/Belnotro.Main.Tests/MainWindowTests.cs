@@ -75,6 +75,31 @@ namespace Belnotro.Main.Tests
         }
 
         [Fact]
+        public void OpeningAFileThatIsNotAStoryNamesTheFileInTheMessage()
+        {
+            string file = Path.Combine(m_fixture.DataHome, "NotAStory.fly");
+            File.WriteAllText(file, "not a story");
+            m_fixture.Run(() => StoryFileManager.Close());
+            m_fixture.MainWindow.BeginInvoke(new MethodInvoker(() => m_fixture.MainWindow.ProjectOpen(file)));
+
+            Form box = null;
+            for (int i = 0; i < 300 && box == null; i++)
+            {
+                Thread.Sleep(100);
+                m_fixture.Run(() => box = Application.OpenForms.Cast<Form>().FirstOrDefault(v => v.Visible && v.Text == "Invalid Project File"));
+            }
+            Assert.NotNull(box);
+            string text = null;
+            m_fixture.Run(() =>
+            {
+                // Mono's message box keeps its text in this field.
+                text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                box.Close();
+            });
+            Assert.StartsWith(file + " is not a valid Story Project.", text);
+        }
+
+        [Fact]
         public void ThePageEditorsNavigationBarPaintsBehindItsTransparentLabel()
         {
             m_fixture.Run(() =>
