@@ -1,10 +1,13 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Belnotro.DesignCenter.Model;
+using Belnotro.DesignCenter.PageEditor;
 using Belnotro.DesignCenter.View;
 using Belnotro.Domain.Management;
 using Belnotro.UIComponents.View.CustomControls;
@@ -155,6 +158,26 @@ namespace Belnotro.DesignCenter.Tests
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
+        }
+
+        /// <summary>
+        /// A movie call from another thread on a control whose window is not made (or is gone, as
+        /// when the page editor is reset from the thread pool on exit) runs directly.
+        /// </summary>
+        [Fact]
+        public void CallFunction_WithoutWindowFromAnotherThread_RunsDirectly()
+        {
+            SWFControl control = null;
+            RunOnUiThread(delegate
+            {
+                control = new SWFControl();
+                control.CreateControl();
+                // The window is gone, as on exit before the control is disposed.
+                typeof(Control).GetMethod("DestroyHandle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, null);
+            });
+            Assert.False(control.IsHandleCreated);
+            // The player itself answers (it holds no movie), where Invoke would fail for want of a window.
+            Assert.Throws<COMException>(() => control.CallFunction(new ASFunction(ASFunction.ASFunctionName.AS_init, new object[] { Guid.NewGuid().ToString() }).Invoke));
         }
 
         private static void RunOnUiThread(ThreadStart test)
