@@ -191,7 +191,7 @@ namespace Belnotro.AppCloud
                 RegistryKey moduleKey = CreateModuleKey(name);
                 try
                 {
-                    moduleKey.SetValue(VersionKey, version, RegistryValueKind.String);
+                    moduleKey.SetValue(VersionKey, version.ToString(), RegistryValueKind.String);
                 }
                 finally
                 {

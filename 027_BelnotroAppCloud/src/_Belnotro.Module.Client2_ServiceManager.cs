@@ -205,8 +205,9 @@ namespace Belnotro.AppCloud
                     ClientCacheItem entry = m_channels[typeof(TInterface)];
                     List<Uri> blacklist = m_blacklist[typeof(TInterface)];
                     client = (TClient)entry.Client;
-                    // A blacklisted cached client is removed without being closed.
-                    if (blacklist.Contains(client.Endpoint.Address.Uri))
+                    // A blacklisted cached client is removed without being closed; so is one
+                    // closed or faulted by its caller (Mono raises no Closing event for it).
+                    if (blacklist.Contains(client.Endpoint.Address.Uri) || entry.Channel.State != CommunicationState.Opened)
                     {
                         //skip the cache
                         m_channels.Remove(typeof(TInterface));

@@ -68,7 +68,14 @@ namespace Belnotro.AppCloud.Server
 
             var items = new ItemStore(Path.Combine(dataFolder, "items"), Path.Combine(dataFolder, "demo-stories.txt"));
             var received = new ReceivedCalls(Path.Combine(dataFolder, "received"));
-            string referenceData = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "reference-data.xml");
+            // The categories and groups are the data folder's, copied there from beside the exe
+            // at the first start, so that each data folder's can be edited on its own.
+            string referenceData = Path.Combine(dataFolder, "reference-data.xml");
+            if (!File.Exists(referenceData))
+            {
+                Directory.CreateDirectory(dataFolder);
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "reference-data.xml"), referenceData);
+            }
             var resolution = new HostResolutionService();
 
             var hosts = new List<ServiceHost>();

@@ -1,5 +1,5 @@
 // Stands in for the vendor's cloud service: the reference data (categories and groups) behind its
-// IItemReferenceDataService, read from reference-data.xml beside the stub.
+// IItemReferenceDataService, read from reference-data.xml in its data folder.
 using System;
 using System.Collections.Generic;
 using System.Linq;

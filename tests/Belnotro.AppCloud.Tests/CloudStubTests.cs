@@ -114,17 +114,18 @@ namespace Belnotro.AppCloud.Tests
             information = (Model)share.UploadItemInformation(information);
             share.UploadItem(new ItemStreamMessage(information.ItemGuid, new MemoryStream(content)));
 
-            // As SearcherBelnotro searches for templates.
-            SearchResultOf_Item found = new ItemSearchService().Search(new ItemSearchRequest
+            // As SearcherBelnotro searches for templates, one search after another.
+            Func<string, Item> search = query => Assert.Single(new ItemSearchService().Search(new ItemSearchRequest
             {
                 ItemType = ItemType.Template,
-                Query = "LIGHTHOUSE",
+                Query = query,
                 OrderBy = "Name",
                 CountPerPage = 10,
                 CurrentPageIndex = 0,
-            });
+            }).Items);
 
-            Item item = Assert.Single(found.Items);
+            Assert.Equal(information.ItemGuid, search("quay").ItemGuid);
+            Item item = search("LIGHTHOUSE");
             Assert.Equal(information.ItemGuid, item.ItemGuid);
             Assert.Equal(content.Length, item.FileSize);
 

@@ -7,6 +7,8 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml.Linq;
+using Belnotro.AppCloud;
 using Belnotro.Domain.Management;
 using Belnotro.Main.Management;
 using Belnotro.Main.Service.Application;
@@ -14,6 +16,7 @@ using Belnotro.Main.Service.Domain;
 using Belnotro.Main.View.ProjectView;
 using Belnotro.Main.View.Flybrary;
 using Belnotro.ModelComponentDB;
+using Belnotro.ModelComponentDB.Data;
 using Belnotro.ThemeEditor;
 using FenriVel.Domain.Framework.Model.Domain.Model;
 using Xunit;
@@ -135,14 +138,108 @@ namespace Belnotro.Main.Tests
         public void AStorySharedOnTheWebReachesTheCloud()
         {
             string file = Path.Combine(m_fixture.DataHome, "Shared.fly");
-            Guid storyId = Guid.Empty;
+            Guid storyId;
+
+            Assert.Contains("has been shared", ShareOnWeb(file, out storyId));
+            string uploaded = Path.Combine(m_fixture.DataHome, "cloud", "items", storyId.ToString("D") + ".data");
+            Assert.Equal(new FileInfo(file).Length, new FileInfo(uploaded).Length);
+        }
+
+        /// <summary>
+        /// Stories shared on the web are found by one Flybrary search of "Belnotro Web" after
+        /// another; Open Story downloads one where the user says and opens it.
+        /// </summary>
+        [Fact]
+        public void StoriesSharedOnTheWebAreFoundSearchAfterSearchAndOpened()
+        {
+            string tag = "t" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Guid quayId, lighthouseId;
+            ShareOnWeb(Path.Combine(m_fixture.DataHome, "Quay " + tag + ".fly"), out quayId);
+            ShareOnWeb(Path.Combine(m_fixture.DataHome, "Lighthouse " + tag + ".fly"), out lighthouseId);
+
+            Click("menuStripSubItemFlybraryStories");
+            Assert.Equal(new[] { "Lighthouse " + tag, "Quay " + tag }, SearchWeb(tag).Select(i => i.ResultsItem.Title).OrderBy(t => t));
+            MediaItem lighthouse = Assert.Single(SearchWeb("lighthouse " + tag));
+
+            string download = Path.Combine(m_fixture.DataHome, "Downloaded.fly");
+            Thread answer = new Thread(() =>
+            {
+                AnswerFileDialog(download, "Save");
+                // Opening asks whether to save the story open now.
+                CloseMessageBox("No");
+            });
+            answer.Start();
+            m_fixture.Run(() => ClickItemMenu(lighthouse, "openStoryItem"));
+            answer.Join();
+            m_fixture.Run(() =>
+            {
+                Assert.Equal(download, StoryFileManager.CurrentStoryFile);
+                Assert.Equal(lighthouseId, StoryFileManager.CurrentStory.StoryId);
+            });
+        }
+
+        /// <summary>
+        /// A story category, a template category and a group added to the cloud's reference data
+        /// reach the Flybrary's story categories and locations and the template database once the
+        /// data manager updates: here for its handlers registered again as Startup registers them,
+        /// which starts an update at once.
+        /// </summary>
+        [Fact]
+        public void CategoriesAndGroupsAddedInTheCloudReachTheFlybraryAndTheTemplateDatabase()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            // Start-up's update has ended once its updaters are released.
+            for (int i = 0; i < 300 && Enum.GetValues(typeof(DataUpdateManager.SubscriptionType)).Cast<DataUpdateManager.SubscriptionType>().Any(t => Instance.DataManager.GetUpdater(t) != null); i++)
+                Thread.Sleep(100);
+
+            string file = Path.Combine(m_fixture.DataHome, "cloud", "reference-data.xml");
+            XDocument data = XDocument.Load(file);
+            foreach (string type in new[] { "Story", "Model" })
+                data.Root.Element("categories").Add(new XElement("category", new XAttribute("clientGuid", Guid.NewGuid()), new XAttribute("itemType", type),
+                    new XAttribute("name", type + " " + tag), new XAttribute("description", tag), new XAttribute("isActive", true)));
+            data.Root.Element("groups").Add(new XElement("group", new XAttribute("groupId", 301), new XAttribute("clientGuid", Guid.NewGuid()),
+                new XAttribute("name", "Group " + tag), new XAttribute("isActive", true), new XAttribute("isPublic", true)));
+            data.Save(file);
+
+            m_fixture.Run(() =>
+            {
+                Instance.DataManager.RegisterHandler<Category>(DataUpdateManager.SubscriptionType.Remote, ModelService.UpdateModelCategories);
+                Instance.DataManager.RegisterHandler<Category>(DataUpdateManager.SubscriptionType.Story, StoryDataService.UpdateStoryCategories);
+                Instance.DataManager.RegisterHandler<Group>(DataUpdateManager.SubscriptionType.All, GroupService.UpdateGroups);
+            });
+
+            bool arrived = false;
+            for (int i = 0; i < 300 && !arrived; i++)
+            {
+                Thread.Sleep(100);
+                m_fixture.Run(() =>
+                {
+                    SearchQuery stories = FindAll<MediaCollectionPanel>(m_fixture.MainWindow).Single(p => p.Name == "storyChooserPanel").Query;
+                    SearchQuery templates = FindAll<MediaCollectionPanel>(m_fixture.MainWindow).Single(p => p.Name == "modelChooserPanel").Query;
+                    arrived = stories.Categories.Any(c => c.Name == "Story " + tag)
+                        && stories.Locations.Any(c => c.Name == "Group " + tag)
+                        && templates.Locations.Any(c => c.Name == "Group " + tag)
+                        && ModelCategoryDTO.GetList().Any(c => c.Name == "Model " + tag);
+                });
+            }
+            Assert.True(arrived, "the added categories and group did not arrive");
+        }
+
+        /// <summary>
+        /// Saves a new story of one page as the file and shares it through File > Share > Web;
+        /// returns what the program says.
+        /// </summary>
+        private string ShareOnWeb(string file, out Guid storyId)
+        {
+            Guid id = Guid.Empty;
             m_fixture.Run(() =>
             {
                 Assert.True(StoryFileManager.New());
                 StoryEditService.InsertPage();
                 Assert.True(StoryFileManager.SaveAs(file, false));
-                storyId = StoryFileManager.CurrentStory.StoryId;
+                id = StoryFileManager.CurrentStory.StoryId;
             });
+            storyId = id;
 
             string message = null;
             Thread answer = new Thread(() =>
@@ -162,30 +259,45 @@ namespace Belnotro.Main.Tests
             answer.Start();
             Click("menuStripSubItemShareWeb");
             answer.Join();
-
-            Assert.Contains("has been shared", message);
-            string uploaded = Path.Combine(m_fixture.DataHome, "cloud", "items", storyId.ToString("D") + ".data");
-            Assert.Equal(new FileInfo(file).Length, new FileInfo(uploaded).Length);
+            return message;
         }
 
         /// <summary>
-        /// Types the file into the open dialog (Mono's) and opens it.
+        /// Searches "Belnotro Web" for the keywords typed into the Flybrary's search box; returns
+        /// the stories found.
         /// </summary>
-        private void AnswerFileDialog(string file)
+        private List<MediaItem> SearchWeb(string keywords)
+        {
+            m_fixture.Run(() =>
+            {
+                Control.ControlCollection controls = m_fixture.MainWindow.Controls;
+                ComboBox locations = (ComboBox)controls.Find("m_locationComboBox", true).Single();
+                locations.SelectedItem = locations.Items.Cast<object>().Single(l => l.ToString() == "Belnotro Web");
+                controls.Find("m_keywordsTextBox", true).Single().Text = keywords;
+                ((Button)controls.Find("m_searchButton", true).Single()).PerformClick();
+            });
+            return Items("storyChooserPanel");
+        }
+
+        /// <summary>
+        /// Types the file into the open or save dialog (Mono's) and clicks its button.
+        /// </summary>
+        private void AnswerFileDialog(string file, string button = "Open")
         {
             Form dialog = WaitForForm(f => f.GetType().Name == "DialogForm");
             m_fixture.MainWindow.BeginInvoke(new MethodInvoker(() =>
             {
                 List<Control> controls = FindAll<Control>(dialog).ToList();
                 controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-                controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+                controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
             }));
         }
 
         /// <summary>
-        /// Closes the message box the program shows next; returns its text.
+        /// Closes the message box the program shows next, with its button if one is named;
+        /// returns its text.
         /// </summary>
-        private string CloseMessageBox()
+        private string CloseMessageBox(string button = null)
         {
             Form box = WaitForForm(f => f.GetType().Name == "MessageBoxForm");
             string text = null;
@@ -193,7 +305,10 @@ namespace Belnotro.Main.Tests
             {
                 // Mono's message box draws its text, kept in this field.
                 text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-                box.Close();
+                if (button == null)
+                    box.Close();
+                else
+                    FindAll<Button>(box).Single(b => b.Text.Replace("&", "") == button).PerformClick();
             }));
             return text;
         }

@@ -30,9 +30,12 @@ namespace Belnotro.ModelComponentDB.Data {
 
         /// <summary>
         /// Loads the row and then disposes the record. When no row exists, the object stays a new
-        /// record, and Get checks for that.
+        /// record under that id, which Save writes, and Get checks for that.
         /// </summary>
         public ModelCategoryDTO(Guid id) : this(GetRecord(id, CategoryTableName, CategoryIdColumnName, Columns), true) {
+            if (IsNewRecord) {
+                Id = id;
+            }
         }
 
         private ModelCategoryDTO(IDataRecord record, bool disposeRecord)
