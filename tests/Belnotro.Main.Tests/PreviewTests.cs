@@ -1,14 +1,20 @@
 using System;
+using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Belnotro;
+using Belnotro.Domain.Interfaces;
 using Belnotro.FlashPreview;
 using Belnotro.Main.Management;
+using Belnotro.Main.Service.Application;
 using Belnotro.Main.View.PreviewView;
 using Belnotro.Main.View.ProjectView;
+using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
 
 namespace Belnotro.Main.Tests
@@ -98,28 +104,106 @@ namespace Belnotro.Main.Tests
         }
 
         /// <summary>
-        /// The other formats that publish here behind their dialog: the file type routes Save As to
-        /// the format's publish form, whose OK writes the publication.
+        /// The full-screen format publishes behind its dialog: the file type routes Save As to the
+        /// format's publish form, whose OK writes a folder with the projector and the pages.
         /// </summary>
-        [Theory]
-        [InlineData("Full.exe", 2, "Full Screen Presentation Saved", "Full/course.xml")]
-        [InlineData("Single.swf", 6, "Single Flash File Saved", "Single.swf")]
-        public void SaveAsAPublishFormatFromTheFileMenuWritesThePublication(string name, int type, string saved, string written)
+        [Fact]
+        public void SaveAsFullScreenFromTheFileMenuWritesThePresentationFolder()
         {
-            ManualResetEvent done = Post(() =>
+            int page = ThreePageStory();
+            SaveAsPublication("Full.exe", 2, "Full Screen Presentation Saved");
+            string folder = Path.Combine(m_fixture.DataHome, "Full");
+            Assert.True(File.Exists(Path.Combine(folder, "Main.exe")));
+            Assert.True(File.Exists(Path.Combine(folder, "course.xml")));
+            Assert.True(File.Exists(Path.Combine(folder, "xml", page + ".xml")));
+        }
+
+        /// <summary>
+        /// Save As a single Flash file: the runtime movie's binary data tag carries the story's
+        /// package, whose page XML reads back.
+        /// </summary>
+        [Fact]
+        public void SaveAsASingleFlashFileCarriesTheStorysPackage()
+        {
+            int page = ThreePageStory();
+            SaveAsPublication("Single.swf", 6, "Single Flash File Saved");
+            string xml = null;
+            m_fixture.Run(() => xml = ((IMeasure)StoryFileManager.CurrentStory.Nodes.FindById(page)).RuntimeXML);
+
+            byte[] swf = File.ReadAllBytes(Path.Combine(m_fixture.DataHome, "Single.swf"));
+            Assert.Equal("FWS", Encoding.ASCII.GetString(swf, 0, 3));
+            Assert.Equal(swf.Length, BitConverter.ToInt32(swf, 4));
+            // The tags follow the frame size (a RECT of 5 + 4 * n bits), the frame rate and count.
+            int position = 8 + (5 + 4 * (swf[8] >> 3) + 7) / 8 + 4;
+            while (BitConverter.ToUInt16(swf, position) >> 6 != 87)
+                position += 2 + ((BitConverter.ToUInt16(swf, position) & 0x3F) == 0x3F ? 4 + BitConverter.ToInt32(swf, position + 2) : BitConverter.ToUInt16(swf, position) & 0x3F);
+            int length = BitConverter.ToInt32(swf, position + 2);
+            using (ZipInputStream package = new ZipInputStream(new MemoryStream(swf, position + 6 + 6, length - 6)))
             {
-                if (!StoryFileManager.IsStoryLoaded)
-                    Click("menuStripSubItemFileNew");
-                Click("menuStripSubItemFileSaveAs");
+                ZipEntry entry;
+                while ((entry = package.GetNextEntry()) != null && entry.Name != "xml/" + page + ".xml")
+                {
+                }
+                Assert.NotNull(entry);
+                Assert.Equal(xml, new StreamReader(package).ReadToEnd());
+            }
+        }
+
+        /// <summary>
+        /// Save As a movie records each page for its page time and joins them into one movie.
+        /// </summary>
+        [Fact]
+        public void SaveAsAMovieFromTheFileMenuRecordsEveryPage()
+        {
+            ThreePageStory();
+            SaveAsPublication("Movie.mp4", 3, "Video Saved", form =>
+                ((NumericUpDown)form.Controls.Find("_pageTimeNumericUpDown", true)[0]).Value = 1);
+
+            ProcessStartInfo start = new ProcessStartInfo("ffprobe", "-v error -show_entries format=duration -of csv=p=0 \"" + Path.Combine(m_fixture.DataHome, "Movie.mp4") + "\"");
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            using (Process probe = Process.Start(start))
+            {
+                double duration = double.Parse(probe.StandardOutput.ReadToEnd(), CultureInfo.InvariantCulture);
+                probe.WaitForExit();
+                Assert.InRange(duration, 2.5, 3.5);
+            }
+        }
+
+        /// <summary>
+        /// A new story of three pages; returns the last page's id.
+        /// </summary>
+        private int ThreePageStory()
+        {
+            int page = 0;
+            m_fixture.Run(() =>
+            {
+                Assert.True(StoryFileManager.New());
+                for (int i = 0; i < 3; i++)
+                    page = StoryEditService.InsertPage();
+                Assert.Equal(3, StoryFileManager.CurrentStory.Pages.Count);
             });
+            return page;
+        }
+
+        /// <summary>
+        /// File > Save As to a publish format: answers the file dialog and the format's publish
+        /// form (after the given changes) and closes the saved message.
+        /// </summary>
+        private void SaveAsPublication(string name, int type, string saved, Action<Form> settings = null)
+        {
+            ManualResetEvent done = Post(() => Click("menuStripSubItemFileSaveAs"));
             SaveFileAs(Path.Combine(m_fixture.DataHome, name), type);
             Form form = WaitForForm(f => f is PublishSettingsForm);
-            m_fixture.Run(() => ((IButtonControl)form.AcceptButton).PerformClick());
-            Form message = WaitForForm(f => f.Text.StartsWith(saved));
+            m_fixture.Run(() =>
+            {
+                settings?.Invoke(form);
+                ((IButtonControl)form.AcceptButton).PerformClick();
+            });
+            Form message = WaitForForm(f => f.Text.StartsWith(saved), 600);
             m_fixture.Run(() => message.Close());
             Assert.True(done.WaitOne(10000));
             Assert.Null(m_postError);
-            Assert.True(File.Exists(Path.Combine(m_fixture.DataHome, written)));
         }
 
         /// <summary>

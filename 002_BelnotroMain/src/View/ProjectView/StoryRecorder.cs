@@ -206,7 +206,7 @@ namespace Belnotro.Main.View.ProjectView
                             m_root = m_pages.Current;
                         }
                     }
-                    // course.xml holds only the current page, so main.swf plays just this one
+                    // course.xml holds only the current page, so Main.swf plays just this one
                     // page.
                     List<INode> nodes = new List<INode>(1); nodes.Add(m_root);
                     Belnotro.Main.Model.Domain.CourseXml courseXml = new Belnotro.Main.Model.Domain.CourseXml(m_story);
@@ -246,7 +246,7 @@ namespace Belnotro.Main.View.ProjectView
                     }
 
                     m_preview.OutputFile = Path.Combine(m_tempPath, (m_pageNumber++) + "." + OutputType);
-                    m_preview.Play(Path.Combine(m_tempPath, "main.swf"));
+                    m_preview.Play(Path.Combine(m_tempPath, "Main.swf"));
                 }
                 else
                 {
@@ -374,7 +374,7 @@ namespace Belnotro.Main.View.ProjectView
                     if (OutputType == RecordUtils.Outputs.M2V)
                         p.AudioCodec = "mp2";
                     else if (OutputType == RecordUtils.Outputs.MP4)
-                        p.AudioCodec = "libfaac";
+                        p.AudioCodec = "aac";
 
                     p.Duration = duration; // best way to fix the out-of-sync issue.
                     p.ShowProgress = p.ShowErrorDialog = false;

@@ -15,7 +15,7 @@ namespace Belnotro.DesignCenter.Utils.Flash
 	{
         public static bool CreateSwf(string path, string outputswf, bool includeFLV, bool overwrite)
 		{
-			string sMainSwf = Path.Combine(Path.Combine(FileManager.Current.ExecutionDirectory, "Runtime"), "main.swf");
+			string sMainSwf = Path.Combine(Path.Combine(FileManager.Current.ExecutionDirectory, "Runtime"), "Main.swf");
             string sSwf = outputswf;
 
             string flvPath = null;
@@ -45,7 +45,7 @@ namespace Belnotro.DesignCenter.Utils.Flash
             }
 
             SwfFile sFile = new SwfFile(sMainSwf);
-            // The zip package is embedded into the runtime main.swf to give one self-contained
+            // The zip package is embedded into the runtime Main.swf to give one self-contained
             // movie.
             byte[] sData = sFile.ReplaceBinary(bPackage);
             File.WriteAllBytes(sSwf, sData);
@@ -189,7 +189,7 @@ namespace Belnotro.DesignCenter.Utils.Flash
             if (dirName.StartsWith(@"\\"))
             {
                 dirName = dirName.Substring(2);
-            } else if(dirName.StartsWith(@"\"))
+            } else if(dirName.StartsWith(@"\") || dirName.StartsWith("/"))
             {
                 dirName = dirName.Substring(1);
             }
