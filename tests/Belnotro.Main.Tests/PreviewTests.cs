@@ -200,7 +200,7 @@ namespace Belnotro.Main.Tests
                 settings?.Invoke(form);
                 ((IButtonControl)form.AcceptButton).PerformClick();
             });
-            Form message = WaitForForm(f => f.Text.StartsWith(saved), 600);
+            Form message = WaitForForm(f => f.Text.StartsWith(saved));
             m_fixture.Run(() => message.Close());
             Assert.True(done.WaitOne(10000));
             Assert.Null(m_postError);
@@ -246,9 +246,10 @@ namespace Belnotro.Main.Tests
             return done;
         }
 
-        private Form WaitForForm(Func<Form, bool> match, int tries = 200)
+        private Form WaitForForm(Func<Form, bool> match)
         {
-            for (int i = 0; i < tries; i++)
+            // At most 20 seconds in all, however busy the window thread.
+            for (DateTime end = DateTime.UtcNow.AddSeconds(20); DateTime.UtcNow < end;)
             {
                 Form found = null;
                 // Asked without Invoke, so that a busy window thread fails the test, not hangs it.
