@@ -37,7 +37,7 @@ namespace Belnotro.Main.Tests
                 IStory story = StoryFileManager.CurrentStory;
                 int first = StoryEditService.InsertPage();
                 int second = StoryEditService.InsertPage();
-                FindControl<StoryMapDrawingControl>(m_fixture.MainWindow).Focus();
+                ProgramFixture.FindAll<StoryMapDrawingControl>(m_fixture.MainWindow).First().Focus();
                 Assert.Equal(FocusedArea.Story, m_fixture.MainWindow.FocusedArea);
 
                 Select(first);
@@ -112,17 +112,6 @@ namespace Belnotro.Main.Tests
             edit.ShowDropDown();
             m_fixture.MenuItem(name).PerformClick();
             edit.HideDropDown();
-        }
-
-        private static T FindControl<T>(Control control) where T : Control
-        {
-            foreach (Control child in control.Controls)
-            {
-                T found = child as T ?? FindControl<T>(child);
-                if (found != null)
-                    return found;
-            }
-            return null;
         }
     }
 }

@@ -41,12 +41,12 @@ namespace Belnotro.Main.Tests
         public void TheInsertMenuShowsTheDefaultTemplatesComponentsAndThemesInTheFlybrary()
         {
             Click("menuStripSubItemInsertTemplate");
-            List<MediaItem> templates = Items("modelChooserPanel");
+            List<MediaItem> templates = m_fixture.Items("modelChooserPanel");
             Assert.Contains("Title", templates.Select(i => i.ResultsItem.Title));
             Assert.All(templates, i => Assert.IsType<TemplateItem>(i));
 
             Click("menuStripSubItemInsertComponent");
-            List<MediaItem> components = Items("componentChooserPanel");
+            List<MediaItem> components = m_fixture.Items("componentChooserPanel");
             Assert.Contains("Oval", components.Select(i => i.ResultsItem.Title));
             Assert.All(components, i => Assert.IsType<ComponentItem>(i));
 
@@ -66,7 +66,7 @@ namespace Belnotro.Main.Tests
                     ThemeService.ThemeDirectory = FileManager.Current.ThemesDirectory;
                 });
                 Click("menuStripSubItemInsertTheme");
-                Assert.Contains("Green", Items("themeChooserPanel").Select(i => i.ResultsItem.Title));
+                Assert.Contains("Green", m_fixture.Items("themeChooserPanel").Select(i => i.ResultsItem.Title));
             }
             finally
             {
@@ -82,11 +82,11 @@ namespace Belnotro.Main.Tests
         public void AddingATemplateFromTheFlybraryInsertsAPageOfIt()
         {
             Click("menuStripSubItemInsertTemplate");
-            MediaItem title = Items("modelChooserPanel").Single(i => i.ResultsItem.Title == "Title");
+            MediaItem title = m_fixture.Items("modelChooserPanel").Single(i => i.ResultsItem.Title == "Title");
             m_fixture.Run(() =>
             {
                 int pages = StoryFileManager.CurrentStory.Pages.Count;
-                ClickItemMenu(title, "addToPageItem");
+                ProgramFixture.ClickItemMenu(title, "addToPageItem");
                 Assert.Equal(pages + 1, StoryFileManager.CurrentStory.Pages.Count);
             });
         }
@@ -128,7 +128,7 @@ namespace Belnotro.Main.Tests
             // The Flybrary lists it once searched again (its Search button).
             Click("menuStripSubItemInsertTemplate");
             m_fixture.Run(() => ((Button)m_fixture.MainWindow.Controls.Find("m_searchButton", true).Single()).PerformClick());
-            Assert.Contains("Imported Title", Items("modelChooserPanel").Select(i => i.ResultsItem.Title));
+            Assert.Contains("Imported Title", m_fixture.Items("modelChooserPanel").Select(i => i.ResultsItem.Title));
         }
 
         /// <summary>
@@ -169,7 +169,7 @@ namespace Belnotro.Main.Tests
                 CloseMessageBox("No");
             });
             answer.Start();
-            m_fixture.Run(() => ClickItemMenu(lighthouse, "openStoryItem"));
+            m_fixture.Run(() => ProgramFixture.ClickItemMenu(lighthouse, "openStoryItem"));
             answer.Join();
             m_fixture.Run(() =>
             {
@@ -214,8 +214,8 @@ namespace Belnotro.Main.Tests
                 Thread.Sleep(100);
                 m_fixture.Run(() =>
                 {
-                    SearchQuery stories = FindAll<MediaCollectionPanel>(m_fixture.MainWindow).Single(p => p.Name == "storyChooserPanel").Query;
-                    SearchQuery templates = FindAll<MediaCollectionPanel>(m_fixture.MainWindow).Single(p => p.Name == "modelChooserPanel").Query;
+                    SearchQuery stories = ProgramFixture.FindAll<MediaCollectionPanel>(m_fixture.MainWindow).Single(p => p.Name == "storyChooserPanel").Query;
+                    SearchQuery templates = ProgramFixture.FindAll<MediaCollectionPanel>(m_fixture.MainWindow).Single(p => p.Name == "modelChooserPanel").Query;
                     arrived = stories.Categories.Any(c => c.Name == "Story " + tag)
                         && stories.Locations.Any(c => c.Name == "Group " + tag)
                         && templates.Locations.Any(c => c.Name == "Group " + tag)
@@ -276,7 +276,7 @@ namespace Belnotro.Main.Tests
                 controls.Find("m_keywordsTextBox", true).Single().Text = keywords;
                 ((Button)controls.Find("m_searchButton", true).Single()).PerformClick();
             });
-            return Items("storyChooserPanel");
+            return m_fixture.Items("storyChooserPanel");
         }
 
         /// <summary>
@@ -287,7 +287,7 @@ namespace Belnotro.Main.Tests
             Form dialog = WaitForForm(f => f.GetType().Name == "DialogForm");
             m_fixture.MainWindow.BeginInvoke(new MethodInvoker(() =>
             {
-                List<Control> controls = FindAll<Control>(dialog).ToList();
+                List<Control> controls = ProgramFixture.FindAll<Control>(dialog).ToList();
                 controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
                 controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
             }));
@@ -308,7 +308,7 @@ namespace Belnotro.Main.Tests
                 if (button == null)
                     box.Close();
                 else
-                    FindAll<Button>(box).Single(b => b.Text.Replace("&", "") == button).PerformClick();
+                    ProgramFixture.FindAll<Button>(box).Single(b => b.Text.Replace("&", "") == button).PerformClick();
             }));
             return text;
         }
@@ -327,39 +327,6 @@ namespace Belnotro.Main.Tests
             throw new TimeoutException("No dialog");
         }
 
-        /// <summary>
-        /// The items of a Flybrary panel once its search has ended.
-        /// </summary>
-        private List<MediaItem> Items(string panelName)
-        {
-            List<MediaItem> items = null;
-            bool busy = true;
-            for (int i = 0; i < 300 && busy; i++)
-            {
-                Thread.Sleep(100);
-                m_fixture.Run(() =>
-                {
-                    MediaCollectionPanel panel = FindAll<MediaCollectionPanel>(m_fixture.MainWindow).Single(p => p.Name == panelName);
-                    Assert.True(panel.Visible);
-                    busy = panel.SearchInProgress;
-                    items = ((List<Control>)typeof(PagedCollectionPanel).GetField("items", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel)).Cast<MediaItem>().ToList();
-                });
-            }
-            return items;
-        }
-
-        /// <summary>
-        /// Selects the item and clicks its context menu's item, as a right click does.
-        /// </summary>
-        private static void ClickItemMenu(MediaItem item, string menuName)
-        {
-            item.Selected = true;
-            ContextMenu menu = item.ContextMenu;
-            typeof(ContextMenu).GetMethod("OnPopup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { EventArgs.Empty });
-            Assert.True(menu.MenuItems[menuName].Enabled);
-            menu.MenuItems[menuName].PerformClick();
-        }
-
         private void Click(string name)
         {
             // The Flybrary is set up once the main window has faded in.
@@ -371,18 +338,6 @@ namespace Belnotro.Main.Tests
             }
 
             m_fixture.Run(() => m_fixture.MenuItem(name).PerformClick());
-        }
-
-
-        private static IEnumerable<T> FindAll<T>(Control control) where T : Control
-        {
-            foreach (Control child in control.Controls)
-            {
-                if (child is T found)
-                    yield return found;
-                foreach (T inner in FindAll<T>(child))
-                    yield return inner;
-            }
         }
     }
 }

@@ -104,7 +104,7 @@ namespace Belnotro.Main.Tests
         {
             m_fixture.Run(() =>
             {
-                Label label = FindControl<NavigationBarControl>(m_fixture.MainWindow).Controls.OfType<Label>().Single();
+                Label label = ProgramFixture.FindAll<NavigationBarControl>(m_fixture.MainWindow).First().Controls.OfType<Label>().Single();
                 using (Bitmap bitmap = new Bitmap(label.Width, label.Height))
                 {
                     // The label's background is the bar's own painting, done on the label's graphics.
@@ -119,17 +119,6 @@ namespace Belnotro.Main.Tests
         private void Click(string name)
         {
             m_fixture.MenuItem(name).PerformClick();
-        }
-
-        private static T FindControl<T>(Control control) where T : Control
-        {
-            foreach (Control child in control.Controls)
-            {
-                T found = child as T ?? FindControl<T>(child);
-                if (found != null)
-                    return found;
-            }
-            return null;
         }
     }
 

@@ -86,19 +86,19 @@ namespace Belnotro.Main.Tests
                 m_fixture.Run(() =>
                 {
                     m_fixture.MenuItem("menuStripSubItemInsertImage").PerformClick();
-                    Control query = FindAll<SearchQueryControl>(m_fixture.MainWindow).Single(c => c.Visible);
+                    Control query = ProgramFixture.FindAll<SearchQueryControl>(m_fixture.MainWindow).Single(c => c.Visible);
                     ComboBox location = (ComboBox)query.Controls.Find("m_locationComboBox", true).Single();
                     location.SelectedItem = location.Items.Cast<SearchQueryCategory>().Single(c => c.ToString() == SearchQuery.LocationNames.Web);
                     query.Controls.Find("m_keywordsTextBox", true).Single().Text = name;
                     ((Button)query.Controls.Find("m_searchButton", true).Single()).PerformClick();
                 });
-                MediaItem found = Items("imageChooserPanel").First(i => !i.IsLocal);
+                MediaItem found = m_fixture.Items("imageChooserPanel").First(i => !i.IsLocal);
 
                 int before = 0;
                 m_fixture.Run(() =>
                 {
                     before = DesignControl.Manager.Components.Count;
-                    ClickItemMenu(found, "addToPageItem");
+                    ProgramFixture.ClickItemMenu(found, "addToPageItem");
                 });
                 FPComponent graphic = WaitForComponents(before + 1).Last();
                 m_fixture.Run(() =>
@@ -202,49 +202,6 @@ namespace Belnotro.Main.Tests
             {
             }
             return process;
-        }
-
-        /// <summary>
-        /// The items of a Flybrary panel once its search has ended.
-        /// </summary>
-        private List<MediaItem> Items(string panelName)
-        {
-            List<MediaItem> items = null;
-            bool busy = true;
-            for (int i = 0; i < 300 && busy; i++)
-            {
-                Thread.Sleep(100);
-                m_fixture.Run(() =>
-                {
-                    MediaCollectionPanel panel = FindAll<MediaCollectionPanel>(m_fixture.MainWindow).Single(p => p.Name == panelName);
-                    busy = panel.SearchInProgress;
-                    items = ((List<Control>)typeof(PagedCollectionPanel).GetField("items", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel)).Cast<MediaItem>().ToList();
-                });
-            }
-            return items;
-        }
-
-        /// <summary>
-        /// Selects the item and clicks its context menu's item, as a right click does.
-        /// </summary>
-        private static void ClickItemMenu(MediaItem item, string menuName)
-        {
-            item.Selected = true;
-            ContextMenu menu = item.ContextMenu;
-            typeof(ContextMenu).GetMethod("OnPopup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { EventArgs.Empty });
-            Assert.True(menu.MenuItems[menuName].Enabled);
-            menu.MenuItems[menuName].PerformClick();
-        }
-
-        private static IEnumerable<T> FindAll<T>(Control control) where T : Control
-        {
-            foreach (Control child in control.Controls)
-            {
-                if (child is T found)
-                    yield return found;
-                foreach (T inner in FindAll<T>(child))
-                    yield return inner;
-            }
         }
     }
 }

@@ -4,6 +4,8 @@ using System.Configuration;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -16,6 +18,7 @@ using Belnotro.Main.Management;
 using Belnotro.Main.Service.Application;
 using Belnotro.Main.Service.Domain;
 using Belnotro.Main.View;
+using Belnotro.Main.View.Flybrary;
 using Belnotro.UIComponents.Dialogs;
 using Xunit;
 
@@ -142,6 +145,50 @@ namespace Belnotro.Main.Tests
                     return found;
             }
             return null;
+        }
+
+        /// <summary>
+        /// The items of a Flybrary panel once its search has ended.
+        /// </summary>
+        public List<MediaItem> Items(string panelName)
+        {
+            List<MediaItem> items = null;
+            bool busy = true;
+            for (int i = 0; i < 300 && busy; i++)
+            {
+                Thread.Sleep(100);
+                Run(() =>
+                {
+                    MediaCollectionPanel panel = FindAll<MediaCollectionPanel>(MainWindow).Single(p => p.Name == panelName);
+                    Assert.True(panel.Visible);
+                    busy = panel.SearchInProgress;
+                    items = ((List<Control>)typeof(PagedCollectionPanel).GetField("items", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel)).Cast<MediaItem>().ToList();
+                });
+            }
+            return items;
+        }
+
+        /// <summary>
+        /// Selects the item and clicks its context menu's item, as a right click does.
+        /// </summary>
+        public static void ClickItemMenu(MediaItem item, string menuName)
+        {
+            item.Selected = true;
+            ContextMenu menu = item.ContextMenu;
+            typeof(ContextMenu).GetMethod("OnPopup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { EventArgs.Empty });
+            Assert.True(menu.MenuItems[menuName].Enabled);
+            menu.MenuItems[menuName].PerformClick();
+        }
+
+        public static IEnumerable<T> FindAll<T>(Control control) where T : Control
+        {
+            foreach (Control child in control.Controls)
+            {
+                if (child is T found)
+                    yield return found;
+                foreach (T inner in FindAll<T>(child))
+                    yield return inner;
+            }
         }
 
         private void RunProgram()
