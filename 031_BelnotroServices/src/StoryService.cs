@@ -47,8 +47,9 @@ namespace Belnotro.Services
 			// stream for each required file it it is there.
 			dataStream.Seek(0, SeekOrigin.Begin);
 			// ZipFile reads the central directory from the stream, so the stream must stay open
-			// and seekable while entries are read.
-			ZipFile zipFile = new ZipFile(dataStream); //can throw invalid operation if non-valid set of magic numbers
+			// and seekable while entries are read; each ZipFile leaves the caller's stream open,
+			// so one collected after an earlier call cannot close it.
+			ZipFile zipFile = new ZipFile(dataStream, true); //can throw invalid operation if non-valid set of magic numbers
 
 			// Load all files.
 			string filePath = null;
@@ -99,7 +100,7 @@ namespace Belnotro.Services
 			}
 
 			dataStream.Seek(0, SeekOrigin.Begin);
-			ZipFile zipFile = new ZipFile(dataStream); //can throw invalid operation if non-valid set of magic numbers
+			ZipFile zipFile = new ZipFile(dataStream, true); //can throw invalid operation if non-valid set of magic numbers
 			using (Stream storyXml = GetZipEntryData(zipFile, Story.StoryXmlName))
 			{
 				if (storyXml == null)
@@ -129,7 +130,7 @@ namespace Belnotro.Services
 
 			// Obtain the data from the zip file.
 			dataStream.Seek(0, SeekOrigin.Begin);
-			ZipFile zipFile = new ZipFile(dataStream); //can throw invalid operation if non-valid set of magic numbers
+			ZipFile zipFile = new ZipFile(dataStream, true); //can throw invalid operation if non-valid set of magic numbers
 			// Passing true tests the compressed data and CRCs of every entry, not only the
 			// headers. Corrupt content returns false instead of throwing.
 			return zipFile.TestArchive(true); // Test compression and CRC check

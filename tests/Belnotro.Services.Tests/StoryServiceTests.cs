@@ -43,6 +43,10 @@ namespace Belnotro.Services.Tests
             Assert.True(StoryService.IsZipFile(package));
             Story read = StoryService.GetStory(package);
             Assert.Equal(((IStory)written).StoryId, ((IStory)read).StoryId);
+            // The program reads the story and then its files from one stream, as Open does; the
+            // first read's archive, once collected, must leave that stream open.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
 
             var files = StoryService.GetStoryFiles(package);
             Assert.True(files.ContainsKey(Path.Combine("resources", "narration.txt")));
