@@ -39,8 +39,8 @@ namespace Belnotro.Main.Tests
         public void TheDepthMenuRestacksAComponentAndUndoRestoresTheOrder()
         {
             NewPage();
-            InsertTextBox();
-            InsertTextBox();
+            m_fixture.InsertTextBox();
+            m_fixture.InsertTextBox();
             FPComponent lower = null, upper = null;
             m_fixture.Run(() =>
             {
@@ -147,38 +147,14 @@ namespace Belnotro.Main.Tests
                 Assert.True(StoryFileManager.New());
                 page = StoryEditService.InsertPage();
             });
-            WaitFor(() => DesignControl.Manager.Model != null && DesignControl.Manager.NodeId == page && !DesignControl.Manager.LoadingModel && !DesignControl.Manager.Busy);
-        }
-
-        private void InsertTextBox()
-        {
-            int before = 0;
-            m_fixture.Run(() =>
-            {
-                before = DesignControl.Manager.Components.Count;
-                m_fixture.MenuItem("menuStripSubItemInsertTextBox").PerformClick();
-            });
-            WaitForComponents(before + 1);
+            m_fixture.WaitFor(() => DesignControl.Manager.Model != null && DesignControl.Manager.NodeId == page && !DesignControl.Manager.LoadingModel && !DesignControl.Manager.Busy);
         }
 
         private List<FPComponent> WaitForComponents(int count)
         {
             List<FPComponent> components = null;
-            WaitFor(() => !DesignControl.Manager.Busy && (components = DesignControl.Manager.Components.ToList()).Count == count);
+            m_fixture.WaitFor(() => !DesignControl.Manager.Busy && (components = DesignControl.Manager.Components.ToList()).Count == count);
             return components;
-        }
-
-        private void WaitFor(Func<bool> done)
-        {
-            for (int i = 0; i < 300; i++)
-            {
-                bool ready = false;
-                m_fixture.Run(() => ready = done());
-                if (ready)
-                    return;
-                Thread.Sleep(100);
-            }
-            throw new TimeoutException("The page editor did not get there.");
         }
 
         /// <summary>

@@ -84,13 +84,13 @@ namespace Belnotro.Main.Tests
                 Control(form, "m_replaceControl").ReplaceText = "horse";
             });
             ClickLater(form, "m_findNextButton");
-            WaitFor(() => Field(first).SelectedText == "zebra");
+            m_fixture.WaitFor(() => Field(first).SelectedText == "zebra");
             ClickLater(form, "m_replaceButton");
             Assert.Equal("Finished searching initial page. Continue searching rest of story?", AnswerMessageBox(DialogResult.Yes));
-            WaitFor(() => EditManagerBase.Current.EditingNodeId == second && Field(second) != null && Field(second).SelectedText == "zebra");
+            m_fixture.WaitFor(() => EditManagerBase.Current.EditingNodeId == second && Field(second) != null && Field(second).SelectedText == "zebra");
             ClickLater(form, "m_replaceButton");
             Assert.Equal("Returned to starting point. Search Again?", AnswerMessageBox(DialogResult.No));
-            WaitFor(() => !DesignControl.Manager.LoadingModel);
+            m_fixture.WaitFor(() => !DesignControl.Manager.LoadingModel);
             m_fixture.Run(() =>
             {
                 EditManagerBase.Current.Save();
@@ -109,7 +109,7 @@ namespace Belnotro.Main.Tests
             ClickLater(form, "m_findNextButton");
             Assert.Equal("Finished searching initial page. Continue searching rest of story?", AnswerMessageBox(DialogResult.Yes));
             Assert.Equal("Returned to starting point. Search Again?", AnswerMessageBox(DialogResult.No));
-            WaitFor(() => !form.Visible);
+            m_fixture.WaitFor(() => !form.Visible);
         }
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace Belnotro.Main.Tests
             });
 
             Form spelling = null;
-            WaitFor(() => (spelling = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Spelling" && f.Visible)) != null);
+            m_fixture.WaitFor(() => (spelling = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Spelling" && f.Visible)) != null);
             m_fixture.Run(() =>
             {
                 Assert.Equal("brwn", spelling.Controls.OfType<TextBox>().Single().Text);
@@ -166,26 +166,16 @@ namespace Belnotro.Main.Tests
             });
             EditPage(page);
             m_fixture.Run(() => m_fixture.MenuItem("menuStripSubItemShapeRectangle").PerformClick());
-            WaitFor(() => DesignControl.Manager.Components.Count == 1);
+            m_fixture.WaitFor(() => DesignControl.Manager.Components.Count == 1);
             m_fixture.Run(() =>
             {
-                ColorPickerControl fill = Descendants(DesignControl.Manager.FormatTabControl).OfType<ColorPickerControl>().Single(c => c.Label == "Fill Color");
+                ColorPickerControl fill = ProgramFixture.FindAll<ColorPickerControl>(DesignControl.Manager.FormatTabControl).Single(c => c.Label == "Fill Color");
                 Assert.True(fill.Visible);
                 Assert.Equal("FFFFFF", fill.Text);
                 fill.Text = "FF0000";
                 EditManagerBase.Current.Save();
                 Assert.Contains("<Property name=\"fillColor\" type=\"Color\"><Value><![CDATA[FF0000]]>", PageXml(page));
             });
-        }
-
-        private static IEnumerable<Control> Descendants(Control control)
-        {
-            foreach (Control child in control.Controls)
-            {
-                yield return child;
-                foreach (Control descendant in Descendants(child))
-                    yield return descendant;
-            }
         }
 
         /// <summary>
@@ -195,7 +185,7 @@ namespace Belnotro.Main.Tests
         private void EditPage(int page)
         {
             m_fixture.Run(() => StorySelectionManager.Add(page, true, true));
-            WaitFor(() => EditManagerBase.Current.EditingNodeId == page && !DesignControl.Manager.LoadingModel);
+            m_fixture.WaitFor(() => EditManagerBase.Current.EditingNodeId == page && !DesignControl.Manager.LoadingModel);
         }
 
         /// <summary>
@@ -203,19 +193,9 @@ namespace Belnotro.Main.Tests
         /// </summary>
         private TextBoxControl InsertText()
         {
-            int count = 0;
-            m_fixture.Run(() =>
-            {
-                count = DesignControl.Manager.Components.Count;
-                m_fixture.MenuItem("menuStripSubItemInsertTextBox").PerformClick();
-            });
-            WaitFor(() => DesignControl.Manager.Components.Count == count + 1);
+            FPComponent text = m_fixture.InsertTextBox();
             TextBoxControl field = null;
-            m_fixture.Run(() =>
-            {
-                FPComponent text = DesignControl.Manager.Components.Last();
-                field = text.ContentControl.ContentFBControls.OfType<TextBoxControl>().Single();
-            });
+            m_fixture.Run(() => field = text.ContentControl.ContentFBControls.OfType<TextBoxControl>().Single());
             return field;
         }
 
@@ -263,7 +243,7 @@ namespace Belnotro.Main.Tests
         private string AnswerMessageBox(DialogResult answer)
         {
             Form box = null;
-            WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible)) != null);
+            m_fixture.WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible)) != null);
             string text = null;
             m_fixture.Run(() =>
             {
@@ -271,21 +251,8 @@ namespace Belnotro.Main.Tests
                 text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
                 box.DialogResult = answer;
             });
-            WaitFor(() => !box.Visible);
+            m_fixture.WaitFor(() => !box.Visible);
             return text;
-        }
-
-        private void WaitFor(Func<bool> condition)
-        {
-            for (int i = 0; i < 300; i++)
-            {
-                bool done = false;
-                m_fixture.Run(() => done = condition());
-                if (done)
-                    return;
-                Thread.Sleep(100);
-            }
-            throw new TimeoutException("The program did not get there.");
         }
     }
 }

@@ -12,6 +12,8 @@ using System.Windows.Forms;
 using Belnotro.AppCloud;
 using Belnotro.AppCloud.Services;
 using Belnotro.AutoUpdate.Library;
+using Belnotro.DesignCenter.Model;
+using Belnotro.DesignCenter.View;
 using Belnotro.Domain.Management;
 using Belnotro.FontLibrary;
 using Belnotro.Main.Management;
@@ -123,6 +125,39 @@ namespace Belnotro.Main.Tests
             {
                 throw new Xunit.Sdk.XunitException("On the window thread: " + error);
             }
+        }
+
+        /// <summary>
+        /// Waits, checking on the window thread, until the condition holds (30 seconds at most).
+        /// </summary>
+        public void WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 300; i++)
+            {
+                bool done = false;
+                Run(() => done = condition());
+                if (done)
+                    return;
+                Thread.Sleep(100);
+            }
+            throw new TimeoutException("The program did not get there.");
+        }
+
+        /// <summary>
+        /// Insert &gt; Text Box on the page being edited; returns the new component once the page
+        /// editor holds it.
+        /// </summary>
+        public FPComponent InsertTextBox()
+        {
+            List<FPComponent> components = null;
+            int before = 0;
+            Run(() =>
+            {
+                before = DesignControl.Manager.Components.Count;
+                MenuItem("menuStripSubItemInsertTextBox").PerformClick();
+            });
+            WaitFor(() => !DesignControl.Manager.Busy && (components = DesignControl.Manager.Components.ToList()).Count == before + 1);
+            return components.Last();
         }
 
         /// <summary>
