@@ -112,7 +112,7 @@ namespace Belnotro.Main.Tests
             {
                 try
                 {
-                    AnswerFileDialog(file);
+                    m_fixture.AnswerFileDialog(file);
                     message = CloseMessageBox();
                 }
                 catch (TimeoutException)
@@ -164,7 +164,7 @@ namespace Belnotro.Main.Tests
             string download = Path.Combine(m_fixture.DataHome, "Downloaded.fly");
             Thread answer = new Thread(() =>
             {
-                AnswerFileDialog(download, "Save");
+                m_fixture.AnswerFileDialog(download, "Save");
                 // Opening asks whether to save the story open now.
                 CloseMessageBox("No");
             });
@@ -244,7 +244,7 @@ namespace Belnotro.Main.Tests
             string message = null;
             Thread answer = new Thread(() =>
             {
-                Form form = WaitForForm(f => f is CommunityPublishForm);
+                Form form = m_fixture.WaitForForm(f => f is CommunityPublishForm);
                 try
                 {
                     m_fixture.MainWindow.BeginInvoke(new MethodInvoker(() => ((Button)form.Controls.Find("m_shareButton", true).Single()).PerformClick()));
@@ -280,26 +280,12 @@ namespace Belnotro.Main.Tests
         }
 
         /// <summary>
-        /// Types the file into the open or save dialog (Mono's) and clicks its button.
-        /// </summary>
-        private void AnswerFileDialog(string file, string button = "Open")
-        {
-            Form dialog = WaitForForm(f => f.GetType().Name == "DialogForm");
-            m_fixture.MainWindow.BeginInvoke(new MethodInvoker(() =>
-            {
-                List<Control> controls = ProgramFixture.FindAll<Control>(dialog).ToList();
-                controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-                controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
-            }));
-        }
-
-        /// <summary>
         /// Closes the message box the program shows next, with its button if one is named;
         /// returns its text.
         /// </summary>
         private string CloseMessageBox(string button = null)
         {
-            Form box = WaitForForm(f => f.GetType().Name == "MessageBoxForm");
+            Form box = m_fixture.WaitForForm(f => f.GetType().Name == "MessageBoxForm");
             string text = null;
             m_fixture.MainWindow.Invoke(new MethodInvoker(() =>
             {
@@ -311,20 +297,6 @@ namespace Belnotro.Main.Tests
                     ProgramFixture.FindAll<Button>(box).Single(b => b.Text.Replace("&", "") == button).PerformClick();
             }));
             return text;
-        }
-
-        private Form WaitForForm(Func<Form, bool> match)
-        {
-            for (int i = 0; i < 200; i++)
-            {
-                Form found = null;
-                // A button clicks only once its form is shown.
-                m_fixture.MainWindow.Invoke(new MethodInvoker(() => found = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f))));
-                if (found != null)
-                    return found;
-                Thread.Sleep(100);
-            }
-            throw new TimeoutException("No dialog");
         }
 
         private void Click(string name)

@@ -125,6 +125,126 @@ namespace Belnotro.Main.Tests
             }
         }
 
+        /// <summary>
+        /// A chart inserted from the toolbar opens the Edit Chart dialog from its Content tab: a
+        /// value typed into the data grid and OK become the page's chart data; a value typed and
+        /// Cancel leave the page as it was.
+        /// </summary>
+        [Fact]
+        public void AChartsDataIsEditedFromItsContentTab()
+        {
+            int page = NewPage();
+            m_fixture.Run(() => ((Button)m_fixture.MainWindow.Controls.Find("buttonBarChart", true).Single()).PerformClick());
+            FPComponent chart = WaitForComponents(1).Single();
+            m_fixture.Run(() => EditManagerBase.Current.SelectContentTab());
+
+            EditChart(chart, "55", "OK");
+            string saved = null;
+            m_fixture.Run(() =>
+            {
+                EditManagerBase.Current.Save();
+                saved = ProgramFixture.PageXml(page);
+                string dataId = chart.GetProperty("FPDataSetID").Value;
+                Assert.Contains("<Property name=\"FPDataSetID\" type=\"DataSet\"><Value><![CDATA[" + dataId + "]]>", saved);
+                Assert.Contains("<Col1>55</Col1>", GridDataManager.GetGridData(new Guid(dataId)).Data);
+            });
+
+            EditChart(chart, "77", "Cancel");
+            m_fixture.Run(() =>
+            {
+                EditManagerBase.Current.Save();
+                Assert.Equal(saved, ProgramFixture.PageXml(page));
+                Assert.DoesNotContain("77", GridDataManager.GetGridData(new Guid(chart.GetProperty("FPDataSetID").Value)).Data);
+            });
+        }
+
+        /// <summary>
+        /// A Graphic added from the Flybrary shows its file field on the Content tab; another
+        /// picture chosen there becomes the page's source.
+        /// </summary>
+        [Fact]
+        public void AGraphicsPictureIsChangedOnItsContentTab()
+        {
+            string first = Picture("first"), second = Picture("second");
+            int page = NewPage();
+            m_fixture.Run(() => m_fixture.MenuItem("menuStripSubItemInsertComponent").PerformClick());
+            MediaItem item = m_fixture.Items("componentChooserPanel").Single(i => i.ResultsItem.Title == "Graphic");
+            Thread answer = new Thread(() => m_fixture.AnswerFileDialog(first));
+            answer.Start();
+            m_fixture.Run(() =>
+            {
+                OpenWithoutPictures();
+                ProgramFixture.ClickItemMenu(item, "addToPageItem");
+            });
+            answer.Join();
+            FPComponent graphic = WaitForComponents(1).Single();
+            m_fixture.Run(() => EditManagerBase.Current.SelectContentTab());
+
+            FileControl field = null;
+            m_fixture.Run(() =>
+            {
+                field = graphic.ContentControl.ContentFBControls.OfType<FileControl>().Single();
+                Assert.True(field.Visible);
+                Assert.Equal(Path.GetFileName(first), field.Text);
+            });
+            answer = new Thread(() => m_fixture.AnswerFileDialog(second));
+            answer.Start();
+            m_fixture.Run(() =>
+            {
+                OpenWithoutPictures();
+                field.Browse();
+            });
+            answer.Join();
+            m_fixture.Run(() =>
+            {
+                EditManagerBase.Current.Save();
+                Assert.Contains("<Property name=\"source\" type=\"File\"><Value><![CDATA[" + Path.GetFileName(second) + "]]>", ProgramFixture.PageXml(page));
+            });
+        }
+
+        /// <summary>
+        /// Clicks the chart's Edit Chart button on the Content tab, types the value into the
+        /// dialog's data grid and closes the dialog with the button named.
+        /// </summary>
+        private void EditChart(FPComponent chart, string value, string close)
+        {
+            m_fixture.Run(() =>
+            {
+                ButtonControl edit = chart.ContentControl.ContentFBControls.OfType<ButtonControl>().Single();
+                Assert.Equal("Edit Chart", edit.Label);
+                m_fixture.MainWindow.BeginInvoke(new MethodInvoker(ProgramFixture.FindAll<Button>(edit).Single().PerformClick));
+            });
+            Form dialog = m_fixture.WaitForForm(f => f.Text.StartsWith("Edit Chart"));
+            m_fixture.Run(() =>
+            {
+                DataGridView grid = ProgramFixture.FindAll<DataGridView>(dialog).Single(g => g.Name == "_dataGrid");
+                grid.CurrentCell = grid[1, 1];
+                Assert.True(grid.BeginEdit(true));
+                grid.EditingControl.Text = value;
+                Assert.True(grid.EndEdit());
+                ProgramFixture.FindAll<Button>(dialog).Single(b => b.Text == close).PerformClick();
+            });
+            m_fixture.WaitFor(() => !dialog.Visible);
+        }
+
+        /// <summary>
+        /// Mono's file dialog makes thumbnails of the pictures where it opens, on a thread that
+        /// can deadlock its Open button: the page editor's picture dialogs open where none lies.
+        /// </summary>
+        private void OpenWithoutPictures()
+        {
+            typeof(DesignControl).GetField("CurrentGraphicDir", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DesignControl.Manager, m_fixture.DataHome);
+        }
+
+        /// <summary>A picture file of its own name in a folder of the test's data folder.</summary>
+        private string Picture(string name)
+        {
+            string file = Path.Combine(Directory.CreateDirectory(Path.Combine(m_fixture.DataHome, "pictures")).FullName, name + Guid.NewGuid().ToString("N") + ".png");
+            using (Bitmap image = new Bitmap(20, 10))
+                image.Save(file, ImageFormat.Png);
+            return file;
+        }
+
         private static int Depth(FPComponent component)
         {
             return int.Parse(component["z"].Value);
@@ -139,7 +259,7 @@ namespace Belnotro.Main.Tests
         /// <summary>
         /// A new story with one page, shown in the page editor once its content has loaded.
         /// </summary>
-        private void NewPage()
+        private int NewPage()
         {
             int page = 0;
             m_fixture.Run(() =>
@@ -148,6 +268,7 @@ namespace Belnotro.Main.Tests
                 page = StoryEditService.InsertPage();
             });
             m_fixture.WaitFor(() => DesignControl.Manager.Model != null && DesignControl.Manager.NodeId == page && !DesignControl.Manager.LoadingModel && !DesignControl.Manager.Busy);
+            return page;
         }
 
         private List<FPComponent> WaitForComponents(int count)

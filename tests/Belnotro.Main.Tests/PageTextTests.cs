@@ -6,7 +6,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Belnotro.DesignCenter.Model;
 using Belnotro.DesignCenter.View;
-using Belnotro.Domain.Interfaces;
 using Belnotro.Main.Management;
 using Belnotro.Main.Management.Draw;
 using Belnotro.Main.Service.Application;
@@ -44,7 +43,7 @@ namespace Belnotro.Main.Tests
             {
                 field.Text = "Hello page";
                 EditManagerBase.Current.Save();
-                Assert.Contains("Hello page", PageXml(page));
+                Assert.Contains("Hello page", ProgramFixture.PageXml(page));
             });
         }
 
@@ -94,9 +93,9 @@ namespace Belnotro.Main.Tests
             m_fixture.Run(() =>
             {
                 EditManagerBase.Current.Save();
-                Assert.Contains("A horse here", PageXml(first));
-                Assert.Contains("horse", PageXml(second));
-                Assert.DoesNotContain("zebra", PageXml(first) + PageXml(second));
+                Assert.Contains("A horse here", ProgramFixture.PageXml(first));
+                Assert.Contains("horse", ProgramFixture.PageXml(second));
+                Assert.DoesNotContain("zebra", ProgramFixture.PageXml(first) + ProgramFixture.PageXml(second));
             });
 
             // The word is gone now: Edit > Find goes round the story without finding it.
@@ -147,7 +146,7 @@ namespace Belnotro.Main.Tests
             m_fixture.Run(() =>
             {
                 EditManagerBase.Current.Save();
-                Assert.Contains("The quick brown fox", PageXml(page));
+                Assert.Contains("The quick brown fox", ProgramFixture.PageXml(page));
             });
         }
 
@@ -174,7 +173,7 @@ namespace Belnotro.Main.Tests
                 Assert.Equal("FFFFFF", fill.Text);
                 fill.Text = "FF0000";
                 EditManagerBase.Current.Save();
-                Assert.Contains("<Property name=\"fillColor\" type=\"Color\"><Value><![CDATA[FF0000]]>", PageXml(page));
+                Assert.Contains("<Property name=\"fillColor\" type=\"Color\"><Value><![CDATA[FF0000]]>", ProgramFixture.PageXml(page));
             });
         }
 
@@ -197,11 +196,6 @@ namespace Belnotro.Main.Tests
             TextBoxControl field = null;
             m_fixture.Run(() => field = text.ContentControl.ContentFBControls.OfType<TextBoxControl>().Single());
             return field;
-        }
-
-        private static string PageXml(int page)
-        {
-            return ((IMeasure)StoryFileManager.CurrentStory.Nodes.FindById(page)).PageXML;
         }
 
         /// <summary>The text field of the first component of the page being edited, or null.</summary>

@@ -14,6 +14,7 @@ using Belnotro.AppCloud.Services;
 using Belnotro.AutoUpdate.Library;
 using Belnotro.DesignCenter.Model;
 using Belnotro.DesignCenter.View;
+using Belnotro.Domain.Interfaces;
 using Belnotro.Domain.Management;
 using Belnotro.FontLibrary;
 using Belnotro.Main.Management;
@@ -213,6 +214,42 @@ namespace Belnotro.Main.Tests
             typeof(ContextMenu).GetMethod("OnPopup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { EventArgs.Empty });
             Assert.True(menu.MenuItems[menuName].Enabled);
             menu.MenuItems[menuName].PerformClick();
+        }
+
+        /// <summary>
+        /// Types the file into the open or save dialog (Mono's) and clicks its button.
+        /// </summary>
+        public void AnswerFileDialog(string file, string button = "Open")
+        {
+            Form dialog = WaitForForm(f => f.GetType().Name == "DialogForm");
+            MainWindow.BeginInvoke(new MethodInvoker(() =>
+            {
+                List<Control> controls = FindAll<Control>(dialog).ToList();
+                controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+            }));
+        }
+
+        public Form WaitForForm(Func<Form, bool> match)
+        {
+            for (int i = 0; i < 200; i++)
+            {
+                Form found = null;
+                // A button clicks only once its form is shown.
+                MainWindow.Invoke(new MethodInvoker(() => found = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f))));
+                if (found != null)
+                    return found;
+                Thread.Sleep(100);
+            }
+            throw new TimeoutException("No dialog");
+        }
+
+        /// <summary>
+        /// The page's XML as the page editor last saved it.
+        /// </summary>
+        public static string PageXml(int page)
+        {
+            return ((IMeasure)StoryFileManager.CurrentStory.Nodes.FindById(page)).PageXML;
         }
 
         public static IEnumerable<T> FindAll<T>(Control control) where T : Control

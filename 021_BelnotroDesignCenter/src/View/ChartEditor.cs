@@ -999,7 +999,11 @@ namespace Belnotro.DesignCenter.View
             col.Name = "Col" + _dataGrid.ColumnCount;
             col.Width = col.MinimumWidth = 80;
             col.ValueType = typeof(string);
+            // Mono's grid sizes its columns to all cells before the rows hold the new column's
+            // cell and fails; the columns are sized once it is added.
+            _dataGrid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
             _dataGrid.Columns.Add(col);
+            _dataGrid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
         }
 
         private void _dataGrid_CellValueChanged(object sender, DataGridViewCellEventArgs e)

@@ -398,6 +398,13 @@ namespace Belnotro.DesignCenter.View
                 control.SetProperties(_component.Group);
             }
             ControlBuilder.DataBind(_contentFBControls);
+            // The component type's invisible controls (the chart editor) listen to this row's
+            // controls as they do to the Properties tab's.
+            foreach (FPComponentControl invisible in _component.Base.InvisibleControls)
+            {
+                if (invisible.FormatInvisibleControl != null)
+                    ControlBuilder.DataBind(invisible.FormatInvisibleControl, _contentFBControls);
+            }
             return table;
         }
 
