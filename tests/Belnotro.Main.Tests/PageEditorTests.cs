@@ -154,7 +154,9 @@ namespace Belnotro.Main.Tests
             {
                 EditManagerBase.Current.Save();
                 Assert.Equal(saved, ProgramFixture.PageXml(page));
-                Assert.DoesNotContain("77", GridDataManager.GetGridData(new Guid(chart.GetProperty("FPDataSetID").Value)).Data);
+                string data = GridDataManager.GetGridData(new Guid(chart.GetProperty("FPDataSetID").Value)).Data;
+                Assert.Contains("<Col1>55</Col1>", data);
+                Assert.DoesNotContain("<Col1>77</Col1>", data);
             });
         }
 
