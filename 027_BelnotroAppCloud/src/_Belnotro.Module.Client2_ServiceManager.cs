@@ -159,7 +159,7 @@ namespace Belnotro.AppCloud
             switch (endpoint.BindingName.ToLower())
             {
                 case "basichttpbinding":
-                    rval = new BasicHttpBinding(endpoint.BindingConfiguration);
+                    rval = WithoutCallerContext(new BasicHttpBinding(endpoint.BindingConfiguration));
                     address = new EndpointAddress(ub.Uri);
                     break;
                 case "nettcpbinding":
@@ -177,6 +177,17 @@ namespace Belnotro.AppCloud
             }
 
             return rval;
+        }
+
+        /// <summary>
+        /// The HTTP binding with its requests sent off the caller's synchronization context
+        /// (see ContextFreeRequestBindingElement).
+        /// </summary>
+        private static Binding WithoutCallerContext(Binding binding)
+        {
+            var custom = new CustomBinding(binding);
+            custom.Elements.Insert(0, new ContextFreeRequestBindingElement());
+            return custom;
         }
 
         /// <summary>
@@ -274,6 +285,7 @@ namespace Belnotro.AppCloud
                 }
 
                 HostResolutionService2Client resolutionService = new HostResolutionService2Client();
+                resolutionService.Endpoint.Binding = WithoutCallerContext(resolutionService.Endpoint.Binding);
                 try
                 {
                     System.ServiceModel.ServiceContractAttribute attribute = (System.ServiceModel.ServiceContractAttribute)

@@ -2,7 +2,9 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.ServiceModel;
+using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using Belnotro.AppCloud;
 using Belnotro.AppCloud.Licensing;
 using Belnotro.AppCloud.Services;
@@ -136,6 +138,59 @@ namespace Belnotro.AppCloud.Tests
             using (download.ItemStream)
                 download.ItemStream.CopyTo(received);
             Assert.Equal(content, received.ToArray());
+        }
+
+        [Fact]
+        public void ShareAfterTheStubHasClosedItsIdleConnectionsEnds()
+        {
+            // Startup's calls: the start-up log (one-way), then behind the login the reference data.
+            new ApplicationStartupTrackerService().LogApplicationStartUp();
+            Instance.BuildDataManager();
+            var fetched = new CountdownEvent(3);
+            Instance.DataManager.RegisterHandler<Category>(DataUpdateManager.SubscriptionType.Remote, data => { });
+            Instance.DataManager.RegisterHandler<Category>(DataUpdateManager.SubscriptionType.Story, data => { });
+            Instance.DataManager.RegisterHandler<Group>(DataUpdateManager.SubscriptionType.All, data => { });
+            for (int type = 0; type < 3; type++)
+                Instance.DataManager.GetUpdater((DataUpdateManager.SubscriptionType)type).RunWorkerCompleted += delegate { fetched.Signal(); };
+            Instance.DataManager.TriggerUpdates();
+            Assert.True(fetched.Wait(TimeSpan.FromSeconds(30)));
+
+            // A share at once, then two after the stub has closed the idle connections (Mono's
+            // HttpListener closes a kept-alive connection after 15 idle seconds).
+            ShareOnWeb("Story 0");
+            for (int share = 1; share <= 2; share++)
+            {
+                Thread.Sleep(TimeSpan.FromSeconds(20));
+                ShareOnWeb("Story " + share);
+            }
+        }
+
+        /// <summary>
+        /// Shares as CommunityPublishForm.ShareOnWeb does, on a thread that waits as the main window's
+        /// does: its WindowsFormsSynchronizationContext runs nothing while a call blocks the thread.
+        /// </summary>
+        private static void ShareOnWeb(string name)
+        {
+            Exception error = null;
+            var window = new Thread(() =>
+            {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                try
+                {
+                    IItemShareService share = Instance.ServiceManager.CreateItemShareService();
+                    var story = (Story)share.UploadItemInformation(new Story { Name = name, ItemType = ItemType.Story, Status = 1, FileSize = 1000 });
+                    share.UploadItem(new ItemStreamMessage(story.ItemGuid, new MemoryStream(new byte[1000])));
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+            }) { IsBackground = true };
+            window.SetApartmentState(ApartmentState.STA);
+            window.Start();
+
+            Assert.True(window.Join(TimeSpan.FromSeconds(20)), name + " was not shared within 20 s");
+            Assert.Null(error);
         }
 
         [Fact]
