@@ -76,6 +76,49 @@ namespace Belnotro.Main.Tests
         }
 
         /// <summary>
+        /// A panel not yet shown searches (as every panel does at start-up) and its items are
+        /// built on the window thread: Mono's drawing fails on any other.
+        /// </summary>
+        [Fact]
+        public void APanelNotYetShownBuildsItsFoundItemsOnTheWindowThread()
+        {
+            Click("menuStripSubItemInsertTemplate");
+            int windowThread = 0;
+            List<int> threads = new List<int>();
+            MediaCollectionPanel audio = null;
+            m_fixture.Run(() =>
+            {
+                windowThread = Thread.CurrentThread.ManagedThreadId;
+                audio = ProgramFixture.FindAll<MediaCollectionPanel>(m_fixture.MainWindow).Single(p => p.Name == "audioChooserPanel");
+                Assert.False(audio.Visible);
+                // A folder holding a wave file of 8 silent samples (8 kHz, 8 bits, mono).
+                audio.Query.LocalPath = Directory.CreateDirectory(Path.Combine(m_fixture.DataHome, "Sounds")).FullName;
+                audio.Query = audio.Query;
+                using (BinaryWriter wav = new BinaryWriter(File.Create(Path.Combine(audio.Query.LocalPath, "Bell.wav"))))
+                {
+                    wav.Write(Encoding.ASCII.GetBytes("RIFF")); wav.Write(44); wav.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
+                    wav.Write(16); wav.Write((short)1); wav.Write((short)1); wav.Write(8000); wav.Write(8000); wav.Write((short)1); wav.Write((short)8);
+                    wav.Write(Encoding.ASCII.GetBytes("data")); wav.Write(8); wav.Write(Enumerable.Repeat((byte)128, 8).ToArray());
+                }
+                Control itemsPanel = (Control)typeof(PagedCollectionPanel).GetField("itemsPanel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(audio);
+                itemsPanel.ControlAdded += (s, e) => { lock (threads) threads.Add(Thread.CurrentThread.ManagedThreadId); };
+                audio.Search();
+            });
+
+            bool busy = true;
+            for (int i = 0; i < 300 && busy; i++)
+            {
+                Thread.Sleep(100);
+                m_fixture.Run(() => busy = audio.SearchInProgress);
+            }
+            lock (threads)
+            {
+                Assert.NotEmpty(threads);
+                Assert.All(threads, t => Assert.Equal(windowThread, t));
+            }
+        }
+
+        /// <summary>
         /// A template's "Add to Story" inserts a page made from it.
         /// </summary>
         [Fact]

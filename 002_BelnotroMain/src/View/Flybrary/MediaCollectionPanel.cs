@@ -384,6 +384,15 @@ namespace Belnotro.Main.View.Flybrary
 				return;
 			}
 
+			// Results come on the search's threads, and a panel without a handle answers
+			// InvokeRequired false on any thread. The handle is made here, on the window thread once
+			// the Flybrary has its own (as Mono would not move it in later), so that they reach the
+			// panel there even before it is shown.
+			if (!this.IsHandleCreated)
+			{
+				this.CreateHandle();
+			}
+
 			searchQuery.IsVirgin = false;
 
             if (!string.IsNullOrEmpty(this.searchQuery.LocalPath) && this.searchQuery.Location != null)
