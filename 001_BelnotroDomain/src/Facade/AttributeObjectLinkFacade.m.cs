@@ -366,7 +366,7 @@ namespace Belnotro.Domain.Facade
 
         public override string ToString()
         {
-            return Disposed ? String.Format("AttributeObjectLinkFacade {0} is Disposed", AttributeObjectLinkId) : String.Format("AttributeObjectLink: {0} {1}", AttributeObjectLinkId, Attribute);
+            return Disposed ? String.Format("AttributeObjectLinkFacade {0} is Disposed", m_attributeObjectLinkId) : String.Format("AttributeObjectLink: {0} {1}", AttributeObjectLinkId, Attribute);
         }
 
         #endregion Public Methods
@@ -379,11 +379,11 @@ namespace Belnotro.Domain.Facade
             var item = obj as AttributeObjectLinkFacade;
             if (item != null)
             {
-                // A stored link (id above zero) matches on id alone. An unsaved link matches on
+                // A stored link (id above zero) matches on id alone. Two unsaved links match on
                 // attribute id and trimmed value, ignoring case in the current culture. For
                 // example, two unsaved links on attribute 5 with values "High" and "high" are
                 // equal.
-                return AttributeObjectLinkId > 0 ? AttributeObjectLinkId == item.AttributeObjectLinkId : ((AttributeId == item.AttributeId) && (Value.Equals(item.Value, StringComparison.CurrentCultureIgnoreCase)));
+                return (AttributeObjectLinkId > 0 || item.AttributeObjectLinkId > 0) ? AttributeObjectLinkId == item.AttributeObjectLinkId : ((AttributeId == item.AttributeId) && (Value.Equals(item.Value, StringComparison.CurrentCultureIgnoreCase)));
             }
 
             return false;
@@ -392,7 +392,7 @@ namespace Belnotro.Domain.Facade
         public override int GetHashCode()
         {
             CheckDisposed();
-            return base.GetHashCode();
+            return AttributeObjectLinkId > 0 ? AttributeObjectLinkId.GetHashCode() : AttributeId ^ StringComparer.CurrentCultureIgnoreCase.GetHashCode(Value);
         }
 
         public static bool operator ==(AttributeObjectLinkFacade itemA, AttributeObjectLinkFacade itemB)
