@@ -280,7 +280,7 @@ namespace Belnotro.Domain.Facade
         /// </returns>
         public override string ToString()
         {
-            return Disposed ? string.Format("Edge {0} is Disposed", EdgeId) : string.Format("Edge: {0} {1}", EdgeId, Name);
+            return Disposed ? string.Format("Edge {0} is Disposed", m_edgeId) : string.Format("Edge: {0} {1}", EdgeId, Name);
         }
 
         /// <summary>
@@ -297,14 +297,15 @@ namespace Belnotro.Domain.Facade
             var edge = obj as EdgeFacade;
             if (edge != null)
             {
-                if (edge.EdgeId == 0 && edge.Name == null)
+                if (edge.EdgeId == 0 && string.IsNullOrEmpty(edge.Name))
                 {
                     return false;
                 }
 
-                // Equality looks only at EdgeId, so facades with the same id but different nodes
-                // or type compare equal.
-                return edge.EdgeId == EdgeId;
+                // A saved edge matches on EdgeId alone, so facades with the same id but different
+                // nodes or type compare equal. Unsaved edges (id 0) match on their name, which
+                // holds both node ids.
+                return edge.EdgeId == EdgeId && (EdgeId != 0 || edge.Name == Name);
             }
 
             return false;
@@ -318,7 +319,7 @@ namespace Belnotro.Domain.Facade
         public override int GetHashCode()
         {
             CheckDisposed();
-            return base.GetHashCode();
+            return EdgeId.GetHashCode();
         }
 
         /// <summary>
