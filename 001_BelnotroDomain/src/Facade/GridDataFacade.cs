@@ -137,7 +137,7 @@ namespace Belnotro.Domain.Facade
         public override string ToString()
         {
             if (Disposed)
-                return String.Format("GridData {0} is Disposed", Id);
+                return String.Format("GridData {0} is Disposed", m_gridDataId);
             return m_gridDataId.ToString();
         }
         #region -- operator overloading --
