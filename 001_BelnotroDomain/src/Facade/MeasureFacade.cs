@@ -162,8 +162,10 @@ namespace Belnotro.Domain.Facade
             this.CreateDate = measure.CreateDate;
             this.ModifyDate = measure.ModifyDate;
 
-            // The lists are never cleared, so Update adds to what is already held. Entries equal
+            // The lists are cleared first, so Update leaves only what the measure holds. Entries equal
             // to an existing one are skipped.
+            m_resourceFacades.Clear();
+            m_objectiveMeasureLinkFacades.Clear();
             foreach(IBinary resource in measure.Resources)
             {
                 this.AddResource(resource);
