@@ -303,7 +303,7 @@ namespace Belnotro.Domain.Facade
         {
             if (Disposed)
             {
-                return string.Format("Objective {0} is Disposed", ObjectiveId);
+                return string.Format("Objective {0} is Disposed", m_objectiveId);
             }
             else
             {
@@ -313,7 +313,8 @@ namespace Belnotro.Domain.Facade
 
         /// <summary>
         /// Equality is by ObjectiveId only, so two facades with the same id are equal even if their
-        /// names or links differ. A non-facade or null argument gives false.
+        /// names or links differ. An unsaved objective (id 0) equals only itself. A non-facade or
+        /// null argument gives false.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -321,9 +322,9 @@ namespace Belnotro.Domain.Facade
             ObjectiveFacade item = obj as ObjectiveFacade;
             if (item != null)
             {
-                if (item.ObjectiveId == 0 && item.Name == null)
+                if (item.ObjectiveId == 0)
                 {
-                    return false;
+                    return object.ReferenceEquals(this, item);
                 }
                 else
                 {
@@ -336,7 +337,7 @@ namespace Belnotro.Domain.Facade
         public override int GetHashCode()
         {
             CheckDisposed();
-            return base.GetHashCode();
+            return ObjectiveId.GetHashCode();
         }
 
         public static bool operator ==(ObjectiveFacade itemA, ObjectiveFacade itemB)
