@@ -240,7 +240,7 @@ namespace Belnotro.Domain.Facade
 		{
 			if (Disposed)
 			{
-				return string.Format("ObjectiveMeasureLinkFacade {0} is Disposed", ObjectiveMeasureLinkId);
+				return string.Format("ObjectiveMeasureLinkFacade {0} is Disposed", m_objectiveMeasureLinkId);
 			}
 			return string.Format("ObjectiveId: {0}, MeasureId: {1}", ObjectiveId, MeasureId);
 		}
@@ -260,10 +260,10 @@ namespace Belnotro.Domain.Facade
 			ObjectiveMeasureLinkFacade objectiveMeasureLink = obj as ObjectiveMeasureLinkFacade;
 			if (objectiveMeasureLink != null)
 			{
-				// A link whose identifier is above zero matches on identifier alone. One with an
-				// identifier of zero or below matches on its measure and objective pair, so two
+				// When either identifier is above zero, links match on identifier alone. When both
+				// are zero or below they match on their measure and objective pair, so two
 				// new links between the same measure and objective are equal.
-				if (ObjectiveMeasureLinkId > 0)
+				if (ObjectiveMeasureLinkId > 0 || objectiveMeasureLink.ObjectiveMeasureLinkId > 0)
 				{
 					return ObjectiveMeasureLinkId == objectiveMeasureLink.ObjectiveMeasureLinkId;
 				}
@@ -281,12 +281,14 @@ namespace Belnotro.Domain.Facade
 		/// <exception cref="T:System.ObjectDisposedException">This instance is already disposed.</exception>
 		public override int GetHashCode()
 		{
-			// The hash is the per-instance default, not derived from the identifier or the measure
+			// The hash follows Equals: the identifier when above zero, otherwise the measure
 			// and objective pair. It throws ObjectDisposedException once disposed.
 			CheckDisposed();
-			// ReSharper disable BaseObjectGetHashCodeCallInGetHashCode
-			return base.GetHashCode();
-			// ReSharper restore BaseObjectGetHashCodeCallInGetHashCode
+			if (m_objectiveMeasureLinkId > 0)
+			{
+				return m_objectiveMeasureLinkId.GetHashCode();
+			}
+			return m_measureId ^ (m_objectiveId << 16);
 		}
 
 		/// <summary>
