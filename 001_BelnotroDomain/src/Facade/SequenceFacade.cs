@@ -62,6 +62,7 @@ namespace Belnotro.Domain.Facade
 
             // The base node fields are refreshed before this class's own values and children.
             this.UpdateNode(sequence);
+            this.ClearChildren();
             this.SetValues(sequence);
         }
         #endregion Public Methods
@@ -76,8 +77,8 @@ namespace Belnotro.Domain.Facade
             this.CreateDate = sequence.CreateDate;
             this.ModifyDate = sequence.ModifyDate;
 
-            // Children are appended, not replaced. On Update, existing children stay, and only a
-            // new child equal to an existing one is skipped.
+            // Children are appended to the current list. Update clears it first, and a new child
+            // equal to an existing one is skipped.
             foreach (INode node in sequence.Children)
             {
                 this.AddChild(node);
