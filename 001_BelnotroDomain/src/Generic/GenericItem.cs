@@ -134,9 +134,22 @@ namespace Belnotro.Domain.Generic
         /// <returns></returns>
         public override int GetHashCode()
         {
-            // Reference hash, not derived from key or value, so equal items may not land in the
-            // same hash bucket.
-            return base.GetHashCode();
+            // Derived from the same fields that Equals compares in the current equality mode.
+            int keyHash = (m_key != null ? m_key.GetHashCode() : 0);
+            int valueHash = (m_value != null ? m_value.GetHashCode() : 0);
+
+            if (m_equality == Equalities.KeyValue)
+            {
+                return unchecked((keyHash * 31) + valueHash);
+            }
+            else if (m_equality == Equalities.Key)
+            {
+                return keyHash;
+            }
+            else
+            {
+                return valueHash;
+            }
         }
     }
 }
