@@ -523,7 +523,7 @@ namespace Belnotro.Domain.Management {
                 CreateProperty(parentNode, "height", "Number", GetAttributeValue(control, "height"));
             }
             //Multi selection combobox
-            else if("ComboBox".Equals(GetAttributeValue(control, "Property")) && "true".Equals(GetAttributeValue(control, "MultiSelection"))) {
+            else if("ComboBox".Equals(control.Name) && "true".Equals(GetAttributeValue(control, "MultiSelection"))) {
                 string value = GetAttributeValue(control, "Value");
                 if(value == null) {
                     value = string.Empty;
