@@ -423,6 +423,11 @@ namespace Belnotro.Domain.Management
                 }
 
                 requestedMethodIndex = sBuffer.IndexOf("HTTP", 1);
+                if (requestedMethodIndex < 5 || requestedMethodIndex + 8 > sBuffer.Length)
+                {
+                    socket.Close();
+                    return;
+                }
                 string sResponseHTTPVersion = sBuffer.Substring(requestedMethodIndex, 8);
                 string sRequestedFile = sBuffer.Substring(0, requestedMethodIndex - 1).Substring(4);
 
