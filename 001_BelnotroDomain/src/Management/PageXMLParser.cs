@@ -364,6 +364,7 @@ namespace Belnotro.Domain.Management
                         String effectId;
                         foreach (XmlNode effect in effects.ChildNodes)
                         {
+                            if (effect.NodeType != XmlNodeType.Element) continue;
                             newEffect = effect.Clone();
                             effectId = effect.Attributes["id"].Value;
                             if (newEffect.Attributes["timing"].Value == "in")
