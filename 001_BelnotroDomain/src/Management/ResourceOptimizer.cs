@@ -117,6 +117,8 @@ namespace Belnotro.Domain.Management
                 double scaling = 1;
                 // Name lookup is case-sensitive and takes the first match.
                 IBinary r = story.Resources.FirstOrDefault((IBinary ib) => ib.Name == resource.Key);
+                try
+                {
                 using (Stream s = r.BinaryData.OpenReadOnlyStream())
                 using (Bitmap original = new Bitmap(s))
                 {
@@ -156,6 +158,13 @@ namespace Belnotro.Domain.Management
                         Console.WriteLine("Could not optimize: " + resource.Key);
                         Console.WriteLine(e);
                     }
+                }
+                }
+                catch (Exception ex)
+                {
+                    // An image that cannot be decoded is skipped; the rest are still processed.
+                    Console.WriteLine("Could not optimize: " + resource.Key);
+                    Console.WriteLine(ex);
                 }
             }
             return optimizedResources;
