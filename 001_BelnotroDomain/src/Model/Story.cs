@@ -181,7 +181,7 @@ namespace Belnotro.Domain.Model
     /// Use a lock for the property changed object instead of a <see cref="PropertyChangedEventHandler"/>,
     /// this allows child objects (<see cref="StoryNodeCollection"/>) to raise events.
     /// </summary>
-    private readonly object m_propertyChangedLock = new object();
+    private object m_propertyChangedLock = new object();
     #endregion
 
     /// <summary>
@@ -231,7 +231,8 @@ namespace Belnotro.Domain.Model
       this.m_storyId = Guid.NewGuid();
       // Initialize must run first so the keyword, variable and audio collections exist before they
       // are filled below. The copy gets a new id and never takes the source's paths, nodes,
-      // connections or resources. The cover and thumbnail references are shared with the source.
+      // connections or resources. The cover reference is shared with the source; the thumbnail is
+      // rebuilt from it on first read.
       this.Initialize();
       this.m_storyName = story.StoryName;
       this.m_description = story.Description;
@@ -244,7 +245,7 @@ namespace Belnotro.Domain.Model
       this.m_storyImageName = story.StoryImageName;
       this.m_storyImage = story.StoryImage;
       this.m_storyThumbnailName = story.StoryThumbnailName;
-      this.m_storyThumbnail = story.StoryThumbnail;
+      this.m_storyThumbnail = null;
       this.m_keywords.Load(story.Keywords);
 
       this.m_variables.AddRange(story.Variables);
@@ -275,6 +276,11 @@ namespace Belnotro.Domain.Model
     /// </summary>
     private void Initialize()
     {
+      if (this.m_propertyChangedLock == null)
+      {
+        this.m_propertyChangedLock = new object();
+      } // if
+
       if (this.m_variables == null)
       {
         this.m_variables = new StoryVariableCollection();
@@ -1181,7 +1187,7 @@ namespace Belnotro.Domain.Model
       {
         // Stories sort by source path using culture-sensitive string comparison, and a null story
         // sorts before this one.
-        return ((IStory)this).SourcePath.CompareTo(other.SourcePath);
+        return string.Compare(((IStory)this).SourcePath, other.SourcePath);
       }
     } // IComparable[IStory].CompareTo()
 
