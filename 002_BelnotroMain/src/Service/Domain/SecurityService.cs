@@ -46,15 +46,18 @@ namespace Belnotro.Main.Service.Domain
         /// </summary>
         internal static bool InvalidCredentials(InvalidCredentialsReason reason)
         {
+            bool promptIfNecessary;
             lock (sm_serviceLock)
             {
-                if (sm_promptIfNecessary && Login(null, true, true) != null)
-                {
-                    return true;
-                }
-
-                return false;
+                promptIfNecessary = sm_promptIfNecessary;
             }
+
+            if (promptIfNecessary && Login(null, true, true) != null)
+            {
+                return true;
+            }
+
+            return false;
         }
 
         public static int CurrentUserId
