@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Belnotro.Main.View.Common;
 using System.ServiceModel;
+using System.Runtime.ExceptionServices;
 using Belnotro.AppCloud;
 using Belnotro.AppCloud.Licensing;
 
@@ -16,7 +17,7 @@ namespace Belnotro.Main.View.Common
                 // Rethrowing lets the catch clauses sort the exception by type. They are checked
                 // in order, so the specific types must stay above CommunicationException and
                 // Exception, which would otherwise catch them first.
-                throw ex;
+                ExceptionDispatchInfo.Capture(ex).Throw();
             }
             catch (EndpointNotFoundException)
             {
