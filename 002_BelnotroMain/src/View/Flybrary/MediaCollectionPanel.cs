@@ -23,6 +23,11 @@ namespace Belnotro.Main.View.Flybrary
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && m_fileSystemWatcher != null)
+			{
+				m_fileSystemWatcher.EnableRaisingEvents = false;
+				m_fileSystemWatcher.Dispose();
+			}
 			if (disposing && components != null)
 			{
 				components.Dispose();
