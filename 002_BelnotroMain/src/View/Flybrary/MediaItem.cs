@@ -317,7 +317,8 @@ namespace Belnotro.Main.View.Flybrary
                 }
                 else
                 {
-                    backupContextMenu = this.ContextMenu;
+                    backupContextMenu = base.ContextMenu;
+                    base.ContextMenu = null;
                 }
 
                 // If we already built the visuals then we
@@ -984,9 +985,12 @@ namespace Belnotro.Main.View.Flybrary
         /// </summary>
         protected override void Dispose( bool disposing )
         {
-            if ( disposing && ( components != null ) )
+            if ( disposing )
             {
                 SecurityService.VersionStateChanged  -= new EventHandler(SecurityService_VersionStateChanged);
+            }
+            if ( disposing && ( components != null ) )
+            {
                 components.Dispose();
             }
             base.Dispose( disposing );
