@@ -244,6 +244,10 @@ namespace Belnotro.Main.View.Flybrary {
         private void ClearActiveSearchers() {
             foreach (MediaSearcher.SearchLocation searcher in this._searchers.Keys) {
                 this._initializedSearchers[searcher] = false;
+                // A dropped worker is cancelled and loses the completed handler, so a late finish
+                // never raises SearchComplete for the searchers that replace it.
+                this._searchers[searcher].Worker.RunWorkerCompleted -= new System.ComponentModel.RunWorkerCompletedEventHandler(this.bgw_RunWorkerCompleted);
+                this._searchers[searcher].Worker.CancelAsync();
             }
             this._searchers.Clear();
         }
