@@ -199,13 +199,14 @@ namespace Belnotro.Main.View.NodeEdgeSetView.Builder
                     return;
                 }
 
-                // Leaving a page or chapter drops the cached page editor without saving it and
+                // Leaving a page or chapter saves and drops the cached page editor and
                 // falls back to the story editor. EditStory raises its own changing and changed
                 // events before the final OnItemChanged here.
                 if ((Control is MeasureBuilderControl) || (Control is ChapterPropertiesControl))
                 {
                     if (m_currentMeasureControl != null)
                     {
+                        m_currentMeasureControl.Save();
                         m_currentMeasureControl.Dispose();
 
                     }
@@ -322,12 +323,15 @@ namespace Belnotro.Main.View.NodeEdgeSetView.Builder
             // Save(true) below when Control changes.
             if (m_currentMeasureControl != null)
             {
-                // The cached editor is shown for a moment, but a new editor is still created below
-                // and replaces it as Control.
-                if (m_currentMeasureControl.Measure.MeasureId == m.MeasureId)
+                // When the cached editor holds this page it is shown again and no new editor is
+                // created, unless a reload is requested.
+                if (m_currentMeasureControl.Measure.MeasureId == m.MeasureId && !alwaysReload)
                 {
                     Control = m_currentMeasureControl;
                     UpdateControlPanelControls();
+                    OnItemChanged();
+                    System.Windows.Forms.Cursor.Current = Cursors.Default;
+                    return;
                 }
                 else
                 {
@@ -400,9 +404,9 @@ namespace Belnotro.Main.View.NodeEdgeSetView.Builder
                 model.PageXML = m.PageXML;
                 DesignControl.Manager.Model = model;
 
-                if (EditingNodeEdgeSet != null)
+                if (nodeEdgeSet != null)
                 {
-                    DesignControl.Manager.NodeId = EditingNodeEdgeSet.NodeId;
+                    DesignControl.Manager.NodeId = nodeEdgeSet.NodeId;
                 }
             }
 
