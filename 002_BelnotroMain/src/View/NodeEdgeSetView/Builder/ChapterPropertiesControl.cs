@@ -150,7 +150,7 @@ namespace Belnotro.Main.View.NodeEdgeSetView.Builder
             if (obj != null && obj is ChapterPropertiesControl)
             {
                 if (sequence != null)
-                    return sequence.NodeId == ((ChapterPropertiesControl)obj).sequence.NodeId;
+                    return ((ChapterPropertiesControl)obj).sequence != null && sequence.NodeId == ((ChapterPropertiesControl)obj).sequence.NodeId;
                 return base.Equals(obj);
             }
             return false;
