@@ -32,6 +32,8 @@ namespace Belnotro.Main.View.NodeEdgeSetView.Builder
 
         private bool _disposeAfterSave;
 
+        private bool _pageDataPersisted;
+
         private AttributeObjectLinkFacade _autoAdvance;
         private AttributeObjectLinkFacade _advanceDelay;
         private AttributeObjectLinkFacade _transition;
@@ -222,6 +224,7 @@ namespace Belnotro.Main.View.NodeEdgeSetView.Builder
                 _model = DesignControl.Manager.Model;
 
                 finishSave();
+                saved = _pageDataPersisted;
             }
             return saved;
         }
@@ -232,6 +235,7 @@ namespace Belnotro.Main.View.NodeEdgeSetView.Builder
         private void finishSave()
         {
             Belnotro.Main.View.NodeEdgeSetView.Builder.GenericBuilderControl gbcControl = this;
+            _pageDataPersisted = true;
 
             try
             {
@@ -263,6 +267,7 @@ namespace Belnotro.Main.View.NodeEdgeSetView.Builder
             }
             catch (Exception ex)
             {
+                _pageDataPersisted = false;
                 Console.WriteLine(ex);
             }
         }
@@ -373,9 +378,8 @@ namespace Belnotro.Main.View.NodeEdgeSetView.Builder
             // find the builder for a measure.
             if (obj != null && obj is MeasureBuilderControl)
             {
-                // Only this builder's measure is checked for null; the other builder's measure is
-                // dereferenced directly.
-                if(_measure != null)
+                // Both builders' measures are checked for null before their node ids are compared.
+                if(_measure != null && ((MeasureBuilderControl)obj)._measure != null)
                     return _measure.NodeId == ((MeasureBuilderControl)obj)._measure.NodeId;
                 else
                     return base.Equals(obj);
