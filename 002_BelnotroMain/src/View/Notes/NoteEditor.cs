@@ -117,7 +117,7 @@ namespace Belnotro.Main.View.Notes
         /// </summary>
         private static void Save()
         {
-            if ( EditManagerBase.Current.EditingNode == null )
+            if ( EditManagerBase.Current.EditingNode == null || !_editor.Visible )
             {
                 return;
             }
