@@ -297,6 +297,7 @@ namespace Belnotro.Main.View.ProjectView.OptionPanels
 			this._titleTextBox.TabIndex = 109;
 			this._titleTextBox.UnderlineYOffset = 0;
 			this._titleTextBox.WordWrap = false;
+			this._titleTextBox.TextChanged += new EventHandler(this._titleTextBox_TextChanged);
 			// 
 			// label2
 			// 
