@@ -120,10 +120,10 @@ namespace Belnotro.Main.View.ProjectView.OptionPanels
 
                case Transitions.Random:
                   _transDurationNumericUpDown.Enabled = true;
-                  // Random transition order in the direction list puts index 4 at Right, the last
+                  // Random transition order in the direction list puts index 0 at Random, the first
                   // of Random, Up, Down, Left, Right; reordering SetTransitionDirections changes
                   // which direction is forced here.
-                  _transDirectionComboBox.SelectedIndex = 4;
+                  _transDirectionComboBox.SelectedIndex = 0;
                   _transDirectionComboBox.Enabled = false;
                   break;
 
