@@ -15,9 +15,9 @@ namespace Belnotro.Main.View.ProjectView.OptionPanels
         private bool _isSelfUpdating = false;
 
         // actual aspect ratio of belnotro - fixed 4:3
-        private decimal _defaultResolutionAspectRatio = (decimal)1.3333333333333333333333333333;
+        private decimal _defaultResolutionAspectRatio = 4m / 3m;
         // aspect ratio based on updown number fields on dialog
-        private decimal _resolutionAspectRatio = (decimal)1.3333333333333333333333333333;
+        private decimal _resolutionAspectRatio = 4m / 3m;
 
         public WebOptions()
         {
@@ -100,7 +100,7 @@ namespace Belnotro.Main.View.ProjectView.OptionPanels
                 if (_lockCheckBox.Checked)
                 {
                     // keep aspect ratio
-                    _resolutionHeight.Value = _resolutionWidth.Value / _resolutionAspectRatio;
+                    _resolutionHeight.Value = Math.Max(_resolutionHeight.Minimum, Math.Min(_resolutionHeight.Maximum, _resolutionWidth.Value / _resolutionAspectRatio));
                 }
                 else
                 {
@@ -118,7 +118,7 @@ namespace Belnotro.Main.View.ProjectView.OptionPanels
                 if (_lockCheckBox.Checked)
                 {
                     // keep aspect ratio
-                    _resolutionWidth.Value = _resolutionHeight.Value * _resolutionAspectRatio;
+                    _resolutionWidth.Value = Math.Max(_resolutionWidth.Minimum, Math.Min(_resolutionWidth.Maximum, _resolutionHeight.Value * _resolutionAspectRatio));
                 }
                 else
                 {
