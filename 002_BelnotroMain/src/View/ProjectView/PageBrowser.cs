@@ -17,6 +17,7 @@ namespace Belnotro.Main.View.ProjectView {
         public IMeasure[] GetPages () {
             _treeView.Nodes.Clear();
             _pages.Clear();
+            _builtNodeIds.Clear();
 
             // Only the first root of the top-level graph is shown. An empty graph leaves the tree
             // empty.
@@ -64,6 +65,11 @@ namespace Belnotro.Main.View.ProjectView {
         #region Private Methods
 
         private void BuildNode (INode node, TreeNodeCollection nodes) {
+            // Each node is shown once; nodes already in the tree are not added or followed again.
+            if (!_builtNodeIds.Add (node.NodeId)) {
+                return;
+            }
+
             TreeNode t = new TreeNode (node.ToString());
             t.Tag = node;
 
@@ -119,6 +125,8 @@ namespace Belnotro.Main.View.ProjectView {
         #region Private Variables
 
         private List<IMeasure> _pages = new List<IMeasure>();
+
+        private HashSet<object> _builtNodeIds = new HashSet<object>();
 
         #endregion
     }
