@@ -451,6 +451,7 @@ namespace Belnotro.Main.View.Text
 				// with StartIndex 4, Length 3 and "dog" becomes "cat dog".
 				sb.Replace(oldValue, m_replaceText, m_currentTextField.StartIndex, m_currentTextField.Length);
 				m_currentTextField.NewValue = sb.ToString();
+				m_nextStartPostition = m_currentTextField.StartIndex + m_replaceText.Length;
 				DesignControl.Manager.ReplaceText(m_currentTextField);
 			}
 		}
@@ -471,7 +472,9 @@ namespace Belnotro.Main.View.Text
 					{ // then it has been changed somewhere else, redo the find and replace
 						m_currentTextField.OriginalValue = currentTextField.OriginalValue;
 						m_currentTextField.NewValue = m_currentTextField.OriginalValue;
+						m_nextStartPostition = 0;
 					}
+					m_currentTextField.OriginalValue = m_currentTextField.NewValue;
 					// Matches are recomputed on every step rather than walked from the stored
 					// list, so a replacement that shifts text is taken into account.
 					m_currentTextFieldMatches = new List<int>(FindAll(m_findText, m_currentTextFields[m_currentTextFieldIndex].OriginalValue, m_nextStartPostition, FindReplaceForm.sm_matchCase));
