@@ -336,7 +336,7 @@ namespace Belnotro.Main.View.Text
                 {
                     rapidSpellDialog.Check();
                 }
-                else
+                else if (!m_loadPageWorker.IsBusy)
                 {
                     FindNext();                    
                 }
