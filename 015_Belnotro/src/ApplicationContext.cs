@@ -377,14 +377,15 @@ namespace Belnotro
                 lock (sm_provider != null ? sm_provider : m_disposeLock)
                 {
                     // The lock target is the static provider when one is set, otherwise this
-                    // instance's own lock. Afterwards the static is cleared so the next read of
-                    // Current can build a fresh client context.
+                    // instance's own lock. Afterwards the static is cleared, when it holds this
+                    // instance, so the next read of Current can build a fresh client context.
                     m_provider.Dispose();
                     m_provider = null;
                 }
 
                 //reset back to null to allow capture of the client AppDomain context.
-                sm_provider = null;
+                if (ReferenceEquals(sm_provider, this))
+                    sm_provider = null;
             }
             catch
             {
