@@ -562,8 +562,8 @@ namespace Belnotro.Main.Management.Domain
         }
 
         /// <summary>
-        /// Places nodeDrag just before nodeDrop and renumbers the whole sibling group 0-based by
-        /// list index. That index base differs from the 1-based order used by the other methods.
+        /// Places nodeDrag just before nodeDrop and renumbers the whole sibling group 1-based by
+        /// list index, matching the 1-based order used by the other methods.
         /// </summary>
         public static void MoveNodeOrder(INode nodeDrop, INode nodeDrag)
         {
@@ -581,7 +581,7 @@ namespace Belnotro.Main.Management.Domain
             siblings.Sort(NodeComparer.CompareByDisplayOrder);
 
             int dropIndex = siblings.IndexOf(nodeDrop);
-            nodeDrop.DisplayOrder = dropIndex;
+            nodeDrop.DisplayOrder = dropIndex + 1;
 
             int dragIndex = siblings.IndexOf(nodeDrag);
             if (dragIndex != (dropIndex - 1))
@@ -591,7 +591,7 @@ namespace Belnotro.Main.Management.Domain
                 siblings.Insert(dragIndex, nodeDrag);
             }
 
-            nodeDrag.DisplayOrder = dragIndex;
+            nodeDrag.DisplayOrder = dragIndex + 1;
 
             INode sibling;
             for (int i = 0; i < siblings.Count; i++)
@@ -599,7 +599,7 @@ namespace Belnotro.Main.Management.Domain
                 sibling = siblings[i];
                 if (sibling != nodeDrag && sibling != nodeDrop)
                 {
-                    sibling.DisplayOrder = i;
+                    sibling.DisplayOrder = i + 1;
                 }
             }
         }
