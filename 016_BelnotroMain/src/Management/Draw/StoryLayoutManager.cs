@@ -12,6 +12,9 @@ namespace Belnotro.Main.Management.Draw
 {
 	public static class StoryLayoutManager
 	{
+		// Nodes on the current recursion path of LayoutGrid or FinishLayout.
+		private static readonly List<INode> layoutPath = new List<INode>();
+
 		#region Static methods.
 		/// <summary>
 		/// Places one node on the canvas: its grid column and row, scaled by the cell width and
@@ -70,6 +73,7 @@ namespace Belnotro.Main.Management.Draw
 
 			if (start != null)
 			{
+				layoutPath.Clear();
 				LayoutGrid(start, 0);
 				FinishLayout(start, 0, p, useDefaultSize);
 			}
@@ -84,6 +88,7 @@ namespace Belnotro.Main.Management.Draw
 		{
 			if (node != null)
 			{
+				layoutPath.Add(node);
 				offset += node.GridOffset;
 				node.GridY += offset;
 
@@ -103,12 +108,13 @@ namespace Belnotro.Main.Management.Draw
 				foreach (IEdge edge in list)
 				{
 					nextNode = edge.NodeTo;
-					if (nextNode != null && !visitedNodesList.Contains(nextNode))
+					if (nextNode != null && !visitedNodesList.Contains(nextNode) && !layoutPath.Contains(nextNode))
 					{
 						visitedNodesList.Add(nextNode);
 						FinishLayout(nextNode, offset, p,useDefaultSize);
 					}
 				}
+				layoutPath.Remove(node);
 			}
 		}
 
@@ -123,6 +129,7 @@ namespace Belnotro.Main.Management.Draw
 
 			if (node != null)
 			{
+				layoutPath.Add(node);
 				var list = node.EdgesFrom;
 
 				var childrenNodesList = new List<INode>(list.Count);
@@ -130,7 +137,7 @@ namespace Belnotro.Main.Management.Draw
 				foreach (IEdge edge in list)
 				{
 					nextNode = edge.NodeTo;
-					if (nextNode != null && !childrenNodesList.Contains(nextNode))
+					if (nextNode != null && !childrenNodesList.Contains(nextNode) && !layoutPath.Contains(nextNode))
 					{
 						childrenNodesList.Add(nextNode);
 					}
@@ -231,6 +238,7 @@ namespace Belnotro.Main.Management.Draw
 				}
 				
 				node.GridSize = gridSize;
+				layoutPath.Remove(node);
 			}
 			return gridCurrent;
 		}
