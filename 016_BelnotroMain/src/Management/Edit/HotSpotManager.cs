@@ -133,8 +133,8 @@ namespace Belnotro.Main.Management.Edit {
 
             
             Boolean dirtyFlag = false;
-            // Looked up before the ids move, so it is the node from the previous change.
-            INode previousNodeEdgeSet = StoryFileManager.CurrentStory.Nodes.FindById(_previousHotSpotNodeId);
+            // Looked up before the ids move, so it is the node being left.
+            INode previousNodeEdgeSet = StoryFileManager.CurrentStory.Nodes.FindById(_hotSpotNodeId);
             INode currentNodeEdgeSet = null;
 
             // On a move to a new node, the old current id becomes the previous id.
@@ -242,6 +242,11 @@ namespace Belnotro.Main.Management.Edit {
                         this._currentHotSpot = _hotSpot;
                         this._previousHotSpotNodeId = _hotSpotNodeId;
                         this._hotSpotNodeId = _nodeEdgeSet.NodeId;
+
+                        INode previousNodeToClear = StoryFileManager.CurrentStory.Nodes.FindById(_previousHotSpotNodeId);
+                        if (previousNodeToClear != null && _previousHotSpotNodeId != _hotSpotNodeId) {
+                            previousNodeToClear.HotSpot = HotSpot.None;
+                        }
 
                         INode nodeToSetHotSpot = StoryFileManager.CurrentStory.Nodes.FindById(_hotSpotNodeId);
                         nodeToSetHotSpot.HotSpot = this._currentHotSpot;
