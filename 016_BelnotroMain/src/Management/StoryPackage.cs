@@ -33,8 +33,8 @@ namespace Belnotro.Main.Management
 
         private List<string> m_fontNames = new List<string>();
         /// <summary>
-        /// These lists persist between Write calls on the same instance, so an item already written
-        /// in one call is skipped in the next.
+        /// These lists are cleared at the start of each Write call, so an item is written once per
+        /// package.
         /// </summary>
         private List<Guid> m_processedComponents = new List<Guid>();
         private List<Guid> m_processedEffects = new List<Guid>();
@@ -92,6 +92,11 @@ namespace Belnotro.Main.Management
             // process.
             lock (m_writeStoryLock)
             {
+                m_fontNames.Clear();
+                m_processedComponents.Clear();
+                m_processedEffects.Clear();
+                m_processedTransitions.Clear();
+
                 InitializeWrite(outputPath);
 
                 switch (m_mode)
