@@ -280,7 +280,7 @@ namespace Belnotro.Main.Model.Domain {
 
         public override int GetHashCode() {
             CheckDisposed();
-            return base.GetHashCode();
+            return this.AttributeId.GetHashCode();
         }
         #endregion
 
