@@ -504,11 +504,11 @@ namespace Belnotro.Main.Model.Domain {
         }
 
         /// <summary>
-        /// Returns the base implementation.
+        /// Returns a hash code based on the attribute id, which links that compare equal share.
         /// </summary>
         public override int GetHashCode() {
             CheckDisposed();
-            return base.GetHashCode();
+            return this.AttributeId.GetHashCode();
         }
 
         /// <summary>
