@@ -74,7 +74,7 @@ namespace Belnotro.Main.Model.Domain {
                 // Data is keyed in memory storage by "resources" joined with the name, e.g.
                 // "resources\logo.png" on Windows. The same key scheme is used to load and delete
                 // the data.
-                MemoryStorage.Current[Path.Combine("resources", facade.Name)] = binary.m_binaryReference;
+                MemoryStorage.Current[Path.Combine("resources", binary.Name)] = binary.m_binaryReference;
                 binary.ModifyDate = facade.ModifyDate;
             }
             else {
@@ -291,10 +291,20 @@ namespace Belnotro.Main.Model.Domain {
 
             if (!Pages.Any()) {
                 try {
-                    bool result = true;
-                    MemoryStorage.Current.Delete(Path.Combine("resources", Name));
+                    bool result = false;
+                    string name = Name;
                     Story.Resources.Remove(this);
-                    result = StoryDataService.DeleteBinaryRow(m_binaryRow);
+                    try {
+                        result = StoryDataService.DeleteBinaryRow(m_binaryRow);
+                    }
+                    finally {
+                        if (result) {
+                            MemoryStorage.Current.Delete(Path.Combine("resources", name));
+                        }
+                        else {
+                            Story.Resources.Add(this);
+                        }
+                    }
                     return result;
                 }
                 catch (InvalidConstraintException ex) {
@@ -372,7 +382,7 @@ namespace Belnotro.Main.Model.Domain {
 
         public override int GetHashCode() {
             CheckDisposed();
-            return base.GetHashCode();
+            return StringComparer.InvariantCultureIgnoreCase.GetHashCode(Name);
         }
 
         public override string ToString() {
