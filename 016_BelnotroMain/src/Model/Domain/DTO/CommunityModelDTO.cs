@@ -97,6 +97,10 @@ namespace Belnotro.Main.Model.Domain.DTO {
                 //
                 // If we can't get the icon, that's to bad
                 //
+            } catch (ArgumentException) {
+                //
+                // The downloaded data is not a usable image, so no icon is shown
+                //
             }
         }
 
