@@ -91,6 +91,8 @@ namespace Belnotro.Main.Model.Domain {
                     pen = (selected) ? AIGraphDrawAssistant.Connection.TransferPenSelected
                             : AIGraphDrawAssistant.Connection.TransferPenNotSelected;
                 }
+                if (pen == null)
+                    return;
 
                 float width = AIGraphDrawAssistant.Connection.ArrowHeadWidth;
                 float height = AIGraphDrawAssistant.Connection.ArrowHeadHeight;
@@ -454,7 +456,7 @@ namespace Belnotro.Main.Model.Domain {
                     _edgeRow.Setconnect_idNull();
                     _edgeRow.Setedge_type_idNull();
                 }
-                if (_edgeRow.Isconnect_idNull() || _edgeRow.connect_id != value) {
+                if (value > 0 && (_edgeRow.Isconnect_idNull() || _edgeRow.connect_id != value)) {
                     StoryDataSet.NodeRow rm = null;
                     rm = StoryDataService.FindNodeRow(value);
                     if ((rm == null) && (StoryDataService.CurrentStoryDataSet.EnforceConstraints == true))
@@ -487,7 +489,7 @@ namespace Belnotro.Main.Model.Domain {
                 }
 
                 // Only values that are defined EdgeType members are written.
-                if (IsValidEdgeTypeId(value) && value != _edgeRow.edge_type_id) {
+                if (IsValidEdgeTypeId(value) && (_edgeRow.Isedge_type_idNull() || value != _edgeRow.edge_type_id)) {
                     _edgeRow.edge_type_id = value;
                 }
             }
@@ -626,7 +628,7 @@ namespace Belnotro.Main.Model.Domain {
 
         public override int GetHashCode() {
             CheckDisposed();
-            return base.GetHashCode();
+            return EdgeId.GetHashCode();
         }
         #endregion
 
