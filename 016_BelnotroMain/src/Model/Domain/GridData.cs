@@ -244,7 +244,7 @@ namespace Belnotro.Main.Model.Domain
 		public override int GetHashCode()
 		{
 			CheckDisposed();
-			return base.GetHashCode();
+			return GridDataId.GetHashCode();
 		}
 
 		public static bool operator ==(GridData a, GridData b)
