@@ -266,7 +266,7 @@ namespace Belnotro.Main.Model.Domain
                 {
                     // This is case-insensitive, so XML that differs only in letter case is not
                     // stored.
-                    if (!m_measureRow.xml.Equals(value, StringComparison.InvariantCultureIgnoreCase))
+                    if (m_measureRow.IsxmlNull() || !m_measureRow.xml.Equals(value, StringComparison.InvariantCultureIgnoreCase))
                     {
                         m_measureRow.xml = value;
                     }
@@ -372,9 +372,10 @@ namespace Belnotro.Main.Model.Domain
 				CheckDisposed();
 				// Clearing also nulls both byte columns. After that, m_image and value are both
 				// null, so the next check returns.
-				if (value == null && m_image != null)
+				if (value == null)
 				{
-					m_image.Dispose();
+					if (m_image != null)
+						m_image.Dispose();
 					m_image = null;
 					m_measureRow.image = null;
 					m_measureRow.transparency = null;
@@ -523,7 +524,7 @@ namespace Belnotro.Main.Model.Domain
 				// Delete attribute object links that reference this measure
 				foreach (IAttributeObjectLink link in AttributeObjectLinks)
 				{
-					result = link.Delete();
+					result = result && link.Delete();
 					if (!result)
 					{
 						break;
