@@ -35,8 +35,9 @@ namespace Belnotro.Main.Model.Domain
         [NonSerialized]
         private IStory m_story;
         private Point m_location;
+        [NonSerialized]
         private PropertyChangedEventHandler m_propertyChanged;
-        private readonly object m_propertyChangedLock = new object();
+        private readonly object m_propertyChangedLock = new object[0];
         private bool m_isDisposed;
         #endregion
         #region CONSTRUCTOR
@@ -188,7 +189,7 @@ namespace Belnotro.Main.Model.Domain
             }
             if (handler != null)
             {
-                if (e == null) e = EventArgs.Empty as PropertyChangedEventArgs;
+                if (e == null) e = new PropertyChangedEventArgs(string.Empty);
                 handler(this, e);
             }
         }
@@ -536,7 +537,7 @@ namespace Belnotro.Main.Model.Domain
         public override int GetHashCode()
         {
             CheckDisposed();
-            return base.GetHashCode();
+            return NodeId.GetHashCode();
         }
         public override string ToString()
         {
@@ -1461,10 +1462,10 @@ namespace Belnotro.Main.Model.Domain
             if (r.Height == 0 || r.Width == 0)
                 return;
 
-            if (this.View != null)
+            Image i = View;
+            if (i != null)
             {
                 g.SmoothingMode = SmoothingMode.AntiAlias;
-                Image i = View;
 
                 g.InterpolationMode = InterpolationMode.HighQualityBicubic;
                 g.SmoothingMode = SmoothingMode.AntiAlias;
@@ -1519,7 +1520,7 @@ namespace Belnotro.Main.Model.Domain
                         , 0, 0, r.Width, r.Height, GraphicsUnit.Pixel, imageAttributes);
 
                 g.InterpolationMode = InterpolationMode.Default;
-                if (this.View == null)
+                if (i != _view)
                 {
                     i.Dispose();
                 }
