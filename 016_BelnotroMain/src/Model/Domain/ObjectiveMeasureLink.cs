@@ -340,7 +340,7 @@ namespace Belnotro.Main.Model.Domain
         public override int GetHashCode()
         {
             CheckDisposed();
-            return base.GetHashCode();
+            return ObjectiveMeasureLinkId.GetHashCode();
         }
 
         /// <summary>
