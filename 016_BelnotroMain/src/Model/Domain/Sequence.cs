@@ -271,6 +271,7 @@ namespace Belnotro.Main.Model.Domain
 					}
 				}
                 //Sequence can not be a parent of itself so just allow the deletion of children. recursion is not needed here.
+				if (returnValue)
 				foreach (INode childNode in Children)
 				{
                     // Editing is switched off before a child under edit is deleted, so the editor
