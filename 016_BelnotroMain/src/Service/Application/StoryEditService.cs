@@ -317,7 +317,7 @@ namespace Belnotro.Main.Service.Application
 
                             if (facade.EdgeTo.NodeIdFrom != selectedNodeEdgeSet.NodeId)
                             {
-                                facade.EdgeTo.NodeIdFrom = TheNewMeasure.NodeId;
+                                facade.EdgeTo.NodeIdFrom = selectedNodeEdgeSet.NodeId;
                             }
 
                             BuildEdge(StoryFileManager.CurrentStory, facade.EdgeTo);
@@ -1895,7 +1895,7 @@ namespace Belnotro.Main.Service.Application
             }
             finally
             {
-                if (!isUndoRedoPaused)
+                if (!inUndoRedo && !isUndoRedoPaused)
                 {
                     var undoCreated = undoController.EndCompoundDo();
                     if (commandCompleted == false)
