@@ -210,6 +210,7 @@ namespace Belnotro.Main.Service.Domain
                     ProgressForm.CloseProgressForm();
                     status = false;
                     Announcer.AnnounceError(string.Format("File \"{0}\" is not a valid Template.", url.ToString()), "Invalid Model File");
+                    return false;
                 }
 
                 if (model != null)
@@ -225,6 +226,10 @@ namespace Belnotro.Main.Service.Domain
                     categoryId = model.CategoryId;
                     model.PropertyFlag = 0;
                     model.Save();
+                }
+                else
+                {
+                    return false;
                 }
             }
             finally
