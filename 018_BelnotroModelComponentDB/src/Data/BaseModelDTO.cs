@@ -529,7 +529,12 @@ namespace Belnotro.ModelComponentDB.Data
             set
             {
                 // The list is cleared before the null check, so null empties the keywords.
-                // Clearing does not mark the model dirty; only the added keywords do.
+                // Clearing a non-empty list marks the model dirty, as do the added keywords.
+                if (this.InnerKeywords.Count > 0)
+                {
+                    m_isDirty = true;
+                }
+
                 this.InnerKeywords.Clear();
 
                 if (value != null)
