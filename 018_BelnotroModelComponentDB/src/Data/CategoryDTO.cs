@@ -488,6 +488,8 @@ namespace Belnotro.ModelComponentDB.Data
                 {
                     return (reader);
                 }
+
+                reader.Dispose();
             }
 
             return (null);
