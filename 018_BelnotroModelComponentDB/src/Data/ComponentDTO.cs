@@ -239,6 +239,7 @@ namespace Belnotro.ModelComponentDB.Data
 				{
 					return reader;
 				}
+				reader.Dispose();
 				return null;
 			}
 		}
@@ -586,6 +587,10 @@ namespace Belnotro.ModelComponentDB.Data
 
 				// This replaces any existing ComponentSWF entry, so the list holds at most one
 				// resource of this type.
+				if (this.m_resources == null)
+				{
+					this.m_resources = this.GetResources();
+				}
 				ResourceDTO oldResourceDTO = ResourceDTO.GetResource(ResourceType.ComponentSWF, this.m_resources);
 				if (oldResourceDTO != null)
 				{
@@ -790,6 +795,7 @@ namespace Belnotro.ModelComponentDB.Data
             
 			// This replaces the previous big icon, so only one entry of that type remains in the
 			// list.
+			this.m_icon = iconDTO;
 			this.m_resources.Remove( ResourceDTO.GetResource(ResourceType.ComponentIconBig, this.m_resources) );
 			this.m_resources.Add(iconDTO);
 			this.m_syncResources = true;
@@ -1047,7 +1053,6 @@ namespace Belnotro.ModelComponentDB.Data
 					command.Parameters.Add( CeService.CreateParameter("ComponentId", "@componentId", m_id, false) );
 
 					command.ExecuteNonQuery();
-					transaction.Commit();
 
 					// A resource is deleted only when no other record uses it. Resources shared
 					// with other components or models are kept.
@@ -1058,6 +1063,7 @@ namespace Belnotro.ModelComponentDB.Data
 							resource.Delete(command);
 						}
 					}
+					transaction.Commit();
 				}
 			}
 			finally
@@ -1547,9 +1553,9 @@ WHERE ([ComponentId] = @componentId)";
 		}
 
 		/// <summary>
-		/// Stored resources missing from the current list are unlinked and deleted. Every current
-		/// resource is then saved and linked again, so the link save must tolerate an existing
-		/// link.
+		/// Stored resources missing from the current list are unlinked, and deleted when no other
+		/// record uses them. Every current resource is then saved and linked again, so the link
+		/// save must tolerate an existing link.
 		/// </summary>
 		private void SyncResources(SqlCeCommand command)
 		{
@@ -1563,7 +1569,8 @@ WHERE ([ComponentId] = @componentId)";
 				if( !this.m_resources.Contains(oldResource) )
 				{
 					LinkerDTO.DeleteComponentResource(command, this.Id, oldResource.Id);
-                    oldResource.Delete(command);
+					if( !oldResource.IsBeingUsed(this.Id, DTOType.Component) )
+						oldResource.Delete(command);
 				}
 			}
 			foreach(ResourceDTO resource in this.m_resources)
