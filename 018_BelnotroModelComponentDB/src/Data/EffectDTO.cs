@@ -245,6 +245,7 @@ namespace Belnotro.ModelComponentDB.Data
 				{
 					return reader;
 				}
+				reader.Close();
 				return null;
 			}
 		}
@@ -471,7 +472,7 @@ namespace Belnotro.ModelComponentDB.Data
 				{
 					throw new ArgumentException("Cannot set CategoryId to the SpecialCategoryId");
 				}
-				else if (m_categoryId == null || m_categoryId != value)
+				else if (value != Guid.Empty && (m_categoryId == null || m_categoryId != value))
 				{
 					m_categoryId = value;
 					m_isDirty = true;
@@ -637,7 +638,7 @@ namespace Belnotro.ModelComponentDB.Data
 
 				// The previous SWF entry is removed before the new one is added, so the list holds
 				// at most one SWF resource.
-				ResourceDTO current = ResourceDTO.GetResource(ResourceType.EffectSWF, m_resources);
+				ResourceDTO current = GetResource(ResourceType.EffectSWF);
 				if (current != null)
 				{
 					m_resources.Remove(current);
@@ -730,7 +731,7 @@ namespace Belnotro.ModelComponentDB.Data
 				m_syncResources = true;
 				m_isDirty = true;
 
-				ResourceDTO current = ResourceDTO.GetResource(ResourceType.EffectSmallIcon, m_resources);
+				ResourceDTO current = GetResource(ResourceType.EffectSmallIcon);
 				if (current != null)
 				{
 					m_resources.Remove(current);
@@ -788,7 +789,7 @@ namespace Belnotro.ModelComponentDB.Data
 				m_syncResources = true;
 				m_isDirty = true;
 
-				ResourceDTO current = ResourceDTO.GetResource(ResourceType.EffectLogo, m_resources);
+				ResourceDTO current = GetResource(ResourceType.EffectLogo);
 				if (current != null)
 				{
 					m_resources.Remove(current);
@@ -862,6 +863,7 @@ namespace Belnotro.ModelComponentDB.Data
 
 			// Any icon already in memory is swapped for this one, so only one small-icon resource
 			// is synchronized.
+			this.m_icon = iconResource;
 			this.m_resources.Remove(ResourceDTO.GetResource(ResourceType.EffectSmallIcon, this.m_resources));
 			this.m_resources.Add(iconResource);
 			this.m_syncResources = true;
@@ -1035,7 +1037,7 @@ namespace Belnotro.ModelComponentDB.Data
         /// <returns>A hash code for the current <see cref="T:EffectDTO"/>.</returns>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return m_id.GetHashCode();
 		}
 
         /// <summary>
@@ -1142,6 +1144,9 @@ namespace Belnotro.ModelComponentDB.Data
 					command.Parameters.Add(CeService.CreateParameter("EffectId", "@effectId", m_id, false));
 					command.ExecuteNonQuery();					
 					transaction.Commit();
+					transaction.Dispose();
+					transaction = connection.BeginTransaction();
+					command.Transaction = transaction;
 
 					// Cleanup unused resources
 					foreach (ResourceDTO resource in resources)
@@ -1153,6 +1158,7 @@ namespace Belnotro.ModelComponentDB.Data
 							resource.Delete(command);
 						}
 					}
+					transaction.Commit();
 				}
 			}
 			finally
@@ -1222,7 +1228,7 @@ namespace Belnotro.ModelComponentDB.Data
 				return null;
 			}
 
-			EffectDTO dto = new EffectDTO(id);
+			EffectDTO dto = Get(id);
 
 			return NewEffect(dto);
 		}
@@ -1268,8 +1274,11 @@ namespace Belnotro.ModelComponentDB.Data
 			effect.Label = effectDTO.Label;
 			effect.ModifyDate = effectDTO.ModifyDate;
 
-			// EffectSWF is dereferenced without a check, so an effect with no valid SWF resource
-			// throws here.
+			// An effect with no valid SWF resource cannot be converted and is reported as null.
+			if (effectDTO.EffectSWF == null)
+			{
+				return null;
+			}
 			effect.EffectSWF = effectDTO.EffectSWF.ToFBResource();
 			effect.ControlXML = effectDTO.ControlXML;
 
@@ -1733,7 +1742,10 @@ WHERE (EffectId = @effectId)";
 				if (m_resources.Contains(resource) == false)
 				{
 					LinkerDTO.DeleteEffectResource(command, Id, resource.Id);
-					resource.Delete(command);
+					if (resource.IsBeingUsed(Id, DTOType.Effect) == false)
+					{
+						resource.Delete(command);
+					}
 				}
 			}
 
@@ -1856,6 +1868,11 @@ WHERE (EffectId = @effectId)";
 			if (resource == null)
 			{
 				throw new ArgumentNullException("resource");
+			}
+
+			if (m_resources == null)
+			{
+				m_resources = this.GetResources();
 			}
 
 			// Duplicates are not checked. Callers that replace a resource remove the old entry
