@@ -95,10 +95,10 @@ namespace Belnotro.ModelComponentDB.Data
                 connection.Dispose();
 
                 engine = new SqlCeEngine(m_connectionString);
-                tempFilePath = CeService.BuildNewConnectionString(tempFilePath);
+                String tempConnectionString = CeService.BuildNewConnectionString(tempFilePath);
                 // Compact writes a new compacted copy to the target given by the connection string
                 // and leaves the source file untouched.
-                engine.Compact(tempFilePath);
+                engine.Compact(tempConnectionString);
 
                 // The engine is released before the original file is deleted. The finally block
                 // disposes it again if anything fails earlier.
