@@ -204,6 +204,7 @@ namespace Belnotro.ModelComponentDB.Data
                 // The loop returns on the first row, so at most one row is ever read.
                 while (reader.Read())
                     return reader;
+                reader.Dispose();
             }
 
             return null;
@@ -562,6 +563,7 @@ namespace Belnotro.ModelComponentDB.Data
             // Add it to the resource list
             if (m_resources == null)
                 m_resources = this.GetModelResources();
+            SmallIconDTO = resource;
             // The old entry is removed before the new one is added, so the list holds one small
             // icon.
             m_resources.Remove(ResourceDTO.GetResource(ResourceType.SmallIcon, m_resources));
@@ -603,6 +605,8 @@ namespace Belnotro.ModelComponentDB.Data
             // Add to the resource list
             if (m_resources == null)
                 m_resources = this.GetModelResources();
+            m_largeIcon = resource;
+            m_largeIconTranparency = resourceTransparency;
             // Each icon type is replaced, not appended, so the list keeps exactly one of each.
             m_resources.Remove(ResourceDTO.GetResource(ResourceType.LargeIcon, m_resources));
             m_resources.Add(resource);
@@ -1107,8 +1111,8 @@ WHERE
         #region [ Synchroninzation Methods ]
 
         /// <summary>
-        /// Deletes both the link and the resource row for anything no longer in the list, then
-        /// saves and relinks every current entry.
+        /// Deletes the link for anything no longer in the list, and the resource row when no other
+        /// record uses it, then saves and relinks every current entry.
         /// </summary>
         private void SyncResources(SqlCeCommand command)
         {
@@ -1122,7 +1126,8 @@ WHERE
                 if (!m_resources.Contains(resource))
                 {
                     LinkerDTO.DeleteModelResource(command, Id, resource.Id);
-                    resource.Delete(command);
+                    if (!resource.IsBeingUsed(Id, DTOType.Model))
+                        resource.Delete(command);
                 }
             }
 
@@ -1134,12 +1139,12 @@ WHERE
         }
 
         /// <summary>
-        /// An empty component list returns early, so stored component links are left as they are.
+        /// A null component list returns early, so stored component links are left as they are.
         /// Removed components lose only their link. The component row itself is kept.
         /// </summary>
         private void SyncComponents(SqlCeCommand command)
         {
-            if (m_components == null || m_components.Count == 0)
+            if (m_components == null)
                 return;
 
             var modelComponents = this.GetModelComponents();
