@@ -531,6 +531,7 @@ ORDER BY Name", sm_columns);
                 }
 
                 // no match found, return null
+                reader.Dispose();
                 return null;
             }
         }
