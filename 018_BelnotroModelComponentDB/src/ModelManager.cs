@@ -31,9 +31,21 @@ namespace Belnotro.ModelComponentDB
         /// <returns>Returns a component model from a file.  If not successful, null is returned.</returns>
         public static ComponentModel GetComponentModelFromFile(string filePath)
         {
-            // The file is deserialized before any version check, so a file that fails to load
-            // never reaches the upgrade or the null-return paths below.
-            ComponentModel componentModel = ModelSerialization.Deserialize( filePath );
+            // The file is deserialized before any version check, and a file that fails to load
+            // returns null before reaching the upgrade paths below.
+            ComponentModel componentModel;
+            try
+            {
+                componentModel = ModelSerialization.Deserialize( filePath );
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+            if (componentModel == null)
+            {
+                return null;
+            }
             #pragma warning disable 612,618
             Version pageVersion = PageXMLParser.GetVersion(componentModel.PageXML);
 
