@@ -174,6 +174,7 @@ namespace Belnotro.DesignCenter.Model
                         {
                             FPEffect effect = new FPEffect(baseEffect, effectNode);
                             _effects.Add(effect);
+                            effect.PropertyValueChanged += OnEffectPropertyValueChanged;
                         }
                     }
                 }
