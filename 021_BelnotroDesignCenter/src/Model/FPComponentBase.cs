@@ -297,7 +297,11 @@ namespace Belnotro.DesignCenter.Model
                                 if (fbResource != null)
                                 {
                                     MemoryStream resourceStream = new MemoryStream(fbResource.Resource);
-                                    System.Drawing.Image imageResource = System.Drawing.Image.FromStream(resourceStream);
+                                    System.Drawing.Image imageResource;
+                                    using (System.Drawing.Image sourceImage = System.Drawing.Image.FromStream(resourceStream))
+                                    {
+                                        imageResource = new System.Drawing.Bitmap(sourceImage);
+                                    }
                                     // The resource name goes into Tag so an image can be matched
                                     // back to its resource.
                                     imageResource.Tag = fbResource.Name;
@@ -380,7 +384,10 @@ namespace Belnotro.DesignCenter.Model
                 // The icon is read from the resource bytes when the component has one. Otherwise
                 // the built-in default icon is used.
                 MemoryStream stream = new MemoryStream((_component.Icon as FBResource).Resource);
-                _icon = new System.Drawing.Bitmap(stream);
+                using (System.Drawing.Bitmap sourceIcon = new System.Drawing.Bitmap(stream))
+                {
+                    _icon = new System.Drawing.Bitmap(sourceIcon);
+                }
                 stream.Dispose();
             }
             else
@@ -1083,9 +1090,8 @@ namespace Belnotro.DesignCenter.Model
         {
             foreach (FPComponentControl control in _controls)
             {
-                // Assumes every top-level control has a non-null Property. Only top-level controls
-                // are searched.
-                if (control.Property.Equals(property))
+                // Only top-level controls are searched.
+                if (property != null && property.Equals(control.Property))
                 {
                     return control;
                 }
