@@ -163,7 +163,7 @@ namespace Belnotro.DesignCenter.Model {
             // "Group" children, so grouping does not add a level to paths.
             FPComponentControl control;
             foreach (FPComponentControl controlModel in _controls) {
-                if (controlModel.Property.Equals(property)) {
+                if (property != null && property.Equals(controlModel.Property)) {
                     return controlModel;
                 }
             }
