@@ -69,11 +69,12 @@ namespace Belnotro.DesignCenter.Model
                 CreateAttribute(attribute);
             }
 
-            // Every child node is cast to XmlElement, so comments or text inside the effect node
-            // make the cast throw.
-            foreach (XmlElement element in effectNode.ChildNodes)
+            // Only element children are considered, so comments or text inside the effect node
+            // are skipped.
+            foreach (XmlNode childNode in effectNode.ChildNodes)
             {
-                if (element.Name.Equals("PropertyGroup"))
+                XmlElement element = childNode as XmlElement;
+                if (element != null && element.Name.Equals("PropertyGroup"))
                 {
                     // When the base is itself built from an effect, the group is renamed to the
                     // base name so that the lookup in CreatePropertyGroup finds it.
@@ -192,10 +193,10 @@ namespace Belnotro.DesignCenter.Model
                         List<string> values = new List<string>();
                         foreach (XmlNode valueNode in prop.GetElementsByTagName("Value"))
                         {
-                            // Each value is the first child of a Value element, the CDATA section
-                            // written by CreatePropertyGroupXml; an empty Value element has no
-                            // child.
-                            values.Add(valueNode.FirstChild.Value);
+                            // Each value is the text of a Value element, the CDATA section
+                            // written by CreatePropertyGroupXml; an empty Value element gives an
+                            // empty string.
+                            values.Add(valueNode.InnerText);
                         }
                         newProperty.Values = values.ToArray();
                     }
@@ -455,8 +456,8 @@ namespace Belnotro.DesignCenter.Model
 
         public int CompareTo(object obj)
         {
-            // The base label is compared with the object passed in, not with that object's label.
-            return _base.Label.CompareTo(obj);
+            // The base label is compared with the base label of the effect passed in.
+            return _base.Label.CompareTo(((FPEffect)obj)._base.Label);
         }
 
         #endregion
