@@ -128,7 +128,10 @@ namespace Belnotro.DesignCenter.Model
             if (_effect.Icon != null)
             {
                 System.IO.MemoryStream memStram = new System.IO.MemoryStream(_effect.Icon.Resource);
-                _icon = new Bitmap(memStram);
+                using (Bitmap temp = new Bitmap(memStram))
+                {
+                    _icon = new Bitmap(temp);
+                }
                 memStram.Dispose();
             }
             else
@@ -258,7 +261,7 @@ namespace Belnotro.DesignCenter.Model
                 }
             }
 
-            if (control.Name.Equals("FileBrowser") && !string.IsNullOrEmpty(control.Property) && "true".Equals(control["Required"], StringComparison.CurrentCultureIgnoreCase))
+            if (control.Name.Equals("FileBrowser") && !string.IsNullOrEmpty(control.Property) && "true".Equals(control["Required"], StringComparison.CurrentCultureIgnoreCase) && !_requiredResources.ContainsKey(control.Property))
             {
                 _requiredResources.Add(control.Property, control["Filter"]);
             }
@@ -547,7 +550,7 @@ namespace Belnotro.DesignCenter.Model
         {
             foreach (FPComponentControl control in _controls)
             {
-                if (control.Property.Equals(property))
+                if (property != null && property.Equals(control.Property))
                     return control;
             }
             return null;
