@@ -430,6 +430,9 @@ namespace Belnotro.DesignCenter.Model
 
         public int CompareTo(object obj)
         {
+            var other = obj as FPPageTransition;
+            if (other != null)
+                return _base.Label.CompareTo(other.Base.Label);
             return _base.Label.CompareTo(obj);
         }
 
