@@ -80,11 +80,14 @@ namespace Belnotro.DesignCenter.Model
 			//Icon
 			if (_pageTransition.Icon != null)
 			{
-				// The stream is disposed right after the Bitmap is built. GDI+ generally needs the
-				// source stream to stay open for the bitmap's lifetime, so check this before
-				// changing the order.
+				// The icon is copied from a Bitmap read off the stream before the stream is disposed.
+				// GDI+ generally needs the source stream to stay open for the bitmap's lifetime, so
+				// check this before changing the order.
 				MemoryStream resourceStream = new MemoryStream(_pageTransition.Icon.Resource);
-				_icon = new Bitmap(resourceStream);
+				using (Bitmap streamBitmap = new Bitmap(resourceStream))
+				{
+					_icon = new Bitmap(streamBitmap);
+				}
 				resourceStream.Dispose();
 			}
 			else
@@ -227,9 +230,9 @@ namespace Belnotro.DesignCenter.Model
 			if (control.Name.Equals("FileBrowser") && !String.IsNullOrEmpty(control.Property) &&
 			    "true".Equals(control["Required"], StringComparison.CurrentCultureIgnoreCase))
 			{
-				// There is no duplicate check here. A second Required FileBrowser with the same
-				// Property in the same transition throws ArgumentException from Dictionary.Add.
-				_requiredResources.Add(control.Property, control["Filter"]);
+				// A second Required FileBrowser with the same Property in the same transition
+				// keeps a single entry, holding the filter of the last one seen.
+				_requiredResources[control.Property] = control["Filter"];
 			}
 
 			//Collection Controls
@@ -423,14 +426,13 @@ namespace Belnotro.DesignCenter.Model
 		public FPComponentControl[] Controls { get { return _controls; } }
 
 		/// <summary>
-		/// Searches top-level controls only, not nested ones. This throws if any top-level control
-		/// has a null Property.
+		/// Searches top-level controls only, not nested ones.
 		/// </summary>
 		public FPComponentControl GetControl(String property)
 		{
 			foreach (FPComponentControl control in _controls)
 			{
-				if (control.Property.Equals(property))
+				if (property != null && property.Equals(control.Property))
 					return control;
 			}
 
