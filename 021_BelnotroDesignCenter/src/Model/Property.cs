@@ -31,7 +31,7 @@ namespace Belnotro.DesignCenter.Model
         {
             _parentGroup = group;
             _name = name;
-            _values.Add(value);
+            _values.Add(value ?? string.Empty);
             _undoable = undoable;
             _dataType = type;
         }
@@ -216,7 +216,12 @@ namespace Belnotro.DesignCenter.Model
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            object id = _parentGroup != null ? (object)_parentGroup.ID : null;
+            string name = this.Name;
+            unchecked
+            {
+                return (id != null ? id.GetHashCode() : 0) * 31 + (name != null ? name.GetHashCode() : 0);
+            }
         }
     }
 }
