@@ -250,14 +250,9 @@ namespace Belnotro.DesignCenter.PageEditor
                 data[i + 1] = t;
             }
 
-            if (currentSnapShot == null)
-            {
-                // Fixed at 800x600 and reused for every frame, so extra data is cut off by the
-                // length below. The bitmap is written from the socket thread while the UI may read
-                // it.
-                currentSnapShot = new Bitmap(800, 600, PixelFormat.Format32bppArgb);
-            }
-            Bitmap bmp = currentSnapShot;
+            // Fixed at 800x600, so extra data is cut off by the length below. Each frame is written
+            // into a new bitmap, and the UI keeps reading the previous one until it is swapped in.
+            Bitmap bmp = new Bitmap(800, 600, PixelFormat.Format32bppArgb);
             BitmapData bmpData =
                   bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.WriteOnly,
                           bmp.PixelFormat);
@@ -266,6 +261,7 @@ namespace Belnotro.DesignCenter.PageEditor
                 
 
             bmp.UnlockBits(bmpData);
+            currentSnapShot = bmp;
 
           
 
