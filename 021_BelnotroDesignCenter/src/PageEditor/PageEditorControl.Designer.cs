@@ -356,6 +356,7 @@ namespace Belnotro.DesignCenter.PageEditor
 				this.Invoke(new EventHandler(HardReset));
 				return;
 			}
+			HardReset(null, EventArgs.Empty);
 			
 		}
 
