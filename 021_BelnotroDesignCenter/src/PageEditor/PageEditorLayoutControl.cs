@@ -274,6 +274,7 @@ namespace Belnotro.DesignCenter.PageEditor
                 this.basePanel.SetColumnSpan(this.scrollPanel, 3);
                 this.basePanel.SetColumnSpan(this.hScrollBar, 2);
 
+                vScrollBar.Value = 0;
                 vScrollBar.Visible = false;
             }
             else
