@@ -64,6 +64,7 @@ namespace Belnotro.DesignCenter.PageEditor {
 		public void LoadMovie(int layer, string url) {
 			_layer = layer;
 			_swfURL = url;
+			_swfStream = null;
 			f_in_box__control1.FlashMethod_LoadMovie(_layer, _swfURL);
 		}
 
@@ -76,8 +77,8 @@ namespace Belnotro.DesignCenter.PageEditor {
 		}
 
 		public void ReloadMovie() {
-			// A stored stream takes precedence over the URL, and neither LoadMovie overload clears
-			// the other's value.
+			// A stored stream takes precedence over the URL; loading by URL clears the stored
+			// stream.
 			if (_swfStream != null) {
 				// Rewinds so the movie is read again from its start; the stream must stay open and
 				// seekable.
