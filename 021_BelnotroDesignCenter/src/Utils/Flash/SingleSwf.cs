@@ -79,7 +79,7 @@ namespace Belnotro.DesignCenter.Utils.Flash
                                 //copy if we aren't overwriting
                                 if(!overwrite)
                                 {
-                                    File.Copy(fi.FullName,Path.Combine(flvOutput,fi.Name));
+                                    File.Copy(fi.FullName,Path.Combine(flvOutput,fi.Name), true);
                                 }
                             }
                             else
