@@ -369,7 +369,7 @@ namespace Belnotro.DesignCenter.Utils.Flash
                 dataOut.Write(data.ReadByte());
 
             // if the SWF still thinks there are streaming audio files even though we had to strip out the content
-            if (framecount == 14400)
+            if (framecount == 14400 && !deflated)
             {
                 framecount = frames;
                 dataOut.Seek(startInd, SeekOrigin.Begin);
@@ -540,7 +540,7 @@ namespace Belnotro.DesignCenter.Utils.Flash
                     }
                     else
                     {
-                        result[i] |= (firstByte >> (-currentByteSize - 8));
+                        result[i] |= (firstByte >> (8 + currentByteSize));
                     }
                     currentByteSize += 8;
                 }
