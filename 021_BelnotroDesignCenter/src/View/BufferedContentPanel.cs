@@ -23,8 +23,8 @@ namespace Belnotro.DesignCenter.View
         internal System.Collections.ObjectModel.ReadOnlyCollection<ContentControl> ContentControls { get { return _controls.AsReadOnly(); } }
 
         /// <summary>
-        /// Between these calls, Resize events from children are ignored and the other methods skip
-        /// ResumeLayout; resuming relays out the whole list once.
+        /// Between these calls, Resize events from children are ignored and the other methods resume
+        /// without performing layout; resuming relays out the whole list once.
         /// </summary>
         internal void SuspendControlsLayout() { _suspended = true; SuspendLayout(); } 
         internal void ResumeControlsLayout() { _suspended = false; LayoutContent(); ResumeLayout(true); }
@@ -40,6 +40,7 @@ namespace Belnotro.DesignCenter.View
             _controls.AddRange(controls);
             Controls.AddRange(controls);
             Sort();
+            ResumeLayout(!_suspended);
         }
 
         internal void Add(ContentControl control)
@@ -50,6 +51,7 @@ namespace Belnotro.DesignCenter.View
             _controls.Add(control);
             Controls.Add(control);
             Sort();
+            ResumeLayout(!_suspended);
         }
 
         internal void ReplaceRange(ContentControl[] controls)
@@ -73,10 +75,7 @@ namespace Belnotro.DesignCenter.View
 
             LayoutContent();
             Controls.AddRange(controls);
-            if (!_suspended)
-            {
-                ResumeLayout(true);
-            }
+            ResumeLayout(!_suspended);
         }
 
         internal void Remove(List<ContentControl> controls)
@@ -92,10 +91,7 @@ namespace Belnotro.DesignCenter.View
                 Controls.Remove(control);
             }
             LayoutContent();
-            if (!_suspended)
-            {
-                ResumeLayout(true);
-            }
+            ResumeLayout(!_suspended);
             _isSelfUpdating = false;
         }
 
@@ -141,10 +137,7 @@ namespace Belnotro.DesignCenter.View
             _controls.Sort(DesignControl.Manager.Comparison);
             SuspendLayout();
             LayoutContent();
-            if (!_suspended)
-            {
-                ResumeLayout(true);
-            }
+            ResumeLayout(!_suspended);
             foreach (ContentControl control in _controls)
             {
                 if (control.Selected)
@@ -179,10 +172,7 @@ namespace Belnotro.DesignCenter.View
             // Height is zeroed directly because clearing leaves nothing for UpdateHeight to
             // measure.
             Height = 0;
-            if (!_suspended)
-            {
-                ResumeLayout(true);
-            }
+            ResumeLayout(!_suspended);
         }
 
         private void UpdateHeight()
