@@ -168,7 +168,7 @@ namespace Belnotro.DesignCenter.View
                     //Process the state
                     if (string.IsNullOrEmpty(p.Value) && sameValue != null)
                         p.Value = sameValue;
-                    else if (!p.Value.Equals(sameValue))
+                    else if (!string.Equals(p.Value, sameValue))
                         sameValue = null;
 
                     //Update the state buttons
@@ -197,7 +197,8 @@ namespace Belnotro.DesignCenter.View
                     BinaryReference br = MemoryStorage.Current[Path.Combine("resources", _stateControls[x].Text)];
                     using (Stream s = br.OpenReadOnlyStream())
                     {
-                        _images[x].BackgroundImage = new Bitmap(s);
+                        using (Bitmap streamBitmap = new Bitmap(s))
+                            _images[x].BackgroundImage = new Bitmap(streamBitmap);
                         s.Close();
                     }
                 }
@@ -382,7 +383,8 @@ namespace Belnotro.DesignCenter.View
                                                                         value.ToString())];
                 using (Stream s = br.OpenReadOnlyStream())
                 {
-                    _images[index].BackgroundImage = new Bitmap(s);
+                    using (Bitmap streamBitmap = new Bitmap(s))
+                        _images[index].BackgroundImage = new Bitmap(streamBitmap);
                     s.Close();
                 }
             }
@@ -413,7 +415,8 @@ namespace Belnotro.DesignCenter.View
                 BinaryReference br = MemoryStorage.Current[Path.Combine("resources", val)];
                 using (Stream s = br.OpenReadOnlyStream())
                 {
-                    _images[x].BackgroundImage = new Bitmap(s);
+                    using (Bitmap streamBitmap = new Bitmap(s))
+                        _images[x].BackgroundImage = new Bitmap(streamBitmap);
                     s.Close();
                 }
             }
