@@ -67,11 +67,11 @@ namespace Belnotro.DesignCenter.View.Charting
 
             // Equality compares only IDs; reading obj.ID gives the other object an ID if it has
             // none, so two objects without IDs get different IDs and are not equal.
-            return _ID == ((Animation)obj).ID;
+            return ID == ((Animation)obj).ID;
         }
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return ID.GetHashCode();
         }
 
         #endregion
