@@ -191,7 +191,7 @@ namespace Belnotro.DesignCenter.View.Charting
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return ID.GetHashCode();
 		}
 		#endregion overrides
 	}
