@@ -139,7 +139,7 @@ namespace Belnotro.DesignCenter.View.Charting
         }
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return _Type.GetHashCode();
         }
 
         public override string ToString()
