@@ -467,7 +467,7 @@ namespace Belnotro.DesignCenter.View {
                 }
 
                 foreach (string file in files) {
-                    if (_filter.Contains(Path.GetExtension(file.ToLower()))) {
+                    if (Path.HasExtension(file) && _filter.Contains(Path.GetExtension(file.ToLower()))) {
                         localFile = DesignControl.Manager.AddResource(file);
                         if (!string.IsNullOrEmpty(localFile)) {
                             if (emptyProperties.Count > 0) {
@@ -487,6 +487,11 @@ namespace Belnotro.DesignCenter.View {
                                     paste = true;
                                     pty = group.GetPropertyByPath(_fileBrowser.Path);
                                     if (pty != null) {
+                                        DesignControl.Manager.ChangePropertyCommand(pty.Component.ID,
+                                            pty.ParentGroup.ID,
+                                            pty.Name,
+                                            pty.Values,
+                                            new string[] { localFile });
                                         pty.Value = localFile;
                                     }
                                 }
