@@ -456,7 +456,7 @@ namespace Belnotro.DesignCenter.View {
 					break;
 				case "DataProvider":
 					DataProviderControl dataProviderControl = new DataProviderControl();
-					if (!String.IsNullOrEmpty(componentControl["Data"])) {
+					if (!String.IsNullOrEmpty(componentControl["Items"])) {
 						String[] strs = componentControl["Items"].Split(',');
 						object[] items = new object[strs.Length];
 						char[] sep = new char[] { '|' };
