@@ -26,8 +26,8 @@ namespace Belnotro.DesignCenter.View
         public DataProviderControl()
 			: base()
 		{
-			// Subscribes only when a design manager exists, yet Dispose unsubscribes with no such
-			// check, so a missing manager there throws.
+			// Subscribes only when a design manager exists, and Dispose unsubscribes under the
+			// same check.
 			if (DesignControl.Manager != null)
 			{
 				DesignControl.Manager.LoadingPage += new EventHandler(StoryContentChanged);
@@ -313,7 +313,7 @@ namespace Belnotro.DesignCenter.View
 
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing)
+			if (disposing && DesignControl.Manager != null)
 			{
 				// These are new delegates made from the same methods, which compare equal to the
 				// ones added in the constructor, so -= removes them.
