@@ -622,6 +622,10 @@ namespace Belnotro.DesignCenter.View
             {
                 return null;
             }
+            if (!SessionOperationService.Instance.PerformUserOp("AddComponent", DomainConstants.DefaultSoundEffectComponentId.ToString()))
+            {
+                return null;
+            }
             FPComponent component = null;
             FPComponentBase b = GetBaseComponent(DomainConstants.DefaultSoundEffectComponentId);
             if (!String.IsNullOrEmpty(file) && (b != null) && Path.GetExtension(file).Equals(".mp3", StringComparison.CurrentCultureIgnoreCase))
