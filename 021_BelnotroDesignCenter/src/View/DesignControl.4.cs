@@ -653,7 +653,6 @@ namespace Belnotro.DesignCenter.View
 		{
 			if (_selectedComponents.Count > 2)
 			{
-                BeginCompoundDo("Distribute Components");
 				List<GenericItem<FPComponent, Rectangle>> components =
 					new List<GenericItem<FPComponent, Rectangle>>(_selectedComponents.Count);
 				foreach (FPComponent component in _selectedComponents)
@@ -662,6 +661,9 @@ namespace Belnotro.DesignCenter.View
 						components.Add(new GenericItem<FPComponent, Rectangle>(
 							component, GetBounds(component)));
 				}
+				if (components.Count < 3)
+					return;
+                BeginCompoundDo("Distribute Components");
 				if (orientation == Orientation.Horizontal)
 				{
 					// Components are sorted by their visual left edge, and the first and last in
