@@ -982,7 +982,7 @@ namespace Belnotro.DesignCenter.View
 						{
 							// fpBase is the last base that was resolved. With a single XML whose
 							// base is unknown, it stays null.
-							InsertComponentCommand insertCommand = new InsertComponentCommand(string.Format("Paste {0}", componentXmls.Length == 1 ? fpBase.Label : "Components"), this.NodeId, btwCompoundDoInsertArgs.ToArray());
+							InsertComponentCommand insertCommand = new InsertComponentCommand(string.Format("Paste {0}", componentXmls.Length == 1 && fpBase != null ? fpBase.Label : "Components"), this.NodeId, btwCompoundDoInsertArgs.ToArray());
 							this.UndoController.Do(insertCommand);
 							// If not CompoundDo ended, end it
 							if (this.UndoController.InCompoundDo)
