@@ -454,7 +454,7 @@ namespace Belnotro.DesignCenter.View
                             {
                                 // If the download fails or is cancelled, the whole drop is
                                 // abandoned and the parent is not changed.
-                                string tmpFile = DownloadFile(files[0], files[1]);
+                                string tmpFile = DownloadFile(StringUtils.ConvertToCompliancy(files[0]), files[1]);
                                 if (!string.IsNullOrEmpty(tmpFile))
                                 {
                                     files = new[] { tmpFile };
@@ -952,7 +952,7 @@ namespace Belnotro.DesignCenter.View
                 // example, 1600 x 900 (aspect 1.78) gives 752 x 423, and 600 x 1200 (aspect 0.5)
                 // gives 282 x 564.
                 double aspect = (double) size.Width/size.Height;
-                if (aspect < 1)
+                if (aspect < (double) max.Width/max.Height)
                 {
                     height = max.Height;
                     width  = Convert.ToInt32(height*aspect);
