@@ -262,16 +262,16 @@ namespace Belnotro.DesignCenter.View
                     fonts = new List<string>();
                     foreach (XmlNode node in list)
                     {
-                        // Counts every node read. CS_CreateComponentComplete counts this down and
-                        // starts initializeComponents when it reaches 0.
-                        _loadModelCounter++;
-
                         var baseId = new Guid(node.Attributes["baseID"].Value);
                         var fbBase = GetBaseComponent(baseId);
 
                         // Nodes whose base component is not found are skipped without a message.
                         if (fbBase != null)
                         {
+                            // Counts every node kept. CS_CreateComponentComplete counts this down and
+                            // starts initializeComponents when it reaches 0.
+                            _loadModelCounter++;
+
                             var component = new FPComponent(fbBase, node);
 
                             _tempComponents.Add(component);
@@ -424,7 +424,7 @@ namespace Belnotro.DesignCenter.View
                 componentsToLoad = 0;
 
                 var visibleComponents = new Dictionary<Component, bool>();
-                _componentEnumerator = _tempComponents.GetEnumerator();
+                _componentEnumerator = new List<FPComponent>(_tempComponents).GetEnumerator();
 
                 var array = _tempComponents.ToArray();
                 foreach (var component in array)
