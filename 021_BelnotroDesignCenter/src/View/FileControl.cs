@@ -92,7 +92,7 @@ namespace Belnotro.DesignCenter.View
             { 
                 foreach (string file in files) 
                 {
-                    if (_filter.Contains(Path.GetExtension(file.ToLower())))
+                    if (Path.HasExtension(file) && _filter.Contains(Path.GetExtension(file.ToLower())))
                     {
                         // The resource add and the value change go into one compound undo step;
                         // only the first file with a matching extension is used.
