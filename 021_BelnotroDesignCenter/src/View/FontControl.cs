@@ -885,6 +885,7 @@ namespace Belnotro.DesignCenter.View
         {
             if (!IsSelfUpdating)
             {
+                IsSelfUpdating = true;
                 if (_textProperties.Count > 1)
                 {
                     // With several texts, all changes are grouped into one compound step so a
