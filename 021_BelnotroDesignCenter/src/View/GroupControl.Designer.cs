@@ -176,7 +176,12 @@ namespace Belnotro.DesignCenter.View {
         }
 
         public void RemoveControl(FPControl control) {
-            _groupBox.Controls.Remove(control);
+            if (_container.Contains(control)) {
+                control.Parent.Controls.Remove(control);
+            }
+            Children.Remove(control);
+            control.MouseDown -= new MouseEventHandler(ChildControl_MouseDown);
+            control.PreviewKeyDown -= new PreviewKeyDownEventHandler(Control_PreviewKeyDown);
         }
 
         public void ClearControls() {
