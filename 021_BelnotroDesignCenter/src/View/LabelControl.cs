@@ -37,11 +37,11 @@ namespace Belnotro.DesignCenter.View
             get { return _label.Font.Size; }
             set {
                 var f = _label.Font;
-                // Only the family and the new size are kept, so bold, italic and underline are
-                // dropped: a bold 8.25 font set to 10 becomes a regular 10. The old font is
-                // disposed after it is replaced.
-                _label.Font = new Font(f.FontFamily, value);
-                f.Dispose();
+                // The family and style are kept with the new size: a bold 8.25 font set to 10
+                // becomes a bold 10. The old font is disposed after it is replaced.
+                _label.Font = new Font(f.FontFamily, value, f.Style);
+                if (!ReferenceEquals(f, Font) && !ReferenceEquals(f, Control.DefaultFont))
+                    f.Dispose();
             }
         }
 
@@ -65,7 +65,8 @@ namespace Belnotro.DesignCenter.View
                         style ^= FontStyle.Bold;
                         _label.Font = new Font(_label.Font, style);
                     }
-                    f.Dispose();
+                    if (!ReferenceEquals(f, Font) && !ReferenceEquals(f, Control.DefaultFont))
+                        f.Dispose();
                 }
             }
         }
@@ -83,7 +84,8 @@ namespace Belnotro.DesignCenter.View
                         style ^= FontStyle.Italic;
                         _label.Font = new Font(_label.Font, style);
                     }
-                    f.Dispose();
+                    if (!ReferenceEquals(f, Font) && !ReferenceEquals(f, Control.DefaultFont))
+                        f.Dispose();
                 }
             }
         }
@@ -101,7 +103,8 @@ namespace Belnotro.DesignCenter.View
                         style ^= FontStyle.Underline;
                         _label.Font = new Font(_label.Font, style);
                     }
-                    f.Dispose();
+                    if (!ReferenceEquals(f, Font) && !ReferenceEquals(f, Control.DefaultFont))
+                        f.Dispose();
                 }
             }
         }
