@@ -472,7 +472,7 @@ namespace Belnotro.DesignCenter.View
                     OnPropertyChanged("Maximum", Maximum);
                     break;
                 case "Minimum":
-                    OnPropertyChanged("MinOccurs", Minimum);
+                    OnPropertyChanged("Minimum", Minimum);
                     break;
                 case "Increment":
                     OnPropertyChanged("Increment", Increment);
