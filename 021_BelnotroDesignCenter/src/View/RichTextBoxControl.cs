@@ -334,10 +334,14 @@ namespace Belnotro.DesignCenter.View
 				{
 					_textBox.Text = string.Empty;
 				}
+				else if (!value.StartsWith("<TEXTFORMAT"))
+				{
+					_textBox.Text = value;
+				}
 				else
 				{
-					// Unlike UpdateValues, any non-empty value is parsed as markup here, so plain
-					// text that is not well-formed XML throws in GetRtf.
+					// As in UpdateValues, only values that start with a TEXTFORMAT tag are parsed
+					// as markup.
 					_textBox.Rtf = GetRtf(value);
 				}
 				IsSelfUpdating = false;
@@ -544,16 +548,15 @@ namespace Belnotro.DesignCenter.View
                 if (newParagraph || i == 0)
                 {
                     // Closes the previous paragraph's style tags in reverse order (U, I, B) so
-                    // they nest inside the FONT element. The style is read from the newline
-                    // character itself, which assumes that it still carries the previous run's
-                    // style.
+                    // they nest inside the FONT element. The style is that of the last run, whose
+                    // tags are the ones open, even when the newline itself is styled otherwise.
                     if (i > 0)
                     {
-                        if (m_richTextBox.SelectionFont.Underline)
+                        if (font.Underline)
                             documentXml.Append("</U>");
-                        if (m_richTextBox.SelectionFont.Italic)
+                        if (font.Italic)
                             documentXml.Append("</I>");
-                        if (m_richTextBox.SelectionFont.Bold)
+                        if (font.Bold)
                             documentXml.Append("</B>");
                         documentXml.Append("</FONT></P></TEXTFORMAT>");
                     }
@@ -577,11 +580,11 @@ namespace Belnotro.DesignCenter.View
                 else if (m_richTextBox.SelectionFont.GetHashCode() != font.GetHashCode() || 
                      m_richTextBox.SelectionColor != color)
                 {
-                    if (m_richTextBox.SelectionFont.Underline != font.Underline && !m_richTextBox.SelectionFont.Underline)
+                    if (font.Underline)
                         documentXml.Append("</U>");
-                    if (m_richTextBox.SelectionFont.Italic != font.Italic && !m_richTextBox.SelectionFont.Italic)
+                    if (font.Italic)
                         documentXml.Append("</I>");
-                    if (m_richTextBox.SelectionFont.Bold != font.Bold && !m_richTextBox.SelectionFont.Bold)
+                    if (font.Bold)
                         documentXml.Append("</B>");
 
                     // Reset for each run change. The first changed attribute closes the current
@@ -589,7 +592,7 @@ namespace Belnotro.DesignCenter.View
                     initialTags = true;
 
                     // The new FONT tag carries only the attributes that changed. On load, a
-                    // missing attribute is inherited from the enclosing FONT.
+                    // missing attribute is inherited from the FONT before it.
                     if (m_richTextBox.SelectionFont.FontFamily.Name != font.FontFamily.Name)
                     {
                         if (initialTags)
@@ -625,11 +628,11 @@ namespace Belnotro.DesignCenter.View
                     if (!initialTags)
                         documentXml.Append(">");
 
-                    if (m_richTextBox.SelectionFont.Bold != font.Bold && m_richTextBox.SelectionFont.Bold)
+                    if (m_richTextBox.SelectionFont.Bold)
                         documentXml.Append("<B>");
-                    if (m_richTextBox.SelectionFont.Italic != font.Italic && m_richTextBox.SelectionFont.Italic)
+                    if (m_richTextBox.SelectionFont.Italic)
                         documentXml.Append("<I>");
-                    if (m_richTextBox.SelectionFont.Underline != font.Underline && m_richTextBox.SelectionFont.Underline)
+                    if (m_richTextBox.SelectionFont.Underline)
                         documentXml.Append("<U>");
                     font = m_richTextBox.SelectionFont;
                     color = m_richTextBox.SelectionColor;
@@ -666,6 +669,8 @@ namespace Belnotro.DesignCenter.View
                 // Clearing the resolver stops external entities and DTDs from being fetched while
                 // parsing design data.
                 xmlDoc.XmlResolver = null;
+                // Whitespace-only runs, such as a plain space between two styled words, are text too.
+                xmlDoc.PreserveWhitespace = true;
                 // The markup is a sequence of sibling elements with no single root, so it is
                 // wrapped in one to parse as XML.
                 xmlDoc.LoadXml("<RTF>" + html + "</RTF>");
@@ -683,7 +688,19 @@ namespace Belnotro.DesignCenter.View
                     else
                         m_richTextBox.SelectionAlignment = HorizontalAlignment.Left;
                     Font font = m_richTextBox.SelectionFont;
-                    ReadNode(font, m_richTextBox.SelectionColor, node.FirstChild.FirstChild);
+                    Color color = m_richTextBox.SelectionColor;
+                    foreach (XmlNode run in node.FirstChild.ChildNodes)
+                    {
+                        ReadNode(font, color, run);
+                        // A later FONT run inherits any attribute it omits from the run before it.
+                        if (run.Name == "FONT")
+                        {
+                            font = new Font(run.Attributes["FACE"] != null ? run.Attributes["FACE"].Value : font.FontFamily.Name,
+                                run.Attributes["SIZE"] != null ? float.Parse(run.Attributes["SIZE"].Value) : font.SizeInPoints);
+                            if (run.Attributes["COLOR"] != null)
+                                color = ColorTranslator.FromHtml(run.Attributes["COLOR"].Value);
+                        }
+                    }
                     count++;
                     if (nodes.Count > count)
                         m_richTextBox.AppendText("\n");
@@ -730,13 +747,10 @@ namespace Belnotro.DesignCenter.View
                     sty |= FontStyle.Underline;
             }
             Font f;
-            // Text nodes are separated by one space when the box does not already end in one, so
-            // adjacent runs do not merge into one word.
-            if (node.NodeType == XmlNodeType.Text)
+            // Text nodes are appended exactly as stored, since GetHtml keeps every space.
+            if (node.NodeType == XmlNodeType.Text || node.NodeType == XmlNodeType.Whitespace)
             {
                 int tLen = m_richTextBox.TextLength;
-                if (m_richTextBox.TextLength > 0 && !m_richTextBox.Text.EndsWith(" "))
-                    m_richTextBox.AppendText(" ");
                 m_richTextBox.AppendText(node.Value);
                 // Selects only the newly appended text so that the formatting applies to this run
                 // alone.
