@@ -129,10 +129,13 @@ namespace Belnotro.DesignCenter.View
                 base.ContentControl = value;
 
                 // Set content controls on children
-                foreach (FPControl cc in _groupBox.Controls)
+                foreach (TabPage page in _tabGroup.TabPages)
                 {
-                    // Children that are not FPControl would make this cast throw.
-                    cc.ContentControl = value;
+                    foreach (FPControl cc in page.Controls)
+                    {
+                        // Children that are not FPControl would make this cast throw.
+                        cc.ContentControl = value;
+                    }
                 }
             }
         }
@@ -278,7 +281,7 @@ namespace Belnotro.DesignCenter.View
         private void _tabGroup_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Tab changes made while the control is building itself are not written to the groups.
-            if (!IsSelfUpdating)
+            if (!IsSelfUpdating && _tabGroup.SelectedTab != null)
             {
                 string tab = _tabGroup.SelectedTab.Name;
                 foreach (PropertyGroup g in _groups)
