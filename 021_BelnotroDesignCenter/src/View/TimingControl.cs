@@ -104,6 +104,7 @@ namespace Belnotro.DesignCenter.View
 		internal void UpdateEffects()
 		{
 			_textEffects.Clear();
+			_textEffectsAdded = false;
 			((ComboBox)effectInControl).Items.Clear();
 			((ComboBox)effectOutControl).Items.Clear();
 
