@@ -164,7 +164,7 @@ namespace Belnotro.DesignCenter.View
             set {
                 int val = Convert.ToInt32(value*_multiplier);
                 if (trackBar.Value == val) {
-                    OnValueChanged(Property, trackBar.Value.ToString());
+                    OnValueChanged(Property, Text);
                 } else {
                     trackBar.Value = val;
                 }
