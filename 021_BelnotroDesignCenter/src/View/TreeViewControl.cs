@@ -35,8 +35,9 @@ namespace Belnotro.DesignCenter.View
             {
                 base.ContentControl = value;
 
-                foreach(FPControl fpControl in _groupBox.Controls)
-                    fpControl.ContentControl = value;
+                foreach (TreeNode node in _root.Nodes)
+                    foreach (FPControl fpControl in ((Panel)node.Tag).Controls)
+                        fpControl.ContentControl = value;
             }
         }
 
@@ -71,6 +72,8 @@ namespace Belnotro.DesignCenter.View
                     child.ContextMenuStrip.Dispose();
 
                 node.Nodes.Clear();
+                if (node.ContextMenuStrip == null)
+                    SetAddContextMenuStrip(node);
             }
 
             // Keys are copied first, because setting a value through the indexer while enumerating
@@ -203,6 +206,7 @@ namespace Belnotro.DesignCenter.View
             TreeNode node = new TreeNode();
             node.Name = root.Name;
             node.Text = root.Text + " - " + (root.Nodes.Count + 1);
+            SetDeleteContextMenuStrip(node);
             node.Tag = group;
 
             root.Nodes.Add(node);
@@ -212,7 +216,14 @@ namespace Belnotro.DesignCenter.View
         private void RemoveGroup(PropertyGroup group)
         {
             _treeView.SelectedNode = _root;
-            _root.Nodes[group.Name].Remove();
+            foreach (TreeNode node in _root.Nodes[group.Name].Nodes)
+            {
+                if (group.ID.Equals(((PropertyGroup)node.Tag).ID))
+                {
+                    node.Remove();
+                    break;
+                }
+            }
         }
 
         private void addToolStripMenuItem_Click(object sender, System.EventArgs e)
