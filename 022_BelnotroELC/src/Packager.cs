@@ -108,24 +108,46 @@ namespace Belnotro.ELC
             }
             else
             {
-                foreach (PackageFile packageFile in packageSet.Files)
+                if (m_currentPackageSet.Files == null)
                 {
-                    m_currentPackageSet.Files.Add(packageFile);
+                    m_currentPackageSet.Files = packageSet.Files;
+                }
+                else if (packageSet.Files != null)
+                {
+                    foreach (PackageFile packageFile in packageSet.Files)
+                    {
+                        m_currentPackageSet.Files.Add(packageFile);
+                    }
                 }
 
-                foreach (PackageRequirement packReq in packageSet.Requirements)
+                if (m_currentPackageSet.Requirements == null)
                 {
-                    m_currentPackageSet.Requirements.Add(packReq);
+                    m_currentPackageSet.Requirements = packageSet.Requirements;
+                }
+                else if (packageSet.Requirements != null)
+                {
+                    foreach (PackageRequirement packReq in packageSet.Requirements)
+                    {
+                        m_currentPackageSet.Requirements.Add(packReq);
+                    }
                 }
 
-                foreach (PackageOverride packageOverride in packageSet.Overrides)
+                if (m_currentPackageSet.Overrides == null)
                 {
-                    m_currentPackageSet.Overrides.Add(packageOverride);
+                    m_currentPackageSet.Overrides = packageSet.Overrides;
+                }
+                else if (packageSet.Overrides != null)
+                {
+                    foreach (PackageOverride packageOverride in packageSet.Overrides)
+                    {
+                        m_currentPackageSet.Overrides.Add(packageOverride);
+                    }
                 }
             }
             // The last set loaded decides the driver name.
             m_currentPackageSet.Driver = packageSet.Driver;
 
+            if (packageSet.Defaults != null)
             foreach (PackageDefault packageDefault in packageSet.Defaults)
             {
                 // A default applies only to a registered field whose value is null or empty;
@@ -170,6 +192,7 @@ namespace Belnotro.ELC
             rootElement.SetAttribute("usewindow", "true");
 
             // Overrides come last and replace any field or usewindow attribute with the same name.
+            if (m_currentPackageSet.Overrides != null)
             foreach (PackageOverride packageOverride in m_currentPackageSet.Overrides)
             {
                 rootElement.SetAttribute(packageOverride.TagName, packageOverride.TagValue);
@@ -201,6 +224,7 @@ namespace Belnotro.ELC
                 return string.Empty;
             }
             //Validate our fields
+            if (m_currentPackageSet.Requirements != null)
             foreach (PackageRequirement req in m_currentPackageSet.Requirements)
             {
                 // A requirement naming a field that was never registered throws
@@ -229,6 +253,7 @@ namespace Belnotro.ELC
 
                 // Support and manifest files are written before course files, so on a name clash
                 // the package file wins and the course file is skipped.
+                if (files.Files != null)
                 foreach (PackageFile packageFile in files.Files)
                 {
                     // An Action other than Transform or Copy throws KeyNotFoundException.
@@ -238,9 +263,9 @@ namespace Belnotro.ELC
                 // add all the course files
                 foreach (string filename in Directory.GetFiles(courseDirectory, "*", System.IO.SearchOption.AllDirectories))
                 {
-                    // Course entries keep backslash separators, unlike the forward-slash hrefs in
-                    // the course xml.
-                    string localName = filename.Substring(courseDirectory.Length + 1);
+                    // Course entries use forward-slash separators, matching the hrefs in the
+                    // course xml.
+                    string localName = filename.Substring(courseDirectory.Length + 1).Replace(@"\", "/");
                     using (FileStream stream = File.OpenRead(filename))
                     {
                         CreateZipEntry(stream, localName, outputStream);
