@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing.Text;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -8,6 +9,8 @@ namespace Belnotro.FontLibrary
     public class Fonts
     {
         private static PrivateFontCollection _globalFonts;
+        // Unmanaged blocks handed to AddMemoryFont; they must live as long as _globalFonts.
+        private static readonly List<IntPtr> _fontMemory = new List<IntPtr>();
 
         public static System.Drawing.FontFamily SEGOE_UI
         {
@@ -61,7 +64,7 @@ namespace Belnotro.FontLibrary
             _globalFonts.AddMemoryFont(data, (int)srcStream.Length);
             srcStream.Close();
             srcStream.Dispose();
-            Marshal.FreeCoTaskMem(data);
+            _fontMemory.Add(data);
         }
     }
 }
