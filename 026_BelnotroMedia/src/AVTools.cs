@@ -263,7 +263,9 @@ namespace Belnotro.Media {
                     //Duration: 00:01:42.41, start: 0.000000, bitrate: 1221 kb/s
                     //Duration: 02:03:31.20, start: 0.000000, bitrate: 1220 kb/s
                     string[] args = output.Substring (10).Split (',');
-                    d = TimeSpan.Parse (args[0].Trim ()).TotalSeconds;
+                    TimeSpan t;
+                    TimeSpan.TryParse (args[0].Trim (), out t);
+                    d = t.TotalSeconds;
                     // Setting Cancelled here makes the closing code kill the process, and canceled
                     // is returned as true for a zero-length source as well.
                     if (d==0) {
@@ -417,7 +419,9 @@ namespace Belnotro.Media {
             string imageFile = Path.Combine(FileManager.Current.TemporaryDirectory, Guid.NewGuid().ToString() + ".jpg");
             if (SaveImage(videoFile, imageFile)) {
                 using (FileStream s = File.OpenRead(imageFile)) {
-                    img = new Bitmap(s);
+                    using (Bitmap b = new Bitmap(s)) {
+                        img = new Bitmap(b);
+                    }
                 }
 
                 try {
@@ -805,7 +809,7 @@ namespace Belnotro.Media {
                 // -itsoffset must come before the second -i so that it shifts the separate audio
                 // input.
                 if (AudioOffset != 0) {
-                    audioParams = "-itsoffset " + AudioOffset;
+                    audioParams = "-itsoffset " + AudioOffset.ToString(StringUtils.USNumberFormatInfo) + " ";
                 }
 
                 audioParams += string.Format("-i \"{0}\"  -map 0:0 -map 1:0", AudioFile);
@@ -814,7 +818,7 @@ namespace Belnotro.Media {
             // -t is added only for a positive Duration, so the default of 0 converts the whole
             // input.
             if (Duration > 0) {
-                duration = "-t " + Duration;
+                duration = "-t " + Duration.ToString(StringUtils.USNumberFormatInfo);
             }
 
 			// {8} (the -r option) comes before the first -i, so it applies to the main input. With
