@@ -222,6 +222,13 @@ namespace Belnotro.AppCloud
 				KillCacheFile();
 				return null;
 			}
+			catch (SerializationException se)
+			{
+				Belnotro.FaultTracking.LogException(se, "Non-Fatal Error logged");
+				cacheFileStream.Close();
+				KillCacheFile();
+				return null;
+			}
 			finally
 			{
 				if (cacheFileStream != null)
