@@ -93,9 +93,13 @@ namespace Belnotro.AppCloud.Services
             ItemReferenceDataServiceClient client = manager.CreateServiceInstance<ItemReferenceDataServiceClient, IItemReferenceDataService>();
             try
             {
-                // No FaultException handler here, so server faults also blacklist the address and
-                // retry.
+                // FaultException is handled first, so server faults are rethrown without blacklisting the
+                // address or retrying.
                 return client.GetGroups().ToArray();
+            }
+            catch (FaultException)
+            {
+                throw;
             }
             catch (CommunicationException)
             {
@@ -124,6 +128,10 @@ namespace Belnotro.AppCloud.Services
             try
             {
                 return client.GetKeywords().ToArray();
+            }
+            catch (FaultException)
+            {
+                throw;
             }
             catch (CommunicationException)
             {
