@@ -162,7 +162,7 @@ namespace Belnotro.AppCloud
             private const char PathSeparator = '\\';
 
             /// <summary>
-            /// Reads from LocalMachine, while writes go to CurrentUser. A missing key yields
+            /// Reads and writes go to CurrentUser. A missing key yields
             /// version 0.0.
             /// </summary>
             protected internal override Version ReadDataVersion(string name)
@@ -201,7 +201,7 @@ namespace Belnotro.AppCloud
 
             private RegistryKey GetModuleKey(string name)
             {
-                return Registry.LocalMachine.OpenSubKey(ModulePath + name);
+                return Registry.CurrentUser.OpenSubKey(ModulePath + name);
             }
 
             private RegistryKey CreateModuleKey(string name)
