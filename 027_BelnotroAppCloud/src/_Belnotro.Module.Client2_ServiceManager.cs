@@ -46,22 +46,27 @@ namespace Belnotro.AppCloud
                 return serviceClient;
             }
 
-            if (!m_endpoints.ContainsKey(typeof(TInterface)))
+            List<EndpointRegistration> endpoints;
+            List<Uri> blacklist;
+            lock (this)
             {
-                retry = false;
-                ResolveServiceEndpoints<TInterface>();
-            }
-            // Resolution can return without adding an entry, so this check is still needed after
-            // resolving.
-            if (!m_endpoints.ContainsKey(typeof(TInterface)))
-            {
-                throw new ApplicationException(string.Format(Properties.Resources.UnableToResolveClientException, typeof(TInterface)));
-            }
+                if (!m_endpoints.ContainsKey(typeof(TInterface)))
+                {
+                    retry = false;
+                    ResolveServiceEndpoints<TInterface>();
+                }
+                // Resolution can return without adding an entry, so this check is still needed after
+                // resolving.
+                if (!m_endpoints.ContainsKey(typeof(TInterface)))
+                {
+                    throw new ApplicationException(string.Format(Properties.Resources.UnableToResolveClientException, typeof(TInterface)));
+                }
 
-            List<EndpointRegistration> endpoints = m_endpoints[typeof(TInterface)];
-            // A blacklist entry is always added together with the endpoint list, so this lookup
-            // cannot miss while the endpoint entry exists.
-            List<Uri> blacklist = m_blacklist[typeof(TInterface)];
+                endpoints = m_endpoints[typeof(TInterface)];
+                // A blacklist entry is always added together with the endpoint list, so this lookup
+                // cannot miss while the endpoint entry exists.
+                blacklist = m_blacklist[typeof(TInterface)];
+            }
 
             foreach (var currentEndpoint in endpoints)
             {
@@ -125,14 +130,22 @@ namespace Belnotro.AppCloud
                         //try the next endpoint in the list
                         continue;
                     }
+                    catch (TimeoutException)
+                    {
+                        //try the next endpoint in the list
+                        continue;
+                    }
                 }
             }
 
             //None of the endpoints could be opened
-            if (m_endpoints.ContainsKey(typeof(TInterface)))
+            lock (this)
             {
-                m_endpoints.Remove(typeof(TInterface));
-                m_blacklist.Remove(typeof(TInterface));
+                if (m_endpoints.ContainsKey(typeof(TInterface)))
+                {
+                    m_endpoints.Remove(typeof(TInterface));
+                    m_blacklist.Remove(typeof(TInterface));
+                }
             }
 
             if (retry)
@@ -452,8 +465,11 @@ namespace Belnotro.AppCloud
             where TClient : ClientBase<TInterface>
             where TInterface: class
         {
-            List<Uri> blacklist = m_blacklist[typeof(TInterface)];
-            blacklist.Add(client.Endpoint.Address.Uri);
+            lock (this)
+            {
+                List<Uri> blacklist = m_blacklist[typeof(TInterface)];
+                blacklist.Add(client.Endpoint.Address.Uri);
+            }
 
             client.Close();
         }
