@@ -1075,6 +1075,7 @@ namespace Belnotro.PowerPointConverter
                         }
                         bgBitmap.Save(imageFileName, ImageFormat.Png); //save the combined image. 
                     }
+                    else { return null; }
                 }
                 pptBack.Path = imageFileName;
 
@@ -1151,6 +1152,7 @@ namespace Belnotro.PowerPointConverter
                         }
                         bgBitmap.Save(imageFileName, ImageFormat.Png); //save the combined image. 
                     }
+                    else { return null; }
                 }
                 pptBack.Path = imageFileName;
 
