@@ -56,7 +56,7 @@ namespace Belnotro.Search.Control
                 options.Text = resultsCollection.RequestedSearchString;
                 options.PageSize = resultsCollection.ResultsPerPage;
                 options.SortOrder = PhotoSearchSortOrder.Relevance;
-                options.Page = resultsCollection.PageNumber;
+                options.Page = resultsCollection.PageNumber + 1;
                 options.Extras = PhotoSearchExtras.All;
 
                 Flickr flickRobot = new Flickr(APIKEY, "");
