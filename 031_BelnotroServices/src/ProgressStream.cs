@@ -15,7 +15,7 @@ namespace Belnotro.Services {
 		public override int Read(byte[] buffer, int offset, int count)
 		{
 			int numBytesRead = InnerStream.Read(buffer, offset, count);
-			ProgressChangedEventArgs eventArgs = new ProgressChangedEventArgs(Convert.ToInt32((InnerStream.Length + 1) / (InnerStream.Position + 1)), null);
+			ProgressChangedEventArgs eventArgs = new ProgressChangedEventArgs(Convert.ToInt32((InnerStream.Position + 1) * 100 / (InnerStream.Length + 1)), null);
 
 			OnProgressChanged(eventArgs);
 
