@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 using FenriVel.Domain.Framework.Model.Domain.Model;
@@ -169,8 +170,8 @@ namespace Belnotro.StoryBuilder.Model
 				{
 					m_xml.Attributes["label"].Value = m_name;
 					m_xml.Attributes["effectDriven"].Value = m_timingEnabled.ToString().ToLower();
-					m_xml.Attributes["timeIn"].Value = m_timeIn.ToString();
-					m_xml.Attributes["timeOut"].Value = m_timeOut.ToString();
+					m_xml.Attributes["timeIn"].Value = m_timeIn.ToString(CultureInfo.InvariantCulture);
+					m_xml.Attributes["timeOut"].Value = m_timeOut.ToString(CultureInfo.InvariantCulture);
 				}
 
 				return m_xml;
@@ -183,14 +184,14 @@ namespace Belnotro.StoryBuilder.Model
 					// All seven attributes are required, and a missing one throws
 					// NullReferenceException. Times are taken as stored, without the rounding and
 					// range checks of TimeIn and TimeOut. Both parsing here and ToString in the
-					// getter use the current culture.
+					// getter use the invariant culture.
 					m_id = new Guid(m_xml.Attributes["id"].Value);
 					m_baseId = new Guid(m_xml.Attributes["baseID"].Value);
 					m_version = new Version(m_xml.Attributes["version"].Value);
 					m_name = m_xml.Attributes["label"].Value;
 					m_timingEnabled = "true".Equals(m_xml.Attributes["effectDriven"].Value, StringComparison.CurrentCultureIgnoreCase);
-					m_timeIn = decimal.Parse(m_xml.Attributes["timeIn"].Value);
-					m_timeOut = decimal.Parse(m_xml.Attributes["timeOut"].Value);
+					m_timeIn = decimal.Parse(m_xml.Attributes["timeIn"].Value, CultureInfo.InvariantCulture);
+					m_timeOut = decimal.Parse(m_xml.Attributes["timeOut"].Value, CultureInfo.InvariantCulture);
 				}
 			}
 		}
@@ -299,7 +300,7 @@ namespace Belnotro.StoryBuilder.Model
 		/// <returns> A 32-bit signed integer hash code.</returns>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return Id.GetHashCode();
 		}
 	}
 }
