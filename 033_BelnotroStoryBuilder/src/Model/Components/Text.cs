@@ -113,7 +113,7 @@ namespace Belnotro.StoryBuilder.Model.Components
 			get
 			{
 				// Save Text Information.
-				SetPropertyValue("FBText", m_content.Replace("\r\n", "\r"));
+				SetPropertyValue("FBText", (m_content ?? string.Empty).Replace("\r\n", "\r"));
 				SetPropertyValue("FBFontFamily", m_font.FontFamily);
 				SetPropertyValue("FBFontSize", m_font.Size.ToString());
 				SetPropertyValue("FBFontColor", UIUtils.ColorToHex(m_font.Color));
