@@ -125,12 +125,17 @@ namespace Belnotro.StoryBuilder.Model
 				}
 				if (z != visualComponent.Z)
 				{
+					int oldZ = visualComponent.Z;
 					foreach (Component component in m_components)
 					{
 						VisualComponent vc = component as VisualComponent;
-						if (vc != null && vc.Z >= z)
+						if (vc != null && z < oldZ && vc.Z >= z && vc.Z < oldZ)
 						{
 							vc.Z += 1;
+						}
+						else if (vc != null && z > oldZ && vc.Z > oldZ && vc.Z <= z)
+						{
+							vc.Z -= 1;
 						}
 					}
 					visualComponent.Z = z;
