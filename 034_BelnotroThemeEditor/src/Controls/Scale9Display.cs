@@ -122,8 +122,8 @@ namespace Belnotro.ThemeEditor.Controls
 
         private Image GetSection(int x, int y, int width, int height)
         {
-            // Width is kept at least 1, since a Bitmap cannot have zero width.
-            Bitmap bitmap = new Bitmap(Math.Max(width, 1), height);
+            // Width and height are kept at least 1, since a Bitmap cannot have zero width or height.
+            Bitmap bitmap = new Bitmap(Math.Max(width, 1), Math.Max(height, 1));
             Graphics g = Graphics.FromImage(bitmap);
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
             // Shifting the whole image by (-x, -y) leaves only the wanted section inside the
