@@ -55,7 +55,7 @@ namespace Belnotro.ThemeEditor.Controls
             // The control paints itself with double buffering, so the image does not flicker while
             // redrawing.
             this.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint |
-                           ControlStyles.OptimizedDoubleBuffer, true);
+                           ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
 
             this.BackgroundImageLayout = ImageLayout.Zoom;
         }
