@@ -722,7 +722,7 @@ namespace Belnotro.ThemeEditor {
 				DisplayItem image = new DisplayItem("Logo");
 				string filename= openFileDialog1.FileName;
 
-				if (filename.Contains(".swf")) {
+				if (filename.IndexOf(".swf", StringComparison.OrdinalIgnoreCase) >= 0) {
 					image.Swf = new Swf();
 					image.Swf.SwfLocation = filename;
 					image.Type = DisplayItemType.Swf;
