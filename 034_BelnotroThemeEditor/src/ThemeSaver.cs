@@ -15,7 +15,7 @@ namespace Belnotro.ThemeEditor
     {
         public static void SaveTheme(ThemeZip theme, string file)
         {
-            FileStream fsOut = new FileStream(file, FileMode.OpenOrCreate);
+            FileStream fsOut = new FileStream(file, FileMode.Create);
             ZipOutputStream zipStream = new ZipOutputStream(fsOut);
                 
             // Level 0 stores entries without compression.
@@ -74,7 +74,8 @@ namespace Belnotro.ThemeEditor
             outputHeight = (int)(img.Height * ratio);
             outputWidth = (int)(img.Width * ratio);
 
-            Bitmap bitMap = new Bitmap(outputWidth, outputHeight, img.PixelFormat);
+            Bitmap bitMap = new Bitmap(outputWidth, outputHeight,
+                (img.PixelFormat & PixelFormat.Indexed) != 0 ? PixelFormat.Format32bppArgb : img.PixelFormat);
             // Under Mono a Bitmap made in memory reports 0 dpi, which SetResolution refuses; such an
             // image keeps the new bitmap's default resolution.
             if (img.HorizontalResolution > 0 && img.VerticalResolution > 0)
