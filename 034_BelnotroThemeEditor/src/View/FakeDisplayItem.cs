@@ -20,6 +20,7 @@ namespace Belnotro.ThemeEditor.View
             _background.BeginInit();
             _background.EndInit();
             _background.Visible = false;
+            Controls.Add(_background);
         }
 
         public DisplayItem DisplayItem
