@@ -155,13 +155,21 @@ namespace Belnotro.UIComponents.Dialogs
         }
 
         /// <summary>
-        /// Runs after success, failure and cancel alike. The event arguments are not inspected, so
-        /// DownloadComplete is raised in every case and subscribers can read Canceled to tell the
+        /// Runs after success, failure and cancel alike. A failed download sets Canceled, and
+        /// DownloadComplete is raised in every case so subscribers can read Canceled to tell the
         /// cases apart.
         /// </summary>
         private void DownloadFileCallBack2(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
-            this.detailsLabel.Text = "Complete!";
+            if (e.Error != null)
+            {
+                this._canceled = true;
+                this.detailsLabel.Text = "Failed!";
+            }
+            else
+            {
+                this.detailsLabel.Text = "Complete!";
+            }
 
             if (d != null)
             {
