@@ -83,7 +83,7 @@ namespace Belnotro.UIComponents.Dialogs
                 Screen screen = Screen.FromControl(this);
 
                 if ((newSize.Width + 10 > screen.WorkingArea.Width ||
-                     this.Size.Height + 36 > screen.WorkingArea.Height))
+                     newSize.Height + 36 > screen.WorkingArea.Height))
                 {
                     WindowState = FormWindowState.Maximized;
                 }
