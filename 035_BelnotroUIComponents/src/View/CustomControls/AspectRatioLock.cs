@@ -73,7 +73,7 @@ namespace Belnotro.UIComponents.View.CustomControls
                 if ( this._locked != value )
                 {
                     this._locked = value;
-                    if ( ( this._locked ) && ( this._widthControl != null ) && ( this._heightControl != null ) )
+                    if ( ( this._locked ) && ( this._widthControl != null ) && ( this._heightControl != null ) && ( this._heightControl.Value != 0 ) )
                     {
                         // The ratio is captured from the current values at the moment of locking.
                         // For example, 1920 / 1080 is about 1.7778.
@@ -104,7 +104,7 @@ namespace Belnotro.UIComponents.View.CustomControls
                 this._paused = value;
                 // Resuming recaptures the ratio, so values edited while paused become the new
                 // proportion.
-                if ( ( !this._paused ) && ( this._locked ) && ( this._widthControl != null ) && ( this._heightControl != null ) )
+                if ( ( !this._paused ) && ( this._locked ) && ( this._widthControl != null ) && ( this._heightControl != null ) && ( this._heightControl.Value != 0 ) )
                 {
                     this._aspectRatio = this._widthControl.Value / this._heightControl.Value;
                 }
@@ -150,7 +150,7 @@ namespace Belnotro.UIComponents.View.CustomControls
         {
             // The flag stops the height update from re-entering the height handler and writing a
             // rounded width back, which would loop or drift.
-            if ( ( !this._isSelfUpdating && this._locked ) && ( !this._paused ) && ( this._heightControl != null ) )
+            if ( ( !this._isSelfUpdating && this._locked ) && ( !this._paused ) && ( this._heightControl != null ) && ( this._aspectRatio != 0 ) )
             {
                 // Math.Round on decimal rounds midpoints to even. With a ratio of 1.5 and a width
                 // of 301, 200.67 becomes 201.
