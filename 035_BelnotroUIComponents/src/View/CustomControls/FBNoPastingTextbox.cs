@@ -16,9 +16,9 @@ namespace Belnotro.UIComponents.View.CustomControls
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            // Returning true marks Ctrl+V as handled, so it never reaches the text box; other
-            // paste shortcuts are not checked here.
-            if (keyData == (Keys.V | Keys.Control))
+            // Returning true marks Ctrl+V and Shift+Insert as handled, so they never reach the
+            // text box.
+            if (keyData == (Keys.V | Keys.Control) || keyData == (Keys.Insert | Keys.Shift))
                 return true;
             else
                 return base.ProcessCmdKey(ref msg, keyData);
