@@ -97,8 +97,8 @@ namespace Belnotro.UIComponents.View.CustomControls
                 RoundedRectangle roundRect = new RoundedRectangle(
                     _borderPadding.Left + _BorderSize - 1, 
                     _borderPadding.Top + _BorderSize - 1, 
-                    Width - _borderPadding.Right - _BorderSize, 
-                    Height - _borderPadding.Bottom - _BorderSize, 
+                    Width - _borderPadding.Left - _borderPadding.Right - _BorderSize, 
+                    Height - _borderPadding.Top - _borderPadding.Bottom - _BorderSize, 
                     _Radius);
                 _BorderPath = (GraphicsPath)roundRect.Path.Clone();
                 roundRect.Dispose();
@@ -110,8 +110,8 @@ namespace Belnotro.UIComponents.View.CustomControls
                     new Rectangle(
                         _borderPadding.Left + _BorderSize - 1, 
                         _borderPadding.Top + _BorderSize - 1, 
-                        Width - _borderPadding.Right - _BorderSize, 
-                        Height - _borderPadding.Bottom - _BorderSize));
+                        Width - _borderPadding.Left - _borderPadding.Right - _BorderSize, 
+                        Height - _borderPadding.Top - _borderPadding.Bottom - _BorderSize));
             }
             
             _OutsideBorder = new Region(_BorderPath);
@@ -235,7 +235,7 @@ namespace Belnotro.UIComponents.View.CustomControls
         protected override void OnParentBackColorChanged(EventArgs e)
         {
             base.OnParentBackColorChanged(e);
-            _Brush.Color = Parent.BackColor;
+            _Brush.Color = (Parent == null) ? SystemColors.Control : Parent.BackColor;
             this.Invalidate();
         }
 
