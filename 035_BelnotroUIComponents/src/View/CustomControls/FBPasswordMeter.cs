@@ -177,9 +177,9 @@ namespace Belnotro.UIComponents.View.CustomControls
         private String GetRatingText(PasswordRating rating)
         {
             // Padding widens the auto-sized label, and the bar is drawn as a share of that width.
-            // The designer's 286 px box gives 106 characters. A box narrower than 180 px gives a
-            // negative count, and PadRight throws for that.
-            int padCount = txtPassword.Size.Width - 180;
+            // The designer's 286 px box gives 106 characters. A box narrower than 180 px gets
+            // no padding.
+            int padCount = Math.Max(0, txtPassword.Size.Width - 180);
             switch (rating)
             {
                 case PasswordRating.Not_Rated:
