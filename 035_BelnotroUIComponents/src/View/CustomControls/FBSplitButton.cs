@@ -1434,7 +1434,11 @@ namespace Belnotro.UIComponents.View.CustomControls
 
 
                 //draw the background of the button
-                e.Graphics.DrawImage(_BackgroundImages.Images[_CurrentMode], 0, 0);
+                Image modeImage = _BackgroundImages.Images[_CurrentMode];
+                if (modeImage != null)
+                {
+                    e.Graphics.DrawImage(modeImage, 0, 0);
+                }
                 if (_CurrentMode == _DropDownImage)
                 {
                     // Fills the area under the background image so the open state reaches the
