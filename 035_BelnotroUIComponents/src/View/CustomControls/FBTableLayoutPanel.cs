@@ -154,7 +154,7 @@ namespace Belnotro.UIComponents.View.CustomControls
             base.OnParentBackColorChanged (e);
             // The existing brush is recoloured in place rather than rebuilt, so the path and
             // region stay as they are.
-            _Brush.Color = Parent.BackColor;
+            _Brush.Color = Parent == null ? SystemColors.Control : Parent.BackColor;
             Invalidate();
         }
 
@@ -170,8 +170,8 @@ namespace Belnotro.UIComponents.View.CustomControls
                     components.Dispose();
                     // These are released only when components is non-null, which
                     // InitializeComponent always sets.
-                    _BorderPath.Dispose();
-                    _OutsideBorder.Dispose();
+                    _BorderPath?.Dispose();
+                    _OutsideBorder?.Dispose();
                     _Brush.Dispose();
                     _BorderPen.Dispose();
                 }
