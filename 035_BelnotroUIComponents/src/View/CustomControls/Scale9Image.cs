@@ -85,7 +85,7 @@ namespace Belnotro.UIComponents.View.CustomControls
         /// </summary>
         private void refresh()
         {
-            if (_cache == null || _cache.Size != this.Size)
+            if (this.TL != null && (_cache == null || _cache.Size != this.Size))
             {
                 int w = this.Size.Width;
                 int h = this.Size.Height;
