@@ -79,10 +79,10 @@ namespace Belnotro.UIComponents.View.CustomControls
                 // relative to the middle however wide the result is.
                 int fixedLeftMiddleX = ((width - this.middleFixedWidth) / 2);
                 int fixedMiddleRightX = width - this.rightFixedWidth;
-                // The spare width is split between the two stretched parts; e.g. 101 spare pixels
-                // gives 50 on the left and 51 on the right, so no pixel is lost to rounding.
-                int resizeWidth = (width - MinWidth) / 2;
-                int resizeWidth2 = (width - MinWidth) - resizeWidth;
+                // Each stretched part fills the gap between its fixed neighbours, so the parts
+                // meet the centred middle without a gap or an overlap.
+                int resizeWidth = fixedLeftMiddleX - this.leftFixedWidth;
+                int resizeWidth2 = fixedMiddleRightX - fixedLeftMiddleX - this.middleFixedWidth;
 
                 ImageAttributes tilledMiddle = new ImageAttributes();
                 // Mirrored tiling repeats the stretch sections instead of scaling them, which
