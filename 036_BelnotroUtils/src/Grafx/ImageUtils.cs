@@ -149,9 +149,9 @@ namespace Belnotro.Utils.Grafx
 			for (int x = 0; x < dataSize; x++)
 			{
 				byte alpha = imageScan0[(x * 4) + 3];
-				// The 8bpp mask is indexed by pixel count, which assumes no row padding. That
-				// holds only when the width is a multiple of 4.
-				transparencyScan0[x] = alpha;
+				// The 8bpp mask rows may be padded, so each pixel is placed by row using the
+				// mask's stride.
+				transparencyScan0[(x / imageBitmap.Width) * tBmpData.Stride + (x % imageBitmap.Width)] = alpha;
 
 			}
 
@@ -236,7 +236,7 @@ namespace Belnotro.Utils.Grafx
 			}
 
 			BitmapData tBmpData = transparencyBitmap.LockBits(new Rectangle(0, 0, transparencyBitmap.Width, transparencyBitmap.Height), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
-			BitmapData bmpData = finalBitmap.LockBits(new Rectangle(0, 0, finalBitmap.Width, finalBitmap.Height), ImageLockMode.WriteOnly, PixelFormat.Format32bppPArgb);
+			BitmapData bmpData = finalBitmap.LockBits(new Rectangle(0, 0, finalBitmap.Width, finalBitmap.Height), ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
 
 			byte* imageScan0 = (byte*)imageBmpData.Scan0;
 			byte* transparencyScan0 = (byte*)tBmpData.Scan0.ToPointer();
@@ -250,10 +250,13 @@ namespace Belnotro.Utils.Grafx
 			{
 				// Copies B, G and R, then takes alpha from the mask's first channel; that is equal
 				// to the other channels because the mask is greyscale.
+				int row = x / imageBitmap.Width;
+				int col = x % imageBitmap.Width;
+				transparencyByteOffset = row * imageBmpData.Stride + col * 3;
 				scan0[colorByteOffset++] = imageScan0[transparencyByteOffset++];
 				scan0[colorByteOffset++] = imageScan0[transparencyByteOffset++];
 				scan0[colorByteOffset++] = imageScan0[transparencyByteOffset++];
-				scan0[colorByteOffset++] = transparencyScan0[x * 3];
+				scan0[colorByteOffset++] = transparencyScan0[row * tBmpData.Stride + col * 3];
 
 			}
 
