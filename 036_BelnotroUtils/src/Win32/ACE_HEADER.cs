@@ -11,7 +11,7 @@ namespace Belnotro.Utils.Win32
 	{
 		public byte AceType;
 		public byte AceFlags;
-		public int AceSize;
+		public ushort AceSize;
 	}
 
 }
