@@ -4,9 +4,9 @@ using System.Runtime.InteropServices;
 namespace Belnotro.Utils.Win32
 {
 	/// <summary>
-	/// Sequential layout without packing, so padding follows the short fields.
+	/// Sequential layout with two-byte packing, so no padding follows the short fields.
 	/// </summary>
-	[StructLayout(LayoutKind.Sequential)]
+	[StructLayout(LayoutKind.Sequential, Pack = 2)]
 	public struct BITMAPFILEHEADER
 	{
 		public short bfType;
