@@ -16,7 +16,7 @@ namespace Belnotro.Utils.Win32
 		public short Reserved;
 		public short fAckReq;
 		public short cfFormat;
-		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
+		[MarshalAs(UnmanagedType.U1)]
 		public byte Value;
 	}
 
