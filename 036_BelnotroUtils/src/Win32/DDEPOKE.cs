@@ -13,7 +13,7 @@ namespace Belnotro.Utils.Win32
 		public short fRelease;
 		public short fReserved;
 		public short cfFormat;
-		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
+		[MarshalAs(UnmanagedType.U1)]
 		public byte Value;
 	}
 
