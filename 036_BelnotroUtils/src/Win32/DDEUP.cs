@@ -16,7 +16,7 @@ namespace Belnotro.Utils.Win32
 		public short fReserved;
 		public short fAckReq;
 		public short cfFormat;
-		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
+		[MarshalAs(UnmanagedType.U1)]
 		public byte rgb;
 	}
 
