@@ -13,6 +13,8 @@ namespace Belnotro.WpfControls {
         SplashScreen _splashScreen;
         int _centerX, _centerY;
         bool _async;
+        bool _hideRequested;
+        readonly object _sync = new object();
 
         public SplashScreenLauncher() { }
 
@@ -22,6 +24,7 @@ namespace Belnotro.WpfControls {
         /// </summary>
         public void Show(int centerX, int centerY, bool async) {
             _async = async;
+            _hideRequested = false;
             _centerX = centerX;
             _centerY = centerY;
 
@@ -42,9 +45,13 @@ namespace Belnotro.WpfControls {
         /// </summary>
         private void Show() {
             try {
-                if (_splashScreen != null)
-                    return;
-                _splashScreen = new SplashScreen();
+                lock (_sync) {
+                    if (_splashScreen != null)
+                        return;
+                    _splashScreen = new SplashScreen();
+                    if (_hideRequested)
+                        return;
+                }
                 _splashScreen.Left = _centerX;
                 _splashScreen.Top = _centerY;
                 VisualHints.ShowWindow(_splashScreen, _async);
@@ -55,12 +62,15 @@ namespace Belnotro.WpfControls {
         }
 
         /// <summary>
-        /// Does nothing if Show has not yet created the window. BeginInvoke queues the call and
-        /// returns without waiting for the splash thread.
+        /// If Show has not yet created the window, the request is remembered so the window is not
+        /// shown. BeginInvoke queues the call and returns without waiting for the splash thread.
         /// </summary>
         public void Hide() {
-            if (_splashScreen == null)
-                return;
+            lock (_sync) {
+                _hideRequested = true;
+                if (_splashScreen == null)
+                    return;
+            }
             _splashScreen.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new ThreadStart(HideDelegate));
         }
 
