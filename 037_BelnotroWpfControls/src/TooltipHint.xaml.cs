@@ -92,6 +92,8 @@ namespace Belnotro.WpfControls
             _dispatcherTimer.Stop();
             // stop the hide storyboard, in case hide is called while hiding..
             _hideStoryboard.Stop(userControl);
+            // a stopped storyboard raises no Completed, so no interrupted fade is pending..
+            _reShowing = false;
             // start the show storyboard..
             _showStoryboard.Begin(userControl);
         }
@@ -133,7 +135,7 @@ namespace Belnotro.WpfControls
             _mouseInControl = true;
 
             // Hovering after the timeout has started the hide fade brings the hint back;
-            // _reShowing keeps the interrupted fade from raising Completed.
+            // the interrupted fade is stopped and so raises no Completed.
             if (_timeExpired)
             {
                 _reShowing = true;
