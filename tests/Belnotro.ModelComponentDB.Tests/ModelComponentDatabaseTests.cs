@@ -118,6 +118,31 @@ namespace Belnotro.ModelComponentDB.Tests
             Assert.Equal("finance, summary", ModelDTO.Get(model.Id).KeywordsAsString);
         }
 
+        [Fact]
+        public void ADeletedComponentTakesItsMovieWithIt()
+        {
+            ComponentDTO component = SavedComponent();
+            Guid movie = component.ComponentSWF.Id;
+
+            component.Delete();
+
+            Assert.Null(ComponentDTO.Get(component.Id));
+            Assert.Null(ResourceDTO.Get(movie));
+        }
+
+        private static ComponentDTO SavedComponent()
+        {
+            var component = new Component(Guid.NewGuid(), DateTime.Now);
+            component.Name = component.Label = component.Author = "Sample";
+            component.ClassPath = "components.Sample";
+            component.ControlXML = "<Controls />";
+            component.ComponentVersion = new Version(1, 0);
+            component.DefaultCategory = DefaultComponentCategory.Basic;
+            component.ComponentSWF = new ComponentResource { FullyQualifiedPath = "Sample.swf", Resource = new byte[] { 1, 2, 3 } };
+            new ComponentDTO(component).Save();
+            return ComponentDTO.Get(component.ID);
+        }
+
         /// <summary>What the import writes: the rows of every table the default content fills.</summary>
         private static List<string> Snapshot()
         {
