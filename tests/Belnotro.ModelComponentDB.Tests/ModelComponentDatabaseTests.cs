@@ -130,6 +130,26 @@ namespace Belnotro.ModelComponentDB.Tests
             Assert.Null(ResourceDTO.Get(movie));
         }
 
+        [Fact]
+        public void ATemplateWhoseLastComponentIsRemovedHasNoneWhenReadBack()
+        {
+            ComponentDTO component = SavedComponent();
+            var model = new ModelDTO();
+            model.Name = "One Component " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            model.Creator = "tester";
+            model.PageXML = "<Presentation id=\"0\" version=\"4.0.0.0\"><Phase id=\"0\" /></Presentation>";
+            model.CategoryId = DomainConstants.GeneralModelCategoryId;
+            model.AddComponent(component);
+            model.Save();
+            Assert.Single(ModelDTO.Get(model.Id).Components);
+
+            ModelDTO stored = ModelDTO.Get(model.Id);
+            stored.RemoveComponent(component);
+            stored.Save();
+
+            Assert.Empty(ModelDTO.Get(model.Id).Components);
+        }
+
         private static ComponentDTO SavedComponent()
         {
             var component = new Component(Guid.NewGuid(), DateTime.Now);
