@@ -1,7 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using Xunit;
 
 namespace Belnotro.Media.Tests
@@ -63,6 +65,22 @@ namespace Belnotro.Media.Tests
 
             Assert.False(canceled);
             Assert.InRange(AVTools.GetDuration(cut), 0.9, 1.2);
+        }
+
+        [Fact]
+        public void ALengthWithAFractionIsWrittenWithAPointInAGermanCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                EncoderParams p = new EncoderParams { InputFile = "clip.avi", OutputFile = "clip.flv", Duration = 2.5 };
+                Assert.Contains("-t 2.5 ", p.ToString());
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         /// <summary>A mono 16-bit 8 kHz sine tone of the given length.</summary>
