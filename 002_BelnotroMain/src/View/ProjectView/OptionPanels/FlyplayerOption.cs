@@ -101,6 +101,10 @@ namespace Belnotro.Main.View.ProjectView.OptionPanels
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                SecurityService.VersionStateChanged -= SecurityService_VersionStateChanged;
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
