@@ -8,6 +8,7 @@ using Belnotro.Domain.Interfaces;
 using Belnotro.Main.Management;
 using Belnotro.Main.Management.Domain;
 using Belnotro.Main.Management.Draw;
+using Belnotro.Main.Model.Domain;
 using Belnotro.Main.Service.Application;
 using Belnotro.Main.View;
 using Belnotro.Main.View.ProjectView;
@@ -156,6 +157,33 @@ namespace Belnotro.Main.Tests
                     Assert.Equal(link.Attribute.Values[0], link.Value);
                 }
             });
+        }
+
+        [Fact]
+        public void ThePageBrowserListsEachPageOnceWhenTheStoryLoopsBack()
+        {
+            int[] pages = null;
+            m_fixture.Run(() =>
+            {
+                Assert.True(StoryFileManager.New());
+                IStory story = StoryFileManager.CurrentStory;
+                pages = new[] { StoryEditService.InsertPage(), StoryEditService.InsertPage(), StoryEditService.InsertPage() };
+                // The last page of the path links back to the page before it.
+                IEdge last = story.Connections.Single(v => v.NodeTo.EdgesFrom.Count == 0);
+                new Edge(story, last.NodeIdTo, last.NodeIdFrom, EdgeType.Link);
+            });
+
+            ObjectivesForm form = OpenDialog<ObjectivesForm>(() => Click("menuStripSubItemToolsELearning"));
+            m_fixture.Run(() => ((Button)FindControl(form, "_addObjectiveButton")).PerformClick());
+            PageBrowser browser = OpenDialog<PageBrowser>(() => ((Button)FindControl(form, "_addPageButton")).PerformClick());
+            m_fixture.Run(() =>
+            {
+                Assert.Equal(pages.OrderBy(v => v), ((TreeView)FindControl(browser, "_treeView")).Nodes.Cast<TreeNode>().Select(v => ((INode)v.Tag).NodeId).OrderBy(v => v));
+                ((Button)FindControl(browser, "_cancelButton")).PerformClick();
+            });
+            WaitClosed(browser);
+            m_fixture.Run(() => ((Button)FindControl(form, "_okButton")).PerformClick());
+            WaitClosed(form);
         }
 
         [Fact]
