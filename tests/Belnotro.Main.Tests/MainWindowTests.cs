@@ -6,11 +6,13 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Belnotro.DesignCenter.View;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Main.Management;
 using Belnotro.Main.Management.Draw;
 using Belnotro.Main.Service.Application;
 using Belnotro.Main.View.NodeEdgeSetView.NavigationView;
+using Belnotro.Main.View.Notes;
 using Xunit;
 using Xunit.Abstractions;
 using Xunit.Sdk;
@@ -111,6 +113,31 @@ namespace Belnotro.Main.Tests
                     label.DrawToBitmap(bitmap, new Rectangle(Point.Empty, label.Size));
                 }
             });
+        }
+
+        /// <summary>
+        /// View &gt; Notes shown on one page and closed: going on from page to page leaves the
+        /// notes of the pages passed as they were.
+        /// </summary>
+        [Fact]
+        public void PassingPagesAfterTheNotesWindowClosedKeepsTheirNotes()
+        {
+            const string notes = @"{\rtf1\ansi Second page\par}";
+            int[] pages = null;
+            m_fixture.Run(() =>
+            {
+                Assert.True(StoryFileManager.New());
+                pages = new[] { StoryEditService.InsertPage(), StoryEditService.InsertPage(), StoryEditService.InsertPage() };
+                ((IMeasure)StoryFileManager.CurrentStory.Nodes.FindById(pages[1])).ProductionNotes = notes;
+            });
+            foreach (int page in pages)
+            {
+                m_fixture.Run(() => StorySelectionManager.Add(page, true, true));
+                m_fixture.WaitFor(() => EditManagerBase.Current.EditingNodeId == page && !DesignControl.Manager.LoadingModel);
+                if (page == pages[0])
+                    m_fixture.Run(() => { Click("menuStripSubItemViewNotes"); NoteEditor.CloseForm(); });
+            }
+            m_fixture.Run(() => Assert.Equal(notes, ((IMeasure)StoryFileManager.CurrentStory.Nodes.FindById(pages[1])).ProductionNotes));
         }
 
         /// <summary>
