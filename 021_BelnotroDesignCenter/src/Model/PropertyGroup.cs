@@ -33,8 +33,8 @@ namespace Belnotro.DesignCenter.Model
         }
 
         /// <summary>
-        /// This constructor leaves the component null. Adding or removing child groups calls the
-        /// component, so such a group needs one first.
+        /// This constructor leaves the component null, so adding or removing child groups updates
+        /// no component.
         /// </summary>
         public PropertyGroup(string name, Guid id)
         {
@@ -254,7 +254,8 @@ namespace Belnotro.DesignCenter.Model
                     index = _groups.Count;
                     _groups.Add(group);
                 }
-                _component.UpdateGroups();
+                if (_component != null)
+                    _component.UpdateGroups();
                 OnChildChanged(this, group, true, index);
             }
         }
@@ -274,7 +275,8 @@ namespace Belnotro.DesignCenter.Model
                     group.ChildChanged -= new ChildChangedEvent(OnChildChanged);
                     group.ParentGroup = null;
                     _groups.Remove(group);
-                    _component.UpdateGroups();
+                    if (_component != null)
+                        _component.UpdateGroups();
                     OnChildChanged(this, group, false, i);
                     return;
                 }
@@ -335,7 +337,7 @@ namespace Belnotro.DesignCenter.Model
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return _id.GetHashCode();
         }
 
         /// <summary>
