@@ -235,9 +235,7 @@ namespace Belnotro.DesignCenter.View.Charting
 
         public override int GetHashCode()
         {
-            // Uses reference hashing, so two styles that are Equal can hash differently, and
-            // hash-based collections will treat them as distinct.
-            return base.GetHashCode();
+            return Type.GetHashCode();
         } // end method GetHashCode
 
         #endregion Methods        
