@@ -173,14 +173,12 @@ namespace Belnotro.DesignCenter.View.Charting
             {
                 return false;
             }
-            // Equality is by ID, but the hash is per reference, so equal copies can hash
-            // differently in sets and dictionaries.
             return ID == ((SeriesType)obj).ID;
         }
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return ID.GetHashCode();
         }
 
         #endregion
