@@ -180,6 +180,28 @@ namespace Belnotro.DesignCenter.Tests
             Assert.Throws<COMException>(() => control.CallFunction(new ASFunction(ASFunction.ASFunctionName.AS_init, new object[] { Guid.NewGuid().ToString() }).Invoke));
         }
 
+        /// <summary>
+        /// An effect whose collection starts with two entries, each needing an image, loads and
+        /// asks for that image once.
+        /// </summary>
+        [Fact]
+        public void EffectWithTwoRequiredImageEntries_Loads()
+        {
+            Effect effect = new Effect { Name = "Slides", Label = "Slides", EffectVersion = new Version(1, 0) };
+            effect.ControlXML = "<Controls>" + Control("CollectionControl", "Property=\"slides\" MinOccurs=\"2\"",
+                Control("Group", "", Control("FileBrowser", "Property=\"image\" Required=\"true\" Filter=\"Images\"", ""))) + "</Controls>";
+
+            FPEffectBase effectBase = new FPEffectBase(effect);
+
+            Assert.Equal("Images", Assert.Single(effectBase.RequiredResources).Value);
+        }
+
+        private static string Control(string name, string attributes, string children)
+        {
+            return "<Control ID=\"" + Guid.NewGuid() + "\" Name=\"" + name + "\" " + attributes + ">" +
+                   (children.Length > 0 ? "<Controls>" + children + "</Controls>" : "") + "</Control>";
+        }
+
         private static void RunOnUiThread(ThreadStart test)
         {
             Exception failure = null;
