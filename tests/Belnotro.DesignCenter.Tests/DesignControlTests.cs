@@ -196,6 +196,18 @@ namespace Belnotro.DesignCenter.Tests
             Assert.Equal("Images", Assert.Single(effectBase.RequiredResources).Value);
         }
 
+        /// <summary>A child is found by its property even when a label without one comes first.</summary>
+        [Fact]
+        public void GetChildControl_PassesChildrenWithoutProperty()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(Control("Group", "", Control("Label", "", "") + Control("TextBox", "Property=\"title\"", "")));
+
+            FPComponentControl group = new FPComponentControl(doc.DocumentElement);
+
+            Assert.Equal("TextBox", group.GetChildControl("title").Name);
+        }
+
         private static string Control(string name, string attributes, string children)
         {
             return "<Control ID=\"" + Guid.NewGuid() + "\" Name=\"" + name + "\" " + attributes + ">" +
