@@ -208,6 +208,17 @@ namespace Belnotro.DesignCenter.Tests
             Assert.Equal("TextBox", group.GetChildControl("title").Name);
         }
 
+        /// <summary>A property made without a value takes new values like any other.</summary>
+        [Fact]
+        public void PropertyWithoutValue_TakesNewValues()
+        {
+            Property property = new Property(null, "caption", null, false, DataType.Text);
+
+            property.Values = new[] { "Hello" };
+
+            Assert.Equal("Hello", property.Value);
+        }
+
         private static string Control(string name, string attributes, string children)
         {
             return "<Control ID=\"" + Guid.NewGuid() + "\" Name=\"" + name + "\" " + attributes + ">" +
