@@ -71,9 +71,9 @@ namespace Belnotro.Search.Control
             FlickrNet.PhotoSearchOptions options = new FlickrNet.PhotoSearchOptions();
             options.Text = searchString;
             options.PerPage = resultsCollection.ResultsPerPage;
-            // The page number goes straight to Flickr here, while the Yahoo searcher multiplies it
-            // by the page size to get a start offset.
-            options.Page = iPage;
+            // Flickr's pages count from 1, while the Yahoo searcher multiplies the page number by
+            // the page size to get a start offset.
+            options.Page = iPage + 1;
             options.PrivacyFilter = FlickrNet.PrivacyFilter.PublicPhotos;
             options.License = 4;
 
