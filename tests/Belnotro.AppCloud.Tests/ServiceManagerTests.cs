@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.IsolatedStorage;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.ServiceModel;
 using System.Threading;
 using Belnotro.AppCloud;
@@ -12,8 +15,8 @@ using Xunit;
 namespace Belnotro.AppCloud.Tests
 {
     /// <summary>
-    /// Both tests use the one resolution endpoint of app.config, so they stay in one class (xunit
-    /// runs a class's tests one after the other).
+    /// The first two tests use the one resolution endpoint of app.config, so they stay in one
+    /// class (xunit runs a class's tests one after the other).
     /// </summary>
     public class ServiceManagerTests
     {
@@ -143,6 +146,19 @@ namespace Belnotro.AppCloud.Tests
             var expected = new[] { "ClientGroupA", "ClientGroupB" };
             Assert.Equal(expected, received[0]);
             Assert.Equal(expected, received[1]);
+        }
+
+        [Fact]
+        public void ACutOffCacheIsDeletedAndTheEmbeddedGroupsAreUsed()
+        {
+            var updater = new DataUpdaterComponent { Subscription = DataUpdateManager.SubscriptionType.ItemGroup, CacheName = "CutOffGroups" };
+            // The store is the component's own (isolated storage is per assembly).
+            var store = (IsolatedStorageFile)typeof(DataUpdaterComponent).GetMethod("GetIsolatedStorageFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(updater, null);
+            using (StreamWriter writer = new StreamWriter(new IsolatedStorageFileStream("CutOffGroups", FileMode.Create, store)))
+                writer.Write("<ArrayOfGroup xmlns=");
+
+            Assert.Equal(new[] { "ClientGroupA", "ClientGroupB" }, ((Group[])updater.GetCurrentData()).Select(g => g.Name));
+            Assert.False(store.FileExists("CutOffGroups"));
         }
     }
 }
