@@ -48,6 +48,24 @@ namespace Belnotro.PowerPointConverter.Tests
         }
 
         [Fact]
+        public void ASlideWhoseBackgroundHasNoFillConvertsWithoutOne()
+        {
+            TestRuntime.Install();
+            string file = WritePresentation(9144000, 6858000, new[] { "Plain", "No background" });
+            using (PresentationDocument document = PresentationDocument.Open(file, true))
+            {
+                document.PresentationPart.SlideParts.Single().Slide.CommonSlideData.PrependChild(
+                    new P.Background(new P.BackgroundProperties(new A.NoFill(), new A.EffectList())));
+            }
+
+            using (Converter converter = new Converter(file, m_dir))
+            {
+                Story story = converter.GetStory(new[] { 1 });
+                Assert.Equal(new[] { "Plain", "No background" }, Texts(story.Pages.Single()));
+            }
+        }
+
+        [Fact]
         public void RefusesSlidesThatAreNotFourByThree()
         {
             string file = WritePresentation(12192000, 6858000, new[] { "Wide", "Screen" });
