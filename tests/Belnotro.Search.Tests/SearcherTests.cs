@@ -128,6 +128,18 @@ namespace Belnotro.Search.Tests
         }
 
         [Fact]
+        public void SearcherFlickr_second_page_holds_the_second_photo()
+        {
+            ResultsCollection results = new ResultsCollection();
+            results.RequestedSearchString = "car";
+            results.ResultsPerPage = 1;
+            results.PageNumber = 1;
+            new SearcherFlickr().Search(results, null);
+
+            Assert.Equal("red car", results.ResultsItems.Single().Title);
+        }
+
+        [Fact]
         public void SearcherYoutube_returns_the_server_videos_whose_names_match()
         {
             ResultsCollection results = Run(new SearcherYoutube(), ResultsCollection.SearchType.Video, "car");
