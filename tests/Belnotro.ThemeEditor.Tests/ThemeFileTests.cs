@@ -105,6 +105,14 @@ namespace Belnotro.ThemeEditor.Tests
         }
 
         [Fact]
+        public void IndexedLogoIsScaledDown()
+        {
+            // A GIF logo loads with an indexed pixel format.
+            Image logo = new Bitmap(600, 400, System.Drawing.Imaging.PixelFormat.Format8bppIndexed);
+            Assert.Equal(new Size(300, 200), ThemeSaver.ScaleImage(logo, 300, 300).Size);
+        }
+
+        [Fact]
         public void EntriesAreWrittenInTheOrderLoadReads()
         {
             CurrentTheme.Files = new Dictionary<string, byte[]>();
