@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.Globalization;
 using System.IO;
 using System.Net;
@@ -10,6 +12,7 @@ using System.Threading;
 using Belnotro.Utils;
 using Belnotro.Utils.Audio;
 using Belnotro.Utils.Files;
+using Belnotro.Utils.Grafx;
 using Belnotro.Utils.Service;
 using Belnotro.Utils.UI.Messages;
 using Xunit;
@@ -136,6 +139,26 @@ namespace Belnotro.Utils.Tests
             notMp3[0] = 0xFF; notMp3[1] = 0xFB; notMp3[2] = 0x90; notMp3[3] = 0xC0;
             File.WriteAllBytes(file, notMp3);
             Assert.False(new MP3Header().ReadMP3Information(file));
+        }
+
+        [Fact]
+        public void SplitThenMergedTransparencyKeepsEachPixelsAlphaAndColour()
+        {
+            // Five pixels wide, so neither the 1-byte mask rows nor the 3-byte colour rows fill
+            // whole 4-byte words and both are padded. The middle row is see-through.
+            Bitmap source = new Bitmap(5, 3, PixelFormat.Format32bppArgb);
+            for (int y = 0; y < 3; y++)
+                for (int x = 0; x < 5; x++)
+                    source.SetPixel(x, y, Color.FromArgb(y == 1 ? 0 : 128, 200, 100, 50));
+
+            byte[] image, transparency;
+            Assert.True(ImageUtils.SplitTransparency(source, out image, out transparency));
+            Bitmap merged = ImageUtils.MergeTransparency(image, transparency);
+
+            for (int y = 0; y < 3; y++)
+                for (int x = 0; x < 5; x++)
+                    Assert.Equal(y == 1 ? 0 : 128, merged.GetPixel(x, y).A);
+            Assert.InRange(merged.GetPixel(2, 0).R, 180, 220);
         }
 
         private class DictionaryResourceManager : ResourceManager
