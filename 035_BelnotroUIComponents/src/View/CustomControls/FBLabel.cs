@@ -146,7 +146,7 @@ namespace Belnotro.UIComponents.View.CustomControls
         protected override void OnParentBackColorChanged(EventArgs e)
         {
             base.OnParentBackColorChanged(e);
-            _Brush.Color = Parent.BackColor;
+            _Brush.Color = Parent == null ? SystemColors.Control : Parent.BackColor;
             Invalidate();
         }
 
