@@ -88,7 +88,7 @@ namespace Belnotro.UIComponents.Dialogs
 
                 // The window is maximized instead when it would not fit the screen's working area.
                 if ((newSize.Width + 10 > screen.WorkingArea.Width ||
-                     this.Size.Height + 36 > screen.WorkingArea.Height))
+                     newSize.Height + 36 > screen.WorkingArea.Height))
                 {
                     WindowState = FormWindowState.Maximized;
                 }
