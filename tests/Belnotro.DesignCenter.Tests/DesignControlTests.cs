@@ -103,6 +103,48 @@ namespace Belnotro.DesignCenter.Tests
         }
 
         /// <summary>
+        /// A page that also holds a component of a kind this program lacks still opens, with the
+        /// components it knows.
+        /// </summary>
+        [Fact]
+        public void OpenPage_WithAnUnknownComponent_LoadsTheKnownOnes()
+        {
+            RunOnUiThread(delegate
+            {
+                using (Form form = new Form())
+                {
+                    string unknown = Component(SecondId, "Two", 300, 100, 100, 60)
+                        .Replace(DomainConstants.DefaultTextComponentId.ToString(), Guid.NewGuid().ToString());
+                    DesignControl editor = OpenPage(form, PageXml(Component(LoadedId, "One", 10, 20, 200, 40), unknown));
+                    Assert.Single(editor.Components);
+                    Assert.Equal(new Guid(LoadedId), editor.Components[0].ID);
+                    form.Close();
+                }
+            });
+        }
+
+        /// <summary>
+        /// A rich text field shows all the text of a paragraph whose font changes part way, and
+        /// the plain space between two styled runs.
+        /// </summary>
+        [Fact]
+        public void RichTextBox_ShowsEveryRunOfAParagraph()
+        {
+            RunOnUiThread(delegate
+            {
+                XmlDocument control = new XmlDocument();
+                control.LoadXml("<Control ID=\"" + Guid.NewGuid() + "\" Type=\"RichTextBox\" Property=\"FBText\" />");
+                RichTextBoxControl box = new RichTextBoxControl { ComponentControl = new FPComponentControl(control.DocumentElement) };
+                PropertyGroup group = new PropertyGroup("Text", Guid.NewGuid());
+                group.AddProperty("FBText", "<TEXTFORMAT><P ALIGN=\"LEFT\"><FONT FACE=\"Arial\" SIZE=\"30\" COLOR=\"#000000\">" +
+                                            "<B>Hello</B> </FONT><FONT SIZE=\"42\">world</FONT></P></TEXTFORMAT>", true);
+                box.AddProperties(group);
+                // Mono's rich text box adds a line break at the end.
+                Assert.Equal("Hello world", box.ToString().TrimEnd('\n'));
+            });
+        }
+
+        /// <summary>
         /// Sets up what the main program gives the editor, shows the content list and the page
         /// editor in form and opens pageXml, returning once the page has loaded.
         /// </summary>
