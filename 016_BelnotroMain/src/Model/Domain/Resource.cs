@@ -311,7 +311,7 @@ namespace Belnotro.Main.Model.Domain
         public override int GetHashCode()
         {
             this.CheckDisposed();
-            return base.GetHashCode();
+            return this.ResourceId.GetHashCode();
         }
         #endregion
         #region Overrides of base class
