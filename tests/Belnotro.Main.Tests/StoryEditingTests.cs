@@ -154,6 +154,22 @@ namespace Belnotro.Main.Tests
             });
         }
 
+        [Fact]
+        public void APageLosesItsHotSpotWhenTheHotSpotMovesToAnotherPage()
+        {
+            m_fixture.Run(() =>
+            {
+                Assert.True(StoryFileManager.New());
+                INode first = StoryFileManager.CurrentStory.Nodes.FindById(StoryEditService.InsertPage());
+                INode second = StoryFileManager.CurrentStory.Nodes.FindById(StoryEditService.InsertPage());
+
+                HotSpotManager.SetHotSpotNodeEdgeSet(first.NodeId, HotSpot.Down);
+                HotSpotManager.SetHotSpotNodeEdgeSet(second.NodeId, HotSpot.Down);
+                Assert.Equal(HotSpot.None, first.HotSpot);
+                Assert.Equal(HotSpot.Down, second.HotSpot);
+            });
+        }
+
         /// <summary>
         /// The story's connections as "from&gt;to", in the order of their source and target ids.
         /// </summary>
