@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -11,6 +12,7 @@ using Belnotro.Domain.Management;
 using Belnotro.Main.Management;
 using Belnotro.Main.Management.Draw;
 using Belnotro.Main.Management.Edit;
+using Belnotro.Main.Model.Domain;
 using Belnotro.Main.Service.Application;
 using Xunit;
 
@@ -167,6 +169,23 @@ namespace Belnotro.Main.Tests
                 HotSpotManager.SetHotSpotNodeEdgeSet(second.NodeId, HotSpot.Down);
                 Assert.Equal(HotSpot.None, first.HotSpot);
                 Assert.Equal(HotSpot.Down, second.HotSpot);
+            });
+        }
+
+        [Fact]
+        public void AStoryMapWithALinkBackToAnEarlierPageIsLaidOut()
+        {
+            m_fixture.Run(() =>
+            {
+                Assert.True(StoryFileManager.New());
+                StoryEditService.InsertPage();
+                int second = StoryEditService.InsertPage();
+                INode third = StoryFileManager.CurrentStory.Nodes.FindById(StoryEditService.InsertPage());
+                new Edge(StoryFileManager.CurrentStory, third.NodeId, second, EdgeType.Link);
+                third.GridX = 0;
+
+                StoryLayoutManager.AutoLayoutNodeEdgeSetsAtZLevel(0, PointF.Empty, true);
+                Assert.Equal(2, third.GridX);
             });
         }
 
