@@ -112,6 +112,42 @@ namespace Belnotro.Main.Tests
         }
 
         /// <summary>
+        /// Edit &gt; Replace twice in one text field: both occurrences of the word are replaced.
+        /// </summary>
+        [Fact]
+        public void ReplacingTwiceInOneFieldKeepsBothReplacements()
+        {
+            int page = 0;
+            m_fixture.Run(() =>
+            {
+                Assert.True(StoryFileManager.New());
+                page = StoryEditService.InsertPage();
+            });
+            EditPage(page);
+            TextBoxControl field = InsertText();
+            m_fixture.Run(() => field.Text = "zebra and zebra");
+
+            FindReplaceForm form = null;
+            m_fixture.Run(() =>
+            {
+                m_fixture.MenuItem("menuStripSubItemEditReplace").PerformClick();
+                form = FindReplaceForm.Instance;
+            });
+            m_fixture.Run(() =>
+            {
+                Control(form, "m_replaceControl").FindText = "zebra";
+                Control(form, "m_replaceControl").ReplaceText = "horse";
+            });
+            ClickLater(form, "m_findNextButton");
+            m_fixture.WaitFor(() => Field(page).SelectedText == "zebra");
+            ClickLater(form, "m_replaceButton");
+            m_fixture.WaitFor(() => Field(page).Text == "horse and zebra" && Field(page).SelectionStart == 10);
+            ClickLater(form, "m_replaceButton");
+            Assert.Equal("Finished searching initial page. Continue searching rest of story?", AnswerMessageBox(DialogResult.No));
+            m_fixture.Run(() => Assert.Equal("horse and horse", Field(page).Text));
+        }
+
+        /// <summary>
         /// Tools &gt; Spell Check over a page with a misspelled word shows it in the spelling dialog
         /// with the dictionary's suggestions; Change puts the chosen one on the page.
         /// </summary>
