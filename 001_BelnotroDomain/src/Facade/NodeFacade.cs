@@ -115,6 +115,8 @@ namespace Belnotro.Domain.Facade
             {
                 throw new ArgumentNullException("node");
             }
+            m_edgesFrom.Clear();
+            m_attributeObjectLinkFacades.Clear();
             SetValues(node);
         }
 
@@ -136,8 +138,8 @@ namespace Belnotro.Domain.Facade
             NodeCreateDate = node.CreateDate;
             NodeModifyDate = node.ModifyDate;
 
-            // Edges are only appended, never cleared. On UpdateNode, edges already held stay, and
-            // equal ones are skipped by AddEdgeFrom.
+            // UpdateNode clears the edges and links first, so only the node's own are held. Equal
+            // edges are skipped by AddEdgeFrom.
             foreach (IEdge aEdge in node.EdgesFrom)
             {
                 AddEdgeFrom(aEdge);
@@ -412,7 +414,7 @@ namespace Belnotro.Domain.Facade
         public override int GetHashCode()
         {
             CheckDisposed();
-            return base.GetHashCode();
+            return NodeId.GetHashCode();
         }
 
         /// <summary>
