@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Xml;
+using Belnotro.Domain.Interfaces;
 using Belnotro.Domain.Management;
 using FenriVel.Domain.Framework.Model.Domain.Model;
 using Xunit;
@@ -68,6 +69,39 @@ namespace Belnotro.Domain.Tests
 
             // The group component is dropped, so its time does not count.
             Assert.Equal(4.0, time);
+        }
+    }
+
+    /// <summary>
+    /// Conversions that need no component library.
+    /// </summary>
+    public class PageXmlWithoutLibraryTests : IComponentParser
+    {
+        public void GetComponentProperties(Guid id, out string swfName, out string classPath)
+        {
+            swfName = "Text.swf";
+            classPath = "belnotro.components.Text";
+        }
+
+        public void GetEffectProperties(Guid id, out string swfName, out string classPath)
+        {
+            swfName = "Fade.swf";
+            classPath = "belnotro.effects.Fade";
+        }
+
+        [Fact]
+        public void IndentedEditorXmlBecomesRuntimeXml()
+        {
+            string editorXml =
+                "<Presentation id=\"0\" version=\"4.0.0.0\"><Phase id=\"0\">\n" +
+                "  <Component id=\"c1\" baseID=\"" + Guid.NewGuid() + "\" timeIn=\"0\" timeOut=\"2\">\n" +
+                "    <Effects>\n      <Effect id=\"e1\" baseID=\"" + Guid.NewGuid() + "\" timing=\"out\"/>\n    </Effects>\n" +
+                "  </Component>\n</Phase></Presentation>";
+
+            double time;
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(PageXMLParser.ConvertToRuntimeXML(this, editorXml, out time));
+            Assert.Equal("e1", ((XmlElement)doc.GetElementsByTagName("Component")[0]).GetAttribute("effectOut"));
         }
     }
 }
