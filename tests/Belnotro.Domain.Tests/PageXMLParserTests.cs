@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Domain.Management;
@@ -102,6 +103,18 @@ namespace Belnotro.Domain.Tests
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(PageXMLParser.ConvertToRuntimeXML(this, editorXml, out time));
             Assert.Equal("e1", ((XmlElement)doc.GetElementsByTagName("Component")[0]).GetAttribute("effectOut"));
+        }
+
+        [Fact]
+        public void MultiSelectionComboBoxKeepsEachValue()
+        {
+            Component component = new Component();
+            component.Name = "Quiz";
+            component.ControlXML = "<Control Appearance=\"false\" Timing=\"false\" Effects=\"false\">" +
+                "<ComboBox Property=\"Answers\" MultiSelection=\"true\" Value=\"A,C\"/></Control>";
+
+            XmlNodeList values = ControlXMLParser.GetComponentXml(component).SelectNodes(".//Property[@name='Answers']/Value");
+            Assert.Equal(new[] { "A", "C" }, values.Cast<XmlNode>().Select(v => v.InnerText));
         }
     }
 }
