@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Collections.Specialized;
+using System.ComponentModel;
 using System.Linq;
 using System.Runtime.Serialization;
 using Belnotro.Domain.Interfaces;
@@ -88,6 +89,23 @@ namespace Belnotro.Domain.Tests
             Assert.Contains(read.Variables, v => v.Name == "Score" && v.IsDefault);
             Assert.Equal(story.Variables.Count, read.Variables.Count);
             Assert.Equal("theme.mp3", read.AudioTracks[0].Name);
+        }
+
+        [Fact]
+        public void StoryReadFromXmlReportsChanges()
+        {
+            IStory story = new Story();
+            story.DatabaseVersion = new Version(2, 1, 0, 0);
+            DataContractSerializer serializer = new DataContractSerializer(typeof(Story));
+            MemoryStream stream = new MemoryStream();
+            serializer.WriteObject(stream, story);
+            stream.Position = 0;
+            IStory read = (IStory)serializer.ReadObject(stream);
+
+            string changed = null;
+            ((INotifyPropertyChanged)read).PropertyChanged += delegate(object sender, PropertyChangedEventArgs e) { changed = e.PropertyName; };
+            read.Description = "Changed";
+            Assert.Equal("Description", changed);
         }
 
         [Fact]
