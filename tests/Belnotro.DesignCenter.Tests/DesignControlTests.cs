@@ -103,6 +103,48 @@ namespace Belnotro.DesignCenter.Tests
         }
 
         /// <summary>
+        /// A page that also holds a component of a kind this program lacks still opens, with the
+        /// components it knows.
+        /// </summary>
+        [Fact]
+        public void OpenPage_WithAnUnknownComponent_LoadsTheKnownOnes()
+        {
+            RunOnUiThread(delegate
+            {
+                using (Form form = new Form())
+                {
+                    string unknown = Component(SecondId, "Two", 300, 100, 100, 60)
+                        .Replace(DomainConstants.DefaultTextComponentId.ToString(), Guid.NewGuid().ToString());
+                    DesignControl editor = OpenPage(form, PageXml(Component(LoadedId, "One", 10, 20, 200, 40), unknown));
+                    Assert.Single(editor.Components);
+                    Assert.Equal(new Guid(LoadedId), editor.Components[0].ID);
+                    form.Close();
+                }
+            });
+        }
+
+        /// <summary>
+        /// A rich text field shows all the text of a paragraph whose font changes part way, and
+        /// the plain space between two styled runs.
+        /// </summary>
+        [Fact]
+        public void RichTextBox_ShowsEveryRunOfAParagraph()
+        {
+            RunOnUiThread(delegate
+            {
+                XmlDocument control = new XmlDocument();
+                control.LoadXml("<Control ID=\"" + Guid.NewGuid() + "\" Type=\"RichTextBox\" Property=\"FBText\" />");
+                RichTextBoxControl box = new RichTextBoxControl { ComponentControl = new FPComponentControl(control.DocumentElement) };
+                PropertyGroup group = new PropertyGroup("Text", Guid.NewGuid());
+                group.AddProperty("FBText", "<TEXTFORMAT><P ALIGN=\"LEFT\"><FONT FACE=\"Arial\" SIZE=\"30\" COLOR=\"#000000\">" +
+                                            "<B>Hello</B> </FONT><FONT SIZE=\"42\">world</FONT></P></TEXTFORMAT>", true);
+                box.AddProperties(group);
+                // Mono's rich text box adds a line break at the end.
+                Assert.Equal("Hello world", box.ToString().TrimEnd('\n'));
+            });
+        }
+
+        /// <summary>
         /// Sets up what the main program gives the editor, shows the content list and the page
         /// editor in form and opens pageXml, returning once the page has loaded.
         /// </summary>
@@ -178,6 +220,51 @@ namespace Belnotro.DesignCenter.Tests
             Assert.False(control.IsHandleCreated);
             // The player itself answers (it holds no movie), where Invoke would fail for want of a window.
             Assert.Throws<COMException>(() => control.CallFunction(new ASFunction(ASFunction.ASFunctionName.AS_init, new object[] { Guid.NewGuid().ToString() }).Invoke));
+        }
+
+        /// <summary>
+        /// An effect whose collection starts with two entries, each needing an image, loads and
+        /// asks for that image once.
+        /// </summary>
+        [Fact]
+        public void EffectWithTwoRequiredImageEntries_Loads()
+        {
+            Effect effect = new Effect { Name = "Slides", Label = "Slides", EffectVersion = new Version(1, 0) };
+            effect.ControlXML = "<Controls>" + Control("CollectionControl", "Property=\"slides\" MinOccurs=\"2\"",
+                Control("Group", "", Control("FileBrowser", "Property=\"image\" Required=\"true\" Filter=\"Images\"", ""))) + "</Controls>";
+
+            FPEffectBase effectBase = new FPEffectBase(effect);
+
+            Assert.Equal("Images", Assert.Single(effectBase.RequiredResources).Value);
+        }
+
+        /// <summary>A child is found by its property even when a label without one comes first.</summary>
+        [Fact]
+        public void GetChildControl_PassesChildrenWithoutProperty()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(Control("Group", "", Control("Label", "", "") + Control("TextBox", "Property=\"title\"", "")));
+
+            FPComponentControl group = new FPComponentControl(doc.DocumentElement);
+
+            Assert.Equal("TextBox", group.GetChildControl("title").Name);
+        }
+
+        /// <summary>A property made without a value takes new values like any other.</summary>
+        [Fact]
+        public void PropertyWithoutValue_TakesNewValues()
+        {
+            Property property = new Property(null, "caption", null, false, DataType.Text);
+
+            property.Values = new[] { "Hello" };
+
+            Assert.Equal("Hello", property.Value);
+        }
+
+        private static string Control(string name, string attributes, string children)
+        {
+            return "<Control ID=\"" + Guid.NewGuid() + "\" Name=\"" + name + "\" " + attributes + ">" +
+                   (children.Length > 0 ? "<Controls>" + children + "</Controls>" : "") + "</Control>";
         }
 
         private static void RunOnUiThread(ThreadStart test)

@@ -118,6 +118,51 @@ namespace Belnotro.ModelComponentDB.Tests
             Assert.Equal("finance, summary", ModelDTO.Get(model.Id).KeywordsAsString);
         }
 
+        [Fact]
+        public void ADeletedComponentTakesItsMovieWithIt()
+        {
+            ComponentDTO component = SavedComponent();
+            Guid movie = component.ComponentSWF.Id;
+
+            component.Delete();
+
+            Assert.Null(ComponentDTO.Get(component.Id));
+            Assert.Null(ResourceDTO.Get(movie));
+        }
+
+        [Fact]
+        public void ATemplateWhoseLastComponentIsRemovedHasNoneWhenReadBack()
+        {
+            ComponentDTO component = SavedComponent();
+            var model = new ModelDTO();
+            model.Name = "One Component " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            model.Creator = "tester";
+            model.PageXML = "<Presentation id=\"0\" version=\"4.0.0.0\"><Phase id=\"0\" /></Presentation>";
+            model.CategoryId = DomainConstants.GeneralModelCategoryId;
+            model.AddComponent(component);
+            model.Save();
+            Assert.Single(ModelDTO.Get(model.Id).Components);
+
+            ModelDTO stored = ModelDTO.Get(model.Id);
+            stored.RemoveComponent(component);
+            stored.Save();
+
+            Assert.Empty(ModelDTO.Get(model.Id).Components);
+        }
+
+        private static ComponentDTO SavedComponent()
+        {
+            var component = new Component(Guid.NewGuid(), DateTime.Now);
+            component.Name = component.Label = component.Author = "Sample";
+            component.ClassPath = "components.Sample";
+            component.ControlXML = "<Controls />";
+            component.ComponentVersion = new Version(1, 0);
+            component.DefaultCategory = DefaultComponentCategory.Basic;
+            component.ComponentSWF = new ComponentResource { FullyQualifiedPath = "Sample.swf", Resource = new byte[] { 1, 2, 3 } };
+            new ComponentDTO(component).Save();
+            return ComponentDTO.Get(component.ID);
+        }
+
         /// <summary>What the import writes: the rows of every table the default content fills.</summary>
         private static List<string> Snapshot()
         {
