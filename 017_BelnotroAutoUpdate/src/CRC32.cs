@@ -40,7 +40,7 @@ namespace Belnotro.AutoUpdate
             for (int i = 0; i < bytes.Length; ++i)
             {
                 index = (byte)(((crc) & 0xff) ^ bytes[i]);
-                crc = (uint)((crc >> 8) ^ m_table[index]);
+                crc = (crc >> 8) ^ m_table[index];
             }
 
             return ~crc;
@@ -61,7 +61,7 @@ namespace Belnotro.AutoUpdate
                 {
                     if ((temp & 1) == 1)
                     {
-                        temp = (uint)((temp >> 1) ^ poly);
+                        temp = (temp >> 1) ^ poly;
                     }
                     else
                     {
