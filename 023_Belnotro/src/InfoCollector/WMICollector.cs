@@ -189,8 +189,8 @@ namespace Belnotro.InfoCollector
                 }
                 // Shifts from the source's UTC offset to the local one: source "+060" with local
                 // offset 120 adds 60 minutes.
-                tzSpan = (int)((int)tickOffset - tzOffset);
-                tempDate = tempDate.AddMinutes((double)tzSpan);
+                tzSpan = (int)tickOffset - tzOffset;
+                tempDate = tempDate.AddMinutes(tzSpan);
             }
 
             return tempDate;
