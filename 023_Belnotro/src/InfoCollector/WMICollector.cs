@@ -170,7 +170,7 @@ namespace Belnotro.InfoCollector
             int tzSpan = 0;
             // Converts the local UTC offset from ticks to minutes: 600,000,000 ticks per minute,
             // so a +2 hour offset gives 120.
-            long tickOffset = timeZoneTimeSpan.Ticks / 600000000;
+            long tickOffset = timeZoneTimeSpan.Ticks / TimeSpan.TicksPerMinute;
             tempString = dmtf.Substring(22, 3);
 
             if (tempString != "******")
