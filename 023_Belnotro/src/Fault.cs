@@ -183,8 +183,7 @@ namespace Belnotro {
     /// the same ErrorId.
     /// </summary>
     object ICloneable.Clone() {
-      Fault clone = (Fault)this.MemberwiseClone();
-      return clone;
+      return this.MemberwiseClone();
     }
   }
 }
