@@ -60,7 +60,7 @@ namespace Belnotro
 
         #region Private Members
 
-        private ReadOnlyCollection<string> sm_flashFonts = null;
+        private ReadOnlyCollection<string> m_flashFonts = null;
         private string m_applicationDirectoryPath = null;
         private string m_userDataSubdirectoryName = null;
 
@@ -242,7 +242,7 @@ namespace Belnotro
                 // Filled once per instance from the installed Runtime\fonts folder, not from the
                 // copy under RuntimeDirectory; "Title.swf" becomes "Title". A missing folder
                 // yields an empty list, which stays cached as well.
-                if (sm_flashFonts == null)
+                if (m_flashFonts == null)
                 {
                     List<string> fontFiles = new List<string>();
                     string fontsDirectoryPath = Path.Combine(this.ExecutionDirectory, Path.Combine(RuntimeDirectoryName, FlashFontsDirectoryName));
@@ -256,10 +256,10 @@ namespace Belnotro
                         }
                     }
 
-                    sm_flashFonts = fontFiles.AsReadOnly();
+                    m_flashFonts = fontFiles.AsReadOnly();
                 }
 
-                return sm_flashFonts;
+                return m_flashFonts;
             }
         }
 
