@@ -706,10 +706,10 @@ namespace Belnotro
                 // Entries are kept with a trailing backslash, so "C:\Temp\Belnotro" is written and
                 // matched as "C:\Temp\Belnotro\". The same path without it would not match an
                 // entry this method wrote.
-                string tempDirectoryTemporaryManager = tempDirectory;
-                if (!tempDirectoryTemporaryManager.EndsWith("\\", StringComparison.OrdinalIgnoreCase))
+                string tempDirectoryEntry = tempDirectory;
+                if (!tempDirectoryEntry.EndsWith("\\", StringComparison.OrdinalIgnoreCase))
                 {
-                    tempDirectoryTemporaryManager = tempDirectory + "\\";
+                    tempDirectoryEntry = tempDirectory + "\\";
                 }
 
                 // We need to make sure that the temporary
@@ -723,7 +723,7 @@ namespace Belnotro
                     {
                         // The comparison ignores letter case, so a path differing only in case
                         // counts as already trusted and the file is left untouched.
-                        if (currentTrustedFolder.Equals(tempDirectoryTemporaryManager, StringComparison.CurrentCultureIgnoreCase))
+                        if (currentTrustedFolder.Equals(tempDirectoryEntry, StringComparison.CurrentCultureIgnoreCase))
                         {
                             // This is good.
                             return;
@@ -737,9 +737,9 @@ namespace Belnotro
                 }
 
                 // This value wasn't found in the existing CFG.
-                if (!existingTrustedFlashFolders.Contains(tempDirectoryTemporaryManager))
+                if (!existingTrustedFlashFolders.Contains(tempDirectoryEntry))
                 {
-                    existingTrustedFlashFolders.Add(tempDirectoryTemporaryManager);
+                    existingTrustedFlashFolders.Add(tempDirectoryEntry);
                 }
             }
             finally
