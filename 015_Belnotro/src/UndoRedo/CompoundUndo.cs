@@ -98,8 +98,8 @@ namespace Belnotro.UndoRedo
             }
             // Walks newest to oldest. Given mementos A, B, C, inverse receives C', B', A' in that
             // order, so restoring inverse later runs A', B', C', which replays the original order.
-            for (int lmnt = m_mementos.Count - 1; lmnt >= 0; lmnt--)
-                inverse.Add(m_mementos[lmnt].Restore());
+            for (int index = m_mementos.Count - 1; index >= 0; index--)
+                inverse.Add(m_mementos[index].Restore());
             // With no mementos the inverse is returned exactly as it was passed in.
             return inverse;
         }
