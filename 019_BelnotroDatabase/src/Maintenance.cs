@@ -141,12 +141,12 @@ namespace Belnotro.Database
             }
         }
 
-        private DatabaseInformation UpgradeDatabase(bool quiteMode)
+        private DatabaseInformation UpgradeDatabase(bool quietMode)
         {
             if (DatabaseInformation.CurrentVersion > _information.Version)
             {
-                // quiteMode set to true suppresses the message box.
-                if (!quiteMode)
+                // quietMode set to true suppresses the message box.
+                if (!quietMode)
                 {
                     MessageBox.Show("Belnotro needs to update your story... this may take a few minutes.");
                 }
