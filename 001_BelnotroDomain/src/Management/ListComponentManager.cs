@@ -20,7 +20,7 @@ namespace Belnotro.Domain.Management
                                     bool clearResources)
         {
             _defaultComponentsDir = defaultComponentsDir;
-            _extractCompontentsDir = extractComponentsPath;
+            _extractComponentsDir = extractComponentsPath;
             _defaultTransitionsDir = defaultTransitionsDir;
             _extractTransitionsDir = extractTransitionsDir;
             _defaultEffectsDir = defaultEffectsDir;
@@ -47,7 +47,7 @@ namespace Belnotro.Domain.Management
             if (!String.IsNullOrEmpty(_defaultComponentsDir) && Directory.Exists(_defaultComponentsDir))
             {
                 Component component;
-                DirectoryInfo dirInfo = new DirectoryInfo(_extractCompontentsDir);
+                DirectoryInfo dirInfo = new DirectoryInfo(_extractComponentsDir);
 
                 //Search for all .fpc files
                 string[] files = Directory.GetFiles(_defaultComponentsDir, "*.fpc");
@@ -66,11 +66,11 @@ namespace Belnotro.Domain.Management
 
                     string cp = component.ClassPath.Replace(".", "\\");
                     dirInfo.CreateSubdirectory(cp);
-                    cp = Path.Combine(_extractCompontentsDir, cp);
+                    cp = Path.Combine(_extractComponentsDir, cp);
                     try
                     {
                         string target = Path.Combine(cp, component.ComponentSWF.Name);
-                        if (IsInsideFolder(_extractCompontentsDir, target))
+                        if (IsInsideFolder(_extractComponentsDir, target))
                         {
                             File.WriteAllBytes(target, component.ComponentSWF.Resource);
                         }
@@ -277,7 +277,7 @@ namespace Belnotro.Domain.Management
         private string _defaultComponentsDir;
         private string _defaultEffectsDir;
         private string _defaultTransitionsDir;
-        private string _extractCompontentsDir;
+        private string _extractComponentsDir;
         private string _extractEffectsDir;
         private string _extractTransitionsDir;
         private bool _clearResources;
