@@ -309,11 +309,11 @@ namespace Belnotro.Domain.Management
             string folder = string.Empty;
             string file = string.Empty;
 
-            int iLastSeperator = path.IndexOf(@"\");
-            if (iLastSeperator != -1)
+            int separatorIndex = path.IndexOf(@"\");
+            if (separatorIndex != -1)
             {
-                folder = path.Substring(0, iLastSeperator);
-                file = path.Substring(iLastSeperator + 1);
+                folder = path.Substring(0, separatorIndex);
+                file = path.Substring(separatorIndex + 1);
             }
 
             if (m_folders.ContainsKey(folder))
@@ -438,10 +438,10 @@ namespace Belnotro.Domain.Management
                 }
 
 
-                int iLastSeperator = sRequestedFile.IndexOf("?");
-                if (iLastSeperator != -1)
+                int queryIndex = sRequestedFile.IndexOf("?");
+                if (queryIndex != -1)
                 {
-                    sRequestedFile = sRequestedFile.Substring(0, iLastSeperator);
+                    sRequestedFile = sRequestedFile.Substring(0, queryIndex);
                 }
 
                 string mimeType = GetMimeType(sRequestedFile);
