@@ -405,7 +405,7 @@ namespace Belnotro.Domain.Management
         /// <summary>
         /// Processes the given socket.
         /// </summary>
-        /// <param name="s">The socket.</param>
+        /// <param name="socket">The socket.</param>
         private void ProcessSocket(Socket socket)
         {
             int requestedMethodIndex = 0;
