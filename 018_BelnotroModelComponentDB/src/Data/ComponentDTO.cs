@@ -1184,12 +1184,12 @@ namespace Belnotro.ModelComponentDB.Data
 			}
 
 			// If the record does not exist, IsNewRecord stays true.
-			ComponentDTO thing = new ComponentDTO(id);
-			if (thing.IsNewRecord)
+			ComponentDTO dto = new ComponentDTO(id);
+			if (dto.IsNewRecord)
 			{
 				return null;
 			}
-			return thing;
+			return dto;
 		}
 
 		public static List<ComponentDTO> GetListByModelId(Guid modelId)
