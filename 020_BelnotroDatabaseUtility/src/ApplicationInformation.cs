@@ -27,8 +27,7 @@ namespace Belnotro.Database.Utility
                 Assembly a = Assembly.GetExecutingAssembly();
                 AssemblyName assemblyName = a.GetName();
                 string ver = assemblyName.Version.ToString(4);
-                string ret = string.Format("{0} (Build {1})", ProductName, ver);
-                return ret;
+                return string.Format("{0} (Build {1})", ProductName, ver);
             }
         }
 
