@@ -534,7 +534,7 @@ namespace Belnotro.Main.Management
 
             if (activeMeasure != null)
             {
-                IMeasure page = activeMeasure as IMeasure;
+                IMeasure page = activeMeasure;
                 if (page != null)
                 {
                     // The name is only looked up on the active page, so a resource used only by
@@ -655,7 +655,7 @@ namespace Belnotro.Main.Management
                 }
                 foreach (var item in nodes)
                 {
-                    INode node = (INode)item;
+                    INode node = item;
                     if (node is IMeasure)
                     {
                         IMeasure measure = (IMeasure)node;
