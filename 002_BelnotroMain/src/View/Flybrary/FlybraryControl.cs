@@ -108,7 +108,7 @@ namespace Belnotro.Main.View.Flybrary
         if (mediaItemSize.IsEmpty)
         {
           MediaItem item = new MediaItem();
-          mediaItemSize = (Size)item.Size;
+          mediaItemSize = item.Size;
           mediaItemSize.Width += item.Margin.Left + item.Margin.Right;
           mediaItemSize.Height += item.Margin.Top + item.Margin.Bottom;
         }
