@@ -118,7 +118,7 @@ namespace Belnotro.Main.View.Flybrary
 			Guid refreshItem = Guid.Empty;
 
 			if (dto.CategoryId != null)
-				refreshItem = (Guid)dto.CategoryId;
+				refreshItem = dto.CategoryId;
 
 			Cursor.Current = Cursors.WaitCursor;
 
@@ -351,10 +351,10 @@ namespace Belnotro.Main.View.Flybrary
 							gBack.Clear(Color.Transparent);
 							gBack.FillRectangle(Brushes.White, x, y, thumbnailWidth, thumbnailHeight2);
 							gBack.InterpolationMode = InterpolationMode.HighQualityBicubic;
-							gBack.DrawImage(thumbnail, (int)x, (int)y, thumbnailWidth, thumbnailHeight2);
+							gBack.DrawImage(thumbnail, x, y, thumbnailWidth, thumbnailHeight2);
 							// The border is one pixel smaller than the fill so its right and
 							// bottom edges stay inside the drawn image.
-							gBack.DrawRectangle(borderPen, (int)x, (int)y, thumbnailWidth - 1, thumbnailHeight2 - 1);
+							gBack.DrawRectangle(borderPen, x, y, thumbnailWidth - 1, thumbnailHeight2 - 1);
 						}
 					}
 
