@@ -399,7 +399,7 @@ namespace Belnotro.Main.View.NodeEdgeSetView.Graph
                 {
                     // Draw our dragging image if one is in progress.
                     drawDraggedImage(_param.draggedImage, _param.location, paintGraphics,
-                        _param.drawConnection, (HotSpot)_param.hotSpot, _param.isLiveNodeEdgeSet,
+                        _param.drawConnection, _param.hotSpot, _param.isLiveNodeEdgeSet,
                         _param.nodeEdgeSet);
                 }
                 else if (_isDragSelecting)
