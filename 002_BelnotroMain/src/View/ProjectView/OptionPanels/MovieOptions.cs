@@ -111,7 +111,7 @@ namespace Belnotro.Main.View.ProjectView.OptionPanels
       {
          if (_transTypeComboBox.SelectedItem != null)
          {
-            Transitions value = (Transitions)((GenericItem<string, Transitions>)_transTypeComboBox.SelectedItem).Value;
+            Transitions value = ((GenericItem<string, Transitions>)_transTypeComboBox.SelectedItem).Value;
             switch (value)
             {
                case Transitions.None:
@@ -486,7 +486,7 @@ namespace Belnotro.Main.View.ProjectView.OptionPanels
          attribute = GetAttribute(section + "_TransitionType");
          // Stores the enum name, not the display text, because "Fade + Scale" and "Page Turn"
          // could not be read back by Enum.Parse in Load.
-         attribute.Value = ((Transitions)((GenericItem<string, Transitions>)_transTypeComboBox.SelectedItem).Value).ToString();
+         attribute.Value = ((GenericItem<string, Transitions>)_transTypeComboBox.SelectedItem).Value.ToString();
 
          attribute = GetAttribute(section + "_TransitionDuration");
          attribute.Value = _transDurationNumericUpDown.Value.ToString();
@@ -494,7 +494,7 @@ namespace Belnotro.Main.View.ProjectView.OptionPanels
          attribute = GetAttribute(section + "_TransitionDirection");
          // Throws when no direction is selected; the Random and Page Turn cases set one, but None,
          // Fade and Fade + Scale do not.
-         attribute.Value = ((TransitionDirection)((GenericItem<string, TransitionDirection>)_transDirectionComboBox.SelectedItem).Value).ToString();
+         attribute.Value = ((GenericItem<string, TransitionDirection>)_transDirectionComboBox.SelectedItem).Value.ToString();
       }
 
       public override void Load(string section)
