@@ -214,7 +214,7 @@ namespace Belnotro.Main.View.Text
                     }
                     else
                     {
-                        parent = parent.Parent as Control;
+                        parent = parent.Parent;
                     }
                 }
             }
