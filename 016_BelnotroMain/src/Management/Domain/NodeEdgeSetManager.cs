@@ -307,7 +307,7 @@ namespace Belnotro.Main.Management.Domain
                 n1 = o as INode;
                 if (n1 != null)
                 {
-                    int nodeId = ((INode)n1).NodeId;
+                    int nodeId = n1.NodeId;
                     // ToArray is called again for each node and each check. The snapshot is only
                     // read, never changed.
                     if (!hasPreceedingEdges(processedNodeAndEdges.ToArray(), nodeId)
@@ -362,7 +362,7 @@ namespace Belnotro.Main.Management.Domain
                 {
                     if (edge.NodeIdTo == nodeId)
                     {
-                        int edgeId = ((IEdge)edge).EdgeId;
+                        int edgeId = edge.EdgeId;
                         INode node;
                         foreach (object o1 in nodesAndEdges)
                         {
