@@ -797,7 +797,7 @@ namespace Belnotro.Main.Management {
                             string bid = string.Empty;
                             foreach (StoryDataSet.ResourceRow item in StoryDataService.CurrentStoryDataSet.Resource.Rows) {
                                 if (item.RowState != DataRowState.Deleted) {
-                                    if (item.resource_type_id == 3) {
+                                    if (item.resource_type_id == (int)ResourceType.Skinning) {
                                         path = Path.GetDirectoryName(item.BinaryRow.name);
                                         if (path.IndexOf("skins", StringComparison.CurrentCultureIgnoreCase)>= 0) {
                                             bid = item.BinaryRow.name;
