@@ -421,7 +421,7 @@ namespace Belnotro.Main.Service.Domain
                 // create new resource row
                 row = StoryDataSet.Resource.NewResourceRow();
                 // table resource_type_id 1 = Binary Media
-                row.resource_type_id = 1;
+                row.resource_type_id = (int)ResourceType.Runtime;
 
                 // it is possible that someone could have deleted this binary before this method is called...
                 StoryDataSet.BinaryRow binary = FindBinaryRow(binaryId);
