@@ -811,8 +811,8 @@ namespace Belnotro.Main.Management {
                                     }
                                     
                                     if (!MemoryStorage.Current.Exists(bid)) {
-                                        BinaryReference bytanarry = StoryDataService.GetBinaryDataFromBinaryRow(item.binary_id);                                        
-                                        MemoryStorage.Current[bid] = bytanarry;
+                                        BinaryReference binaryReference = StoryDataService.GetBinaryDataFromBinaryRow(item.binary_id);                                        
+                                        MemoryStorage.Current[bid] = binaryReference;
                                         bid = string.Empty;
                                     } 
                                 }
