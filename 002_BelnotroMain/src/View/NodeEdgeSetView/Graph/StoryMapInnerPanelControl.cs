@@ -228,7 +228,7 @@ namespace Belnotro.Main.View.NodeEdgeSetView.Graph
             {
                 try
                 {
-                    // 21052009, thread timing issue #374		
+                    // 21052009, thread timing issue		
                     float newWidth = Math.Max((_imageArea.Width / 3), 1);
                     float newHeight = Math.Max((_imageArea.Height / 3), 1);
                     // The earlier snapshot is disposed before a new one is made, so a caller
