@@ -374,7 +374,7 @@ namespace Belnotro.DesignCenter.View
 				xmlDocument.DocumentElement.Attributes.Append(versionAttribute);
 			}
 
-            //TB-65. Stretching of scale components broken
+            //Raised to 4.1.0.0, else stretching of scale components is broken
 			if(new Version(versionAttribute.Value).Major < 5 && new Version(versionAttribute.Value).Minor == 0)
 				versionAttribute.Value = "4.1.0.0";
 
@@ -527,8 +527,7 @@ namespace Belnotro.DesignCenter.View
 					foreach (GenericItem<FPComponent, Rectangle> component in components)
 					{
 						FPAttribute x = component.Key["x"];
-                        //FB-14 Center tool is one pixel off in the horizontal axis
-                        //Changed from Math.Floor to Math.Round due to Issue number 57
+                        //Math.Round, not Math.Floor, so the center tool is not one pixel off in the horizontal axis
 						int value = Convert.ToInt32(Math.Round((double)
 							(l0 - component.Value.Width / 2f))) +
 							(int.Parse(x.Value) - component.Value.X);
@@ -604,8 +603,7 @@ namespace Belnotro.DesignCenter.View
 					foreach (GenericItem<FPComponent, Rectangle> component in components)
 					{
 						FPAttribute y = component.Key["y"];
-						//FB-14 Center tool is one pixel off in the vertical axis
-                        //Changed from Math.Floor to Math.Round due to Issue number 57
+						//Math.Round, not Math.Floor, so the center tool is not one pixel off in the vertical axis
 						int value = Convert.ToInt32(Math.Round((double)
 							(l0 - component.Value.Height / 2f))) +
 							(int.Parse(y.Value) - component.Value.Y);
