@@ -687,14 +687,14 @@ namespace Belnotro.DesignCenter.View
 
         private void _visibleCheckBox_CheckedChanged(object sender, System.EventArgs e)
         {
-            if (_allInvisble != _visibleCheckBox.Checked)
+            if (_allInvisible != _visibleCheckBox.Checked)
             {
-                this._allInvisble = _visibleCheckBox.Checked;
+                this._allInvisible = _visibleCheckBox.Checked;
                 foreach (FPComponent child in _components)
                 {
                     if (child.GroupID == Guid.Empty)
                     {
-                        child.ContentControl.Invisible = this._allInvisble;
+                        child.ContentControl.Invisible = this._allInvisible;
                     }
                 }
             }
@@ -825,12 +825,12 @@ namespace Belnotro.DesignCenter.View
                 // are only forced when none or all components match.
                 if (invisible == 0)
                 {
-                    _allInvisble = false;
+                    _allInvisible = false;
                     _visibleCheckBox.Checked = false;
                 }
                 else if (invisible == count)
                 {
-                    this._allInvisble = true;
+                    this._allInvisible = true;
                     _visibleCheckBox.Checked = true;
                 }
 

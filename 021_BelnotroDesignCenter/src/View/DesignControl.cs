@@ -127,7 +127,7 @@ namespace Belnotro.DesignCenter.View
         private Point _pendingPasteLocation;
         private bool _isDeactivating;
         private bool _allCollapsed;
-        private bool _allInvisble;
+        private bool _allInvisible;
         private bool _allTrulyLocked;
         private bool _allLocked;
 
