@@ -104,22 +104,22 @@ namespace Belnotro.DesignCenter.PageEditor {
 		}
 
 		/// <summary>
-		/// Subscribers are kept in ac and called from the control's OnFlashCall handler.
+		/// Subscribers are kept in _flashCall and called from the control's OnFlashCall handler.
 		/// </summary>
 		public event f_in_box__control.OnFlashCallEventHandler FlashCall {
 			add {
-				ac = (f_in_box__control.OnFlashCallEventHandler)Delegate.Combine(ac, value);
+				_flashCall = (f_in_box__control.OnFlashCallEventHandler)Delegate.Combine(_flashCall, value);
 			}
 			remove {
-				ac = (f_in_box__control.OnFlashCallEventHandler)Delegate.Remove(ac, value);
+				_flashCall = (f_in_box__control.OnFlashCallEventHandler)Delegate.Remove(_flashCall, value);
 			}
 		}
 
-		private f_in_box__control.OnFlashCallEventHandler ac;
+		private f_in_box__control.OnFlashCallEventHandler _flashCall;
 
 		private void f_in_box__control1_OnFlashCall(object sender, String request) {
-			if (this.ac != null)
-				this.ac(sender, request);
+			if (this._flashCall != null)
+				this._flashCall(sender, request);
 		}
 
 		public int GetSWFWidth() {
