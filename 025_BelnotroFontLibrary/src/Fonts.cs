@@ -58,9 +58,9 @@ namespace Belnotro.FontLibrary
             Stream srcStream = base.GetType().Assembly.GetManifestResourceStream(fontResourceName);
             // The cast to int limits each embedded file to int.MaxValue bytes.
             IntPtr data = Marshal.AllocCoTaskMem((int)srcStream.Length);
-            byte[] destinationStream = new byte[srcStream.Length];
-            srcStream.Read(destinationStream, 0, (int)srcStream.Length);
-            Marshal.Copy(destinationStream, 0, data, (int)srcStream.Length);
+            byte[] fontBytes = new byte[srcStream.Length];
+            srcStream.Read(fontBytes, 0, (int)srcStream.Length);
+            Marshal.Copy(fontBytes, 0, data, (int)srcStream.Length);
             _globalFonts.AddMemoryFont(data, (int)srcStream.Length);
             srcStream.Close();
             srcStream.Dispose();
