@@ -111,19 +111,19 @@ namespace Belnotro.Media {
                     // Audio: wmav2, 22050 Hz". The four characters from '#' in the error line,
                     // such as "#0.1", select the matching entry.
                     string stream = null; //Video or Aduio
-                    string type2 = null; //Aduio or Video
+                    string codec = null; //Aduio or Video
                     foreach (string s in streams) {
                         if (s.IndexOf (output.Substring (output.IndexOf ("#"), 4)) > -1) {
-                            // Position 6 is just past "#0.1: ", so this takes "Audio" and type2
+                            // Position 6 is just past "#0.1: ", so this takes "Audio" and codec
                             // takes "wmav2". The message then reads "Unsupported Audio codec
                             // (wmav2)."
                             stream = s.Substring (6, s.IndexOf (":", 6) - 6);
                             int v = s.IndexOf (":", 6) + 2;
-                            type2 = s.Substring (v, s.IndexOf (",", v) - v);
+                            codec = s.Substring (v, s.IndexOf (",", v) - v);
                             break;
                         }
                     }
-                    errorMessage = string.Format("Unsupported {0} codec ({1}).", stream, type2);
+                    errorMessage = string.Format("Unsupported {0} codec ({1}).", stream, codec);
                     process.Kill ();
                     error = true;
                     break;
