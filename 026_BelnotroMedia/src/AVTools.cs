@@ -111,7 +111,7 @@ namespace Belnotro.Media {
                     // Audio: wmav2, 22050 Hz". The four characters from '#' in the error line,
                     // such as "#0.1", select the matching entry.
                     string stream = null; //Video or Aduio
-                    string codec = null; //Aduio or Video
+                    string codec = null; //e.g. wmav2
                     foreach (string s in streams) {
                         if (s.IndexOf (output.Substring (output.IndexOf ("#"), 4)) > -1) {
                             // Position 6 is just past "#0.1: ", so this takes "Audio" and codec
