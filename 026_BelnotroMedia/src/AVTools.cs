@@ -824,10 +824,10 @@ namespace Belnotro.Media {
 			// {8} (the -r option) comes before the first -i, so it applies to the main input. With
 			// the defaults this gives: -i "in" -y -vcodec flv -b:v 700k -acodec libmp3lame -ac 2 -ab
 			// 128k -ar 44100 "out".
-			string differences = "{8} -i \"{0}\" {1} -y -vcodec {2} {3} -acodec {4} {9} -ab {5} -ar {6} {10} \"{7}\"";
+			string format = "{8} -i \"{0}\" {1} -y -vcodec {2} {3} -acodec {4} {9} -ab {5} -ar {6} {10} \"{7}\"";
 			
             string arguments = string.Format(
-				differences,
+				format,
 				InputFile,
                 audioParams,
                 VideoCodec,
