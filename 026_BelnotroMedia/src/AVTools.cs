@@ -775,7 +775,7 @@ namespace Belnotro.Media {
     /// </summary>
     public class EncoderParams {
         private int _framerate = 0;
-        private string frameRate = String.Empty;
+        private string _frameRateArgument = String.Empty;
         public string InputFile;
         public string AudioFile;
         public double AudioOffset;
@@ -794,7 +794,7 @@ namespace Belnotro.Media {
             get { return _framerate; }
             // Keeps the "-r" argument in step with the number. It stays empty until a frame rate
             // is set, and a non-zero value also switches Convert to frame-based progress.
-            set { _framerate = value; frameRate = "-r " + value; }
+            set { _framerate = value; _frameRateArgument = "-r " + value; }
         }
 
         public bool ShowProgress = true;
@@ -836,7 +836,7 @@ namespace Belnotro.Media {
                 AudioBitrate,
                 AudioRate,
                 OutputFile,
-                frameRate,
+                _frameRateArgument,
                 AudioParams,
                 duration);
 
