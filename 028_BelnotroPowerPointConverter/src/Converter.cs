@@ -44,7 +44,7 @@ namespace Belnotro.PowerPointConverter
         private Application m_powerPointApplication = null;
         private Presentation m_powerPointPresentation = null;
 
-        private readonly float m_aspectRationFourByThree = 1.33333333f;
+        private readonly float m_aspectRatioFourByThree = 1.33333333f;
 
         private ProgressChangedEventHandler m_progressHandler;
         #endregion
@@ -153,7 +153,7 @@ namespace Belnotro.PowerPointConverter
                 // Slides must be 4:3 within sm_floatEpsilon. Example: 720 / 540 = 1.33333, which
                 // passes, while 960 / 540 ≈ 1.778 is rejected.
                 float aspectRatio = m_powerPointPresentation.PageSetup.SlideWidth / m_powerPointPresentation.PageSetup.SlideHeight;
-                float deltaAspectRatio = Math.Abs(aspectRatio - m_aspectRationFourByThree);
+                float deltaAspectRatio = Math.Abs(aspectRatio - m_aspectRatioFourByThree);
                 if (deltaAspectRatio > Converter.sm_floatEpsilon)
                 {
                     Dispose();
