@@ -730,10 +730,10 @@ namespace Belnotro.PowerPointConverter
         /// Creates a page for the story.
         /// </summary>
         /// <param name="Slide">Powerpoint slide to convert.</param>
-        /// <param name="ImpObj">All the objects in the slide.</param>
+        /// <param name="slideObjects">All the objects in the slide.</param>
         /// <returns>A story page.</returns>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
-        private Page CreatePage(Slide Slide, List<IPowerPointType> ImpObj)
+        private Page CreatePage(Slide Slide, List<IPowerPointType> slideObjects)
         {
             // Create a new page
             Page page = new Page();
@@ -774,7 +774,7 @@ namespace Belnotro.PowerPointConverter
                 // In some cases the notes page is null.
             }
 
-            foreach (IPowerPointType ppType in ImpObj)
+            foreach (IPowerPointType ppType in slideObjects)
             {
                 //Create the objects of the page (Text objects, Sound objects, Image objects...)
                 //Check type
