@@ -413,7 +413,7 @@ namespace Belnotro.PowerPointConverter
                     // The run width is estimated from the character count and size / 40, using
                     // integer division. Example: size 20 gives 0, so the width is 0, while 10
                     // characters at size 40 give 10.
-                    pptText.Width = ((Convert.ToInt32(txtRange.Text.Length))) * (pptText.Size / 40);
+                    pptText.Width = txtRange.Text.Length * (pptText.Size / 40);
                     pptText.Height = (int)shape.Height;
 
                     if (x == 0)
