@@ -781,7 +781,7 @@ namespace Belnotro.PowerPointConverter
                 PptText pptText = ppType as PptText;
                 if (null != pptText)
                 {
-                    PptText text = pptText as PptText;
+                    PptText text = pptText;
                     Belnotro.StoryBuilder.Model.Components.Text newText = new Belnotro.StoryBuilder.Model.Components.Text();
                     newText.AutoSize = false;
                     newText.Font.Color = text.Color;
