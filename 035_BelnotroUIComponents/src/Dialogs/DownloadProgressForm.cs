@@ -27,16 +27,16 @@ namespace Belnotro.UIComponents.Dialogs
 
         /// <summary>
         /// The add and remove accessors lock the form instance, so handlers can subscribe from
-        /// several threads without racing on d.
+        /// several threads without racing on downloadComplete.
         /// </summary>
         public event DownloadCompleteEventHandler DownloadComplete
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { d += value; }
+            add { downloadComplete += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { d -= value; }
+            remove { downloadComplete -= value; }
         }
-        private DownloadCompleteEventHandler d;
+        private DownloadCompleteEventHandler downloadComplete;
 
         #endregion
 
@@ -171,9 +171,9 @@ namespace Belnotro.UIComponents.Dialogs
                 this.detailsLabel.Text = "Complete!";
             }
 
-            if (d != null)
+            if (downloadComplete != null)
             {
-                d(this, new EventArgs());
+                downloadComplete(this, new EventArgs());
             }
 
             this.Close();
