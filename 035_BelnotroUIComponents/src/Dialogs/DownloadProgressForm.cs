@@ -136,7 +136,7 @@ namespace Belnotro.UIComponents.Dialogs
                 Uri url = new Uri(_DownloadURL);
                 string dest = _SaveTo;
                 this.myClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler(DownloadProgressCallback);
-                this.myClient.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(DownloadFileCallBack2);
+                this.myClient.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(DownloadFileCompletedCallback);
                 myClient.DownloadFileAsync(url, dest);
             }
         }
@@ -159,7 +159,7 @@ namespace Belnotro.UIComponents.Dialogs
         /// DownloadComplete is raised in every case so subscribers can read Canceled to tell the
         /// cases apart.
         /// </summary>
-        private void DownloadFileCallBack2(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
+        private void DownloadFileCompletedCallback(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
             if (e.Error != null)
             {
