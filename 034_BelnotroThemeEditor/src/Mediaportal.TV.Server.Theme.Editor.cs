@@ -601,15 +601,15 @@ namespace Belnotro.ThemeEditor {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                h += value;
+                themeSaved += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                h -= value;
+                themeSaved -= value;
             }
         }
-        private ThemeHandler h;
+        private ThemeHandler themeSaved;
 		private bool _checkingBoxes = false;
 		private Theme theme;
 
@@ -790,7 +790,7 @@ namespace Belnotro.ThemeEditor {
 			}
 
 			// Subscribers get the archive only after any disk writes have finished.
-			if (h != null) h(zip);
+			if (themeSaved != null) themeSaved(zip);
 		}
 
 		private void btnSaveAs_Click(object sender, EventArgs e) {
