@@ -18,9 +18,9 @@ namespace Belnotro.UIComponents.Dialogs
             // The embedded movie is loaded here, and clips are only handed to it after it reports
             // CS_loadComplete through _flashControl_OnFlashCall.
             _flashControl.PutMovieFromStream(GetType().Assembly.GetManifestResourceStream("Belnotro.UIComponents.Dialogs.Embedded_Movies.VideoPlayer.swf"));
-            // _valume is static, so the last volume carries over to a new window after the
+            // _volume is static, so the last volume carries over to a new window after the
             // previous one was closed.
-            _volumeTrackBar.Value = _valume;
+            _volumeTrackBar.Value = _volume;
 		}
 
         private string _url = string.Empty;
@@ -30,7 +30,7 @@ namespace Belnotro.UIComponents.Dialogs
             bool vis = _flashControl.Visible;
         }
 
-        private static int _valume = 100;
+        private static int _volume = 100;
 
         #region Properties
 
@@ -117,20 +117,20 @@ namespace Belnotro.UIComponents.Dialogs
 
         private void UpdateVolume()
         {
-            _valume = _volumeTrackBar.Value;
+            _volume = _volumeTrackBar.Value;
 
             if (_isFlv)
             {
                 // Maps 0–100 onto 0..AxCode.MaxSoundVolume. Multiplying before dividing keeps
                 // integer division from truncating low volumes to 0.
-                _flashControl.AxCode.SoundVolume = (ushort) (_valume*AxCode.MaxSoundVolume/100);
+                _flashControl.AxCode.SoundVolume = (ushort) (_volume*AxCode.MaxSoundVolume/100);
             }
             else
             {
-                _mediaPlayer.settings.volume = _valume;
+                _mediaPlayer.settings.volume = _volume;
 
             }
-            _volumeLabel.Text = String.Format("Volume: {0}%", _valume);
+            _volumeLabel.Text = String.Format("Volume: {0}%", _volume);
         }
 
         private void LoadMovie()
