@@ -162,7 +162,7 @@ namespace Belnotro.Services
 		/// End of central directory signature, which is where an empty archive with no entries
 		/// begins.
 		/// </summary>
-		private const int ZipFileMagicNumber2 = 0x06054b50;
+		private const int EmptyZipFileMagicNumber = 0x06054b50;
 
 		/// <summary>
 		/// Tells whether the stream contains a Zip file
@@ -191,7 +191,7 @@ namespace Belnotro.Services
 			}
 			// Streams shorter than four bytes leave the value at 0, which matches neither
 			// signature.
-			return returnMagic == ZipFileMagicNumber || returnMagic == ZipFileMagicNumber2;
+			return returnMagic == ZipFileMagicNumber || returnMagic == EmptyZipFileMagicNumber;
 		}
 
 		/// <summary>
