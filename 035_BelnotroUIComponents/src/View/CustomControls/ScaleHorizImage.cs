@@ -84,12 +84,12 @@ namespace Belnotro.UIComponents.View.CustomControls
                 int resizeWidth = fixedLeftMiddleX - this.leftFixedWidth;
                 int resizeWidth2 = fixedMiddleRightX - fixedLeftMiddleX - this.middleFixedWidth;
 
-                ImageAttributes tilledMiddle = new ImageAttributes();
+                ImageAttributes tiledMiddle = new ImageAttributes();
                 // Mirrored tiling repeats the stretch sections instead of scaling them, which
                 // avoids smeared edges when the target is much wider than the source.
-                tilledMiddle.SetWrapMode(WrapMode.TileFlipXY);
-                graphics.DrawImage(stretchLeftMiddle, new Rectangle(this.leftFixedWidth, 0, resizeWidth, stretchLeftMiddle.Height), 0, 0, stretchLeftMiddle.Width, stretchLeftMiddle.Height, GraphicsUnit.Pixel, tilledMiddle);
-                graphics.DrawImage(stretchRightMiddle, new Rectangle(fixedMiddleRightX - resizeWidth2, 0, resizeWidth2, stretchRightMiddle.Height), 0, 0, stretchRightMiddle.Width, stretchRightMiddle.Height, GraphicsUnit.Pixel, tilledMiddle);
+                tiledMiddle.SetWrapMode(WrapMode.TileFlipXY);
+                graphics.DrawImage(stretchLeftMiddle, new Rectangle(this.leftFixedWidth, 0, resizeWidth, stretchLeftMiddle.Height), 0, 0, stretchLeftMiddle.Width, stretchLeftMiddle.Height, GraphicsUnit.Pixel, tiledMiddle);
+                graphics.DrawImage(stretchRightMiddle, new Rectangle(fixedMiddleRightX - resizeWidth2, 0, resizeWidth2, stretchRightMiddle.Height), 0, 0, stretchRightMiddle.Width, stretchRightMiddle.Height, GraphicsUnit.Pixel, tiledMiddle);
                 // Fixed parts are drawn after the stretched ones so they cover any overlap at the
                 // seams.
                 graphics.DrawImageUnscaled(fixedLeft, 0, 0);
