@@ -82,14 +82,14 @@ namespace Belnotro.UIComponents.View.CustomControls
                 // Each stretched part fills the gap between its fixed neighbours, so the parts
                 // meet the centred middle without a gap or an overlap.
                 int leftStretchWidth = fixedLeftMiddleX - this.leftFixedWidth;
-                int resizeWidth2 = fixedMiddleRightX - fixedLeftMiddleX - this.middleFixedWidth;
+                int rightStretchWidth = fixedMiddleRightX - fixedLeftMiddleX - this.middleFixedWidth;
 
                 ImageAttributes tiledMiddle = new ImageAttributes();
                 // Mirrored tiling repeats the stretch sections instead of scaling them, which
                 // avoids smeared edges when the target is much wider than the source.
                 tiledMiddle.SetWrapMode(WrapMode.TileFlipXY);
                 graphics.DrawImage(stretchLeftMiddle, new Rectangle(this.leftFixedWidth, 0, leftStretchWidth, stretchLeftMiddle.Height), 0, 0, stretchLeftMiddle.Width, stretchLeftMiddle.Height, GraphicsUnit.Pixel, tiledMiddle);
-                graphics.DrawImage(stretchRightMiddle, new Rectangle(fixedMiddleRightX - resizeWidth2, 0, resizeWidth2, stretchRightMiddle.Height), 0, 0, stretchRightMiddle.Width, stretchRightMiddle.Height, GraphicsUnit.Pixel, tiledMiddle);
+                graphics.DrawImage(stretchRightMiddle, new Rectangle(fixedMiddleRightX - rightStretchWidth, 0, rightStretchWidth, stretchRightMiddle.Height), 0, 0, stretchRightMiddle.Width, stretchRightMiddle.Height, GraphicsUnit.Pixel, tiledMiddle);
                 // Fixed parts are drawn after the stretched ones so they cover any overlap at the
                 // seams.
                 graphics.DrawImageUnscaled(fixedLeft, 0, 0);
