@@ -1506,13 +1506,13 @@ namespace Belnotro.UIComponents.View.CustomControls
                     else if (_imageActive != null)
                     {
                         // Simulate a "disabled" image by drawing with an alpha channel.
-                        float[][] matrixItens =  {
+                        float[][] matrixItems =  {
                     new float[] {1, 0, 0, 0, 0},
                     new float[] {0, 1, 0, 0, 0},
                     new float[] {0, 0, 1, 0, 0},
                     new float[] {0, 0, 0, 0.5f, 0}, 
                     new float[] {0, 0, 0, 0, 1}};
-                        ColorMatrix colorMatrix = new ColorMatrix(matrixItens);
+                        ColorMatrix colorMatrix = new ColorMatrix(matrixItems);
 
                         ImageAttributes imgAttribute = new ImageAttributes();
 
@@ -1528,13 +1528,13 @@ namespace Belnotro.UIComponents.View.CustomControls
                     }
                     else if (Image != null)
                     {
-                        float[][] matrixItens =  {
+                        float[][] matrixItems =  {
                     new float[] {1, 0, 0, 0, 0},
                     new float[] {0, 1, 0, 0, 0},
                     new float[] {0, 0, 1, 0, 0},
                     new float[] {0, 0, 0, 0.5f, 0}, 
                     new float[] {0, 0, 0, 0, 1}};
-                        ColorMatrix colorMatrix = new ColorMatrix(matrixItens);
+                        ColorMatrix colorMatrix = new ColorMatrix(matrixItems);
                         ImageAttributes imgAttribute = new ImageAttributes();
                         imgAttribute.SetColorMatrix(
                           colorMatrix,
