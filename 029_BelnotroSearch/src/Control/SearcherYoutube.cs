@@ -246,7 +246,7 @@ namespace Belnotro.Search.Control
 
             try
             {
-                AtomFeed feed = (AtomFeed)service.Query(query);
+                AtomFeed feed = service.Query(query);
 
                 return feed;
             }
@@ -267,7 +267,7 @@ namespace Belnotro.Search.Control
             int totalResults = feed.TotalResults;
             int resultsPerPage = feed.ItemsPerPage;
 
-            int pageCount = (int)(totalResults / resultsPerPage);
+            int pageCount = totalResults / resultsPerPage;
 
             if (totalResults % resultsPerPage != 0)
             {
