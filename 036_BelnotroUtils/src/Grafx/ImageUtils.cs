@@ -242,7 +242,7 @@ namespace Belnotro.Utils.Grafx
 			byte* transparencyScan0 = (byte*)tBmpData.Scan0.ToPointer();
 			byte* scan0 = (byte*)bmpData.Scan0;
 			int colorByteOffset = 0;
-			int transparencyByteOffset = 0;
+			int imageByteOffset = 0;
 
 			int dataSize = imageBitmap.Width * imageBitmap.Height;
 
@@ -252,10 +252,10 @@ namespace Belnotro.Utils.Grafx
 				// to the other channels because the mask is greyscale.
 				int row = x / imageBitmap.Width;
 				int col = x % imageBitmap.Width;
-				transparencyByteOffset = row * imageBmpData.Stride + col * 3;
-				scan0[colorByteOffset++] = imageScan0[transparencyByteOffset++];
-				scan0[colorByteOffset++] = imageScan0[transparencyByteOffset++];
-				scan0[colorByteOffset++] = imageScan0[transparencyByteOffset++];
+				imageByteOffset = row * imageBmpData.Stride + col * 3;
+				scan0[colorByteOffset++] = imageScan0[imageByteOffset++];
+				scan0[colorByteOffset++] = imageScan0[imageByteOffset++];
+				scan0[colorByteOffset++] = imageScan0[imageByteOffset++];
 				scan0[colorByteOffset++] = transparencyScan0[row * tBmpData.Stride + col * 3];
 
 			}
