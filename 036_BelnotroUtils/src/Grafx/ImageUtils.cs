@@ -241,7 +241,7 @@ namespace Belnotro.Utils.Grafx
 			byte* imageScan0 = (byte*)imageBmpData.Scan0;
 			byte* transparencyScan0 = (byte*)tBmpData.Scan0.ToPointer();
 			byte* scan0 = (byte*)bmpData.Scan0;
-			int colorByteOffset = 0;
+			int finalByteOffset = 0;
 			int imageByteOffset = 0;
 
 			int dataSize = imageBitmap.Width * imageBitmap.Height;
@@ -253,10 +253,10 @@ namespace Belnotro.Utils.Grafx
 				int row = x / imageBitmap.Width;
 				int col = x % imageBitmap.Width;
 				imageByteOffset = row * imageBmpData.Stride + col * 3;
-				scan0[colorByteOffset++] = imageScan0[imageByteOffset++];
-				scan0[colorByteOffset++] = imageScan0[imageByteOffset++];
-				scan0[colorByteOffset++] = imageScan0[imageByteOffset++];
-				scan0[colorByteOffset++] = transparencyScan0[row * tBmpData.Stride + col * 3];
+				scan0[finalByteOffset++] = imageScan0[imageByteOffset++];
+				scan0[finalByteOffset++] = imageScan0[imageByteOffset++];
+				scan0[finalByteOffset++] = imageScan0[imageByteOffset++];
+				scan0[finalByteOffset++] = transparencyScan0[row * tBmpData.Stride + col * 3];
 
 			}
 
