@@ -278,10 +278,10 @@ namespace Belnotro.ThemeEditor.Controls
             else
                 Cursor.Current = Cursors.Default;
         }
-        private bool isOn(int mouse, float l)
+        private bool isOn(int mouse, float line)
         {
             // A hit means the line is less than 4 px from the pointer on either side.
-            if (l > mouse-4 && l < mouse+4)
+            if (line > mouse-4 && line < mouse+4)
                 return true;
             return false;
         }
