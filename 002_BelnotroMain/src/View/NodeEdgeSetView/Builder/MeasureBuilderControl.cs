@@ -32,8 +32,6 @@ namespace Belnotro.Main.View.NodeEdgeSetView.Builder
 
         private bool _disposeAfterSave;
 
-        private bool _pageDataPersisted;
-
         private AttributeObjectLinkFacade _autoAdvance;
         private AttributeObjectLinkFacade _advanceDelay;
         private AttributeObjectLinkFacade _transition;
@@ -223,19 +221,18 @@ namespace Belnotro.Main.View.NodeEdgeSetView.Builder
                 // the design just saved.
                 _model = DesignControl.Manager.Model;
 
-                finishSave();
-                saved = _pageDataPersisted;
+                saved = finishSave();
             }
             return saved;
         }
 
         /// <summary>
-        /// Persists the page data of the measure after the design has been saved
+        /// Persists the page data of the measure after the design has been saved, and tells
+        /// whether that succeeded
         /// </summary>
-        private void finishSave()
+        private bool finishSave()
         {
             Belnotro.Main.View.NodeEdgeSetView.Builder.GenericBuilderControl gbcControl = this;
-            _pageDataPersisted = true;
 
             try
             {
@@ -259,6 +256,7 @@ namespace Belnotro.Main.View.NodeEdgeSetView.Builder
                         gbcControl.Dispose();
                     });
                 }
+                return true;
             }
             catch (StoryDataServiceException)
             {
@@ -267,8 +265,8 @@ namespace Belnotro.Main.View.NodeEdgeSetView.Builder
             }
             catch (Exception ex)
             {
-                _pageDataPersisted = false;
                 Console.WriteLine(ex);
+                return false;
             }
         }
         #endregion
