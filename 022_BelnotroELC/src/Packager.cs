@@ -108,41 +108,9 @@ namespace Belnotro.ELC
             }
             else
             {
-                if (m_currentPackageSet.Files == null)
-                {
-                    m_currentPackageSet.Files = packageSet.Files;
-                }
-                else if (packageSet.Files != null)
-                {
-                    foreach (PackageFile packageFile in packageSet.Files)
-                    {
-                        m_currentPackageSet.Files.Add(packageFile);
-                    }
-                }
-
-                if (m_currentPackageSet.Requirements == null)
-                {
-                    m_currentPackageSet.Requirements = packageSet.Requirements;
-                }
-                else if (packageSet.Requirements != null)
-                {
-                    foreach (PackageRequirement packReq in packageSet.Requirements)
-                    {
-                        m_currentPackageSet.Requirements.Add(packReq);
-                    }
-                }
-
-                if (m_currentPackageSet.Overrides == null)
-                {
-                    m_currentPackageSet.Overrides = packageSet.Overrides;
-                }
-                else if (packageSet.Overrides != null)
-                {
-                    foreach (PackageOverride packageOverride in packageSet.Overrides)
-                    {
-                        m_currentPackageSet.Overrides.Add(packageOverride);
-                    }
-                }
+                m_currentPackageSet.Files = Merge(m_currentPackageSet.Files, packageSet.Files);
+                m_currentPackageSet.Requirements = Merge(m_currentPackageSet.Requirements, packageSet.Requirements);
+                m_currentPackageSet.Overrides = Merge(m_currentPackageSet.Overrides, packageSet.Overrides);
             }
             // The last set loaded decides the driver name.
             m_currentPackageSet.Driver = packageSet.Driver;
@@ -157,6 +125,23 @@ namespace Belnotro.ELC
                     m_fields[packageDefault.FieldName] = packageDefault.FieldValue;
                 }
             }
+        }
+
+        /// <summary>
+        /// Appends added to current. Either list may be missing from its set: a missing current
+        /// takes added as it is, and a missing added leaves current unchanged.
+        /// </summary>
+        private static System.Collections.ArrayList Merge(System.Collections.ArrayList current, System.Collections.ArrayList added)
+        {
+            if (current == null)
+            {
+                return added;
+            }
+            if (added != null)
+            {
+                current.AddRange(added);
+            }
+            return current;
         }
 
         /// <summary>
