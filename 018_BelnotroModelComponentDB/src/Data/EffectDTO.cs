@@ -1143,10 +1143,6 @@ namespace Belnotro.ModelComponentDB.Data
 					command.CommandText = @"DELETE FROM Effect WHERE (EffectId = @effectId)";
 					command.Parameters.Add(CeService.CreateParameter("EffectId", "@effectId", m_id, false));
 					command.ExecuteNonQuery();					
-					transaction.Commit();
-					transaction.Dispose();
-					transaction = connection.BeginTransaction();
-					command.Transaction = transaction;
 
 					// Cleanup unused resources
 					foreach (ResourceDTO resource in resources)
