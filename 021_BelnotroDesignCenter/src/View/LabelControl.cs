@@ -40,8 +40,7 @@ namespace Belnotro.DesignCenter.View
                 // The family and style are kept with the new size: a bold 8.25 font set to 10
                 // becomes a bold 10. The old font is disposed after it is replaced.
                 _label.Font = new Font(f.FontFamily, value, f.Style);
-                if (!ReferenceEquals(f, Font) && !ReferenceEquals(f, Control.DefaultFont))
-                    f.Dispose();
+                DisposeReplacedFont(f);
             }
         }
 
@@ -65,8 +64,7 @@ namespace Belnotro.DesignCenter.View
                         style ^= FontStyle.Bold;
                         _label.Font = new Font(_label.Font, style);
                     }
-                    if (!ReferenceEquals(f, Font) && !ReferenceEquals(f, Control.DefaultFont))
-                        f.Dispose();
+                    DisposeReplacedFont(f);
                 }
             }
         }
@@ -84,8 +82,7 @@ namespace Belnotro.DesignCenter.View
                         style ^= FontStyle.Italic;
                         _label.Font = new Font(_label.Font, style);
                     }
-                    if (!ReferenceEquals(f, Font) && !ReferenceEquals(f, Control.DefaultFont))
-                        f.Dispose();
+                    DisposeReplacedFont(f);
                 }
             }
         }
@@ -103,10 +100,18 @@ namespace Belnotro.DesignCenter.View
                         style ^= FontStyle.Underline;
                         _label.Font = new Font(_label.Font, style);
                     }
-                    if (!ReferenceEquals(f, Font) && !ReferenceEquals(f, Control.DefaultFont))
-                        f.Dispose();
+                    DisposeReplacedFont(f);
                 }
             }
+        }
+
+        /// <summary>
+        /// Disposes a font the label no longer uses, unless it is shared: the control's own font or
+        /// the default font, which a label whose font was never set shows.
+        /// </summary>
+        private void DisposeReplacedFont(Font f) {
+            if (!ReferenceEquals(f, Font) && !ReferenceEquals(f, Control.DefaultFont))
+                f.Dispose();
         }
 
         #region Property Functions
