@@ -5,6 +5,7 @@ using System.Windows.Forms.Design;
 using System.Collections.Generic;
 using FenriVel.Domain.Framework.Model.Domain.Model;
 using Belnotro.DesignCenter.View;
+using Belnotro.Utils.Grafx;
 using System.IO;
 
 namespace Belnotro.DesignCenter.Model
@@ -383,12 +384,7 @@ namespace Belnotro.DesignCenter.Model
             {
                 // The icon is read from the resource bytes when the component has one. Otherwise
                 // the built-in default icon is used.
-                MemoryStream stream = new MemoryStream((_component.Icon as FBResource).Resource);
-                using (System.Drawing.Bitmap sourceIcon = new System.Drawing.Bitmap(stream))
-                {
-                    _icon = new System.Drawing.Bitmap(sourceIcon);
-                }
-                stream.Dispose();
+                _icon = ImageUtils.GetBitmap((_component.Icon as FBResource).Resource);
             }
             else
             {

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Drawing;
 using System.Xml;
 using Belnotro.Utils;
+using Belnotro.Utils.Grafx;
 
 namespace Belnotro.DesignCenter.Model
 {
@@ -127,12 +128,7 @@ namespace Belnotro.DesignCenter.Model
             #region Icon
             if (_effect.Icon != null)
             {
-                System.IO.MemoryStream memStram = new System.IO.MemoryStream(_effect.Icon.Resource);
-                using (Bitmap temp = new Bitmap(memStram))
-                {
-                    _icon = new Bitmap(temp);
-                }
-                memStram.Dispose();
+                _icon = ImageUtils.GetBitmap(_effect.Icon.Resource);
             }
             else
             {

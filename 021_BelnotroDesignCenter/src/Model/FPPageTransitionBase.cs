@@ -4,6 +4,7 @@ using System.IO;
 using System.Xml;
 using System.Drawing;
 using FenriVel.Domain.Framework.Model.Domain.Model;
+using Belnotro.Utils.Grafx;
 
 namespace Belnotro.DesignCenter.Model
 {
@@ -80,15 +81,8 @@ namespace Belnotro.DesignCenter.Model
 			//Icon
 			if (_pageTransition.Icon != null)
 			{
-				// The icon is copied from a Bitmap read off the stream before the stream is disposed.
-				// GDI+ generally needs the source stream to stay open for the bitmap's lifetime, so
-				// check this before changing the order.
-				MemoryStream resourceStream = new MemoryStream(_pageTransition.Icon.Resource);
-				using (Bitmap streamBitmap = new Bitmap(resourceStream))
-				{
-					_icon = new Bitmap(streamBitmap);
-				}
-				resourceStream.Dispose();
+				// GetBitmap keeps the source stream open, as GDI+ needs it for the bitmap's lifetime.
+				_icon = ImageUtils.GetBitmap(_pageTransition.Icon.Resource);
 			}
 			else
 			{
