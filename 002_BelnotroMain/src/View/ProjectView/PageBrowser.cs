@@ -126,7 +126,7 @@ namespace Belnotro.Main.View.ProjectView {
 
         private List<IMeasure> _pages = new List<IMeasure>();
 
-        private HashSet<object> _builtNodeIds = new HashSet<object>();
+        private HashSet<int> _builtNodeIds = new HashSet<int>();
 
         #endregion
     }
