@@ -1,6 +1,9 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using Belnotro.Domain.Management;
 using FenriVel.Domain.Framework.Model.Domain.Model;
 using Xunit;
@@ -117,6 +120,23 @@ namespace Belnotro.Domain.Tests
             {
                 File.Delete(path);
             }
+        }
+
+        [Fact]
+        public void DataOfAnotherTypeIsRefused()
+        {
+            // A file or blob holding a type that these files never hold is refused while it is
+            // read, not built and then dropped by the cast.
+            Hashtable table = new Hashtable();
+            table["Name"] = "Text";
+            MemoryStream stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, table);
+            byte[] data = stream.ToArray();
+
+            Assert.Throws<SerializationException>(() => ComponentSerialization.Deserialize(data));
+            Assert.Throws<SerializationException>(() => EffectSerialization.Deserialize(data));
+            Assert.Throws<SerializationException>(() => PageTransitionSerialization.Deserialize(data));
+            Assert.Throws<SerializationException>(() => ModelSerialization.Deserialize(data));
         }
     }
 }

@@ -70,6 +70,7 @@ namespace Belnotro.Domain.Management
             if (stream != null)
             {
                 BinaryFormatter formatter = new BinaryFormatter();
+                formatter.Binder = new DomainSerializationBinder();
                 Object o = formatter.Deserialize(stream);
                 model = o as ComponentModel;
             }
