@@ -5,6 +5,7 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.Serialization;
+using Belnotro.Domain.Facade;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Domain.Management;
 using Belnotro.Domain.Model;
@@ -117,6 +118,16 @@ namespace Belnotro.Domain.Tests
             context.AddContextData("ComponentManager", manager);
 
             Assert.Same(manager, context.GetComponentManager());
+        }
+
+        [Fact]
+        public void PageLinkMadeWithoutAStoryHasNoPage()
+        {
+            // The objectives window makes a link for a chosen page this way, by measure id alone.
+            ObjectiveMeasureLinkFacade link = new ObjectiveMeasureLinkFacade();
+            link.MeasureId = 3;
+
+            Assert.Null(link.Measure);
         }
     }
 }

@@ -145,7 +145,11 @@ namespace Belnotro.Domain.Facade
 			{
 				CheckDisposed();
 				// Searches the story's pages on every read and returns null when no page has this
-				// measure id.
+				// measure id, or when the facade was made without a story.
+				if (m_story == null)
+				{
+					return null;
+				}
 				return m_story.Pages.FirstOrDefault(v => v.MeasureId == m_measureId);
 			}
 		}
