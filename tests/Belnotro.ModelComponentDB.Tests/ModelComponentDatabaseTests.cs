@@ -150,6 +150,28 @@ namespace Belnotro.ModelComponentDB.Tests
             Assert.Empty(ModelDTO.Get(model.Id).Components);
         }
 
+        [Fact]
+        public void ChangesMadeWhileAutoSaveIsOffAreWrittenWhenItIsSwitchedBackOn()
+        {
+            var model = new ModelDTO();
+            model.Name = "Edited Later " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            model.Creator = "tester";
+            model.PageXML = "<Presentation id=\"0\" version=\"4.0.0.0\"><Phase id=\"0\" /></Presentation>";
+            model.CategoryId = DomainConstants.GeneralModelCategoryId;
+            model.Save();
+
+            ModelLightDTO light = ModelLightDTO.Get(model.Id);
+            light.AutoSave = false;
+            light.Description = "Reviewed";
+            light.Rating = 4;
+            Assert.Equal(0, ModelLightDTO.Get(model.Id).Rating);
+            light.AutoSave = true;
+
+            ModelLightDTO read = ModelLightDTO.Get(model.Id);
+            Assert.Equal("Reviewed", read.Description);
+            Assert.Equal(4, read.Rating);
+        }
+
         private static ComponentDTO SavedComponent()
         {
             var component = new Component(Guid.NewGuid(), DateTime.Now);

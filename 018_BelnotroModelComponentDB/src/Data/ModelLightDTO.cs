@@ -90,18 +90,19 @@ namespace Belnotro.ModelComponentDB.Data
 
             set
             {
-                m_autoSave = value;
-
-                // A save is attempted only when the previous value was true. InnerSave checks the
-                // new value, so it writes only when AutoSave stays true. Turning AutoSave off
-                // skips the write, and turning it back on does not flush pending changes either.
+                // While the previous value was true, pending changes are written before AutoSave
+                // is switched off. InnerSave checks the new value after it, so turning AutoSave
+                // back on writes the changes made while it was off.
                 if (m_previousAutoSave)
                 {
                     InnerSave();
                 }
 
+                m_autoSave = value;
+                InnerSave();
+
                 // m_previousAutoSave starts false, so the first assignment to AutoSave never
-                // triggers a save, even though m_autoSave starts true.
+                // writes before switching, even though m_autoSave starts true.
                 m_previousAutoSave = m_autoSave;
             }
         }
