@@ -261,6 +261,33 @@ namespace Belnotro.DesignCenter.Tests
             Assert.Equal("Hello", property.Value);
         }
 
+        /// <summary>
+        /// Entries the user added to a collection that starts empty are kept when a saved effect
+        /// or page transition is read back.
+        /// </summary>
+        [Fact]
+        public void SavedEntriesOfACollectionThatStartsEmpty_AreReadBack()
+        {
+            string controls = "<Controls>" + Control("CollectionControl", "Property=\"slides\" MinOccurs=\"0\"",
+                Control("Group", "", Control("TextBox", "Property=\"title\" Value=\"\"", ""))) + "</Controls>";
+            FPEffectBase effectBase = new FPEffectBase(new Effect { Name = "Slides", Label = "Slides", EffectVersion = new Version(1, 0), ControlXML = controls });
+            FPEffect effect = new FPEffect(effectBase);
+            effect.Group.AddGroup(Slide("One"));
+            FPPageTransitionBase transitionBase = new FPPageTransitionBase(new PageTransition { Name = "Slides", Label = "Slides", ControlXML = controls });
+            FPPageTransition transition = new FPPageTransition(transitionBase);
+            transition.Group.AddGroup(Slide("Two"));
+
+            Assert.Equal("One", Assert.Single(new FPEffect(effectBase, effect.Xml).Groups).GetProperty("title").Value);
+            Assert.Equal("Two", Assert.Single(new FPPageTransition(transitionBase, transition.Xml).Groups).GetProperty("title").Value);
+        }
+
+        private static PropertyGroup Slide(string title)
+        {
+            PropertyGroup slide = new PropertyGroup("slides", Guid.NewGuid());
+            slide.AddProperty("title", title, false, DataType.Text);
+            return slide;
+        }
+
         private static string Control(string name, string attributes, string children)
         {
             return "<Control ID=\"" + Guid.NewGuid() + "\" Name=\"" + name + "\" " + attributes + ">" +

@@ -512,8 +512,8 @@ namespace Belnotro.DesignCenter.Model
         /// <summary>
         /// With a base component, the property list and types come from the base group and the XML
         /// supplies only values; properties present in the XML but absent from the base are
-        /// dropped. Without a base, the XML defines everything. Returns null when the base has no
-        /// group of that name, so callers may get a null group.
+        /// dropped. Without a base, or when the base has no group of that name (as for the entries
+        /// of a collection that starts empty), the XML defines everything.
         /// </summary>
         private PropertyGroup CreatePropertyGroup(XmlElement groupNode)
         {
@@ -526,10 +526,6 @@ namespace Belnotro.DesignCenter.Model
                 if (groups.Length > 0)
                 {
                     baseGroup = groups[0];
-                }
-                else
-                {
-                    return null;
                 }
             }
 
@@ -588,8 +584,6 @@ namespace Belnotro.DesignCenter.Model
                 {
                     if (node.Name.Equals("PropertyGroup"))
                     {
-                        // A child whose name has no base group yields null here, and that null is
-                        // passed to AddGroup.
                         group.AddGroup(CreatePropertyGroup(node));
                     }
                 }

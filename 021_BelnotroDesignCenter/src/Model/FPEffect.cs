@@ -168,12 +168,10 @@ namespace Belnotro.DesignCenter.Model
             if (_base.FBEffect != null)
             {
                 pg = _base.FBEffect.GetGroup(groupNode.Attributes["name"].Value);
-                // If the base has no group of this name, null is returned and the caller stores
-                // null as _group or adds it as a child.
+                // If the base has no group of this name, as for the entries of a collection that
+                // starts empty, the group is built from the XML alone.
                 if (pg.Length > 0)
                     baseGroup = pg[0];
-                else
-                    return null;
             }
 
             PropertyGroup propertyGroup = new PropertyGroup(groupNode.Attributes["name"].Value, new Guid(groupNode.Attributes["id"].Value));

@@ -137,14 +137,13 @@ namespace Belnotro.DesignCenter.Model
             // With a transition on the base, that transition's same-named group decides which
             // properties exist and their types. Saved values override its values only for
             // properties it defines, and properties found only in the XML are dropped. If it has
-            // no such group, null is returned and nothing is added to _allGroups.
+            // no such group, as for the entries of a collection that starts empty, the XML
+            // defines the group.
             if (_base.FPPageTransition != null)
             {
                 var groups = _base.FPPageTransition.GetGroup(groupNode.Attributes["name"].Value);
                 if (groups.Length > 0)
                     pg = groups[0];
-                else
-                    return null;
             }
 
             var group = new PropertyGroup(groupNode.Attributes["name"].Value, new Guid(groupNode.Attributes["id"].Value));
