@@ -281,6 +281,32 @@ namespace Belnotro.DesignCenter.Tests
             Assert.Equal("Two", Assert.Single(new FPPageTransition(transitionBase, transition.Xml).Groups).GetProperty("title").Value);
         }
 
+        /// <summary>
+        /// The shape box takes a shape after showing the blank entry, and its selection can be
+        /// cleared.
+        /// </summary>
+        [Fact]
+        public void ShapeControl_TakesAShapeAfterTheBlankEntryAndClears()
+        {
+            RunOnUiThread(delegate
+            {
+                UseTestManager();
+                ShapeControl shape = new ShapeControl();
+                shape.Text = string.Empty;
+                shape.Text = "square";
+                Assert.Equal("Square", shape.Text);
+                shape.SelectedIndex = -1;
+                Assert.Equal(-1, shape.SelectedIndex);
+            });
+        }
+
+        /// <summary>Gives the editor's controls the application the main program would.</summary>
+        private static void UseTestManager()
+        {
+            ApplicationManagerBase.Current = new TestApplicationManager();
+            FileManager.Current = new FileManager();
+        }
+
         private static PropertyGroup Slide(string title)
         {
             PropertyGroup slide = new PropertyGroup("slides", Guid.NewGuid());

@@ -175,8 +175,9 @@ namespace Belnotro.DesignCenter.View
 
         private void shapeCBControl_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            // The blank entry is never reported as a value; any other choice removes it.
-            if (!shapeCBControl.SelectedItem.Equals(_emptyItem))
+            // The blank entry and a cleared selection are never reported as a value; any other
+            // choice removes the blank entry.
+            if (shapeCBControl.SelectedItem != null && !shapeCBControl.SelectedItem.Equals(_emptyItem))
             {
                 shapeCBControl.Items.Remove(_emptyItem);
                 OnValueChanged(Property, ((GenericItem<string, string>)shapeCBControl.SelectedItem).Value);
