@@ -300,6 +300,21 @@ namespace Belnotro.DesignCenter.Tests
             });
         }
 
+        /// <summary>A slider value beyond either end stops at that end, as typed text does.</summary>
+        [Fact]
+        public void TrackBarValue_BeyondItsRange_StopsAtTheEnd()
+        {
+            RunOnUiThread(delegate
+            {
+                UseTestManager();
+                TrackBarControl slider = new TrackBarControl { Multiplier = 10 };
+                slider.Value = 12;
+                Assert.Equal(10m, slider.Value);
+                slider.Value = -1;
+                Assert.Equal(0m, slider.Value);
+            });
+        }
+
         /// <summary>Gives the editor's controls the application the main program would.</summary>
         private static void UseTestManager()
         {

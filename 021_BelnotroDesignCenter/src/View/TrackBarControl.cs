@@ -166,7 +166,8 @@ namespace Belnotro.DesignCenter.View
                 if (trackBar.Value == val) {
                     OnValueChanged(Property, Text);
                 } else {
-                    trackBar.Value = val;
+                    // A value beyond either end stops at that end, as in the Text setter.
+                    trackBar.Value = Math.Max(trackBar.Minimum, Math.Min(trackBar.Maximum, val));
                 }
             }
         }
