@@ -53,15 +53,15 @@ namespace Belnotro.DesignCenter.View
             {
                 if (!string.IsNullOrEmpty(value))
                 {
-                    // PerformClick checks the button, which raises CheckedChanged and so records
-                    // the selection and reports it. A name that matches no button leaves the
-                    // current selection unchanged.
+                    // Checking the button raises CheckedChanged and so records the selection and
+                    // reports it, also while the control is hidden or disabled. A name that
+                    // matches no button leaves the current selection unchanged.
                     foreach (RadioButton rb in m_radioButtons)
                     {
                         if (rb.Name == value)
                         {
                             if(!rb.Checked)
-                                rb.PerformClick();
+                                rb.Checked = true;
                             break;
                         }
                     }
