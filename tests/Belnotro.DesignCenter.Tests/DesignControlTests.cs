@@ -315,6 +315,39 @@ namespace Belnotro.DesignCenter.Tests
             });
         }
 
+        /// <summary>
+        /// A choice list moved on to another component with the same choice still reports that
+        /// choice.
+        /// </summary>
+        [Fact]
+        public void RadioButtons_NextComponentWithTheSameChoice_ReportIt()
+        {
+            RunOnUiThread(delegate
+            {
+                UseTestManager();
+                RadioButtonControl choices = Choices();
+                choices.AddProperties(Choice("square"));
+                Assert.Equal("square", choices.Text);
+                choices.Reset();
+                choices.AddProperties(Choice("square"));
+                Assert.Equal("square", choices.Text);
+            });
+        }
+
+        private static RadioButtonControl Choices()
+        {
+            XmlDocument control = new XmlDocument();
+            control.LoadXml(Control("RadioButton", "Property=\"shape\"", ""));
+            return new RadioButtonControl { ComponentControl = new FPComponentControl(control.DocumentElement), Items = new object[] { "circle", "square" } };
+        }
+
+        private static PropertyGroup Choice(string shape)
+        {
+            PropertyGroup group = new PropertyGroup("Shape", Guid.NewGuid());
+            group.AddProperty("shape", shape, false, DataType.Text);
+            return group;
+        }
+
         /// <summary>Gives the editor's controls the application the main program would.</summary>
         private static void UseTestManager()
         {

@@ -178,6 +178,9 @@ namespace Belnotro.DesignCenter.View
             foreach (Model.Property p in m_properties)
                 p.ValueChanged -= new EventHandler(property_ValueChanged);
             m_properties.Clear();
+            // The button is unchecked too, so the next value checks and records it again.
+            if (m_selectedItem != null)
+                m_selectedItem.Checked = false;
             m_selectedItem = null;
         }
 
