@@ -348,6 +348,46 @@ namespace Belnotro.DesignCenter.Tests
             return group;
         }
 
+        /// <summary>
+        /// Several charts without a shared table get, on OK with a typed name, a new table
+        /// holding the default data the editor shows.
+        /// </summary>
+        [Fact]
+        public void ChartEditor_NewTableForSeveralCharts_HoldsTheDefaultData()
+        {
+            RunOnUiThread(delegate
+            {
+                UseTestManager();
+                ChartEditor editor = new ChartEditor();
+                PropertyGroup one = Chart(), two = Chart();
+                editor.AddProperties(one);
+                editor.AddProperties(two);
+                System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 200 };
+                user.Tick += delegate
+                {
+                    user.Stop();
+                    editor.Controls.Find("_dataNameTextBox", true)[0].Text = "Sales";
+                    ((Button)editor.Controls.Find("_okButton", true)[0]).PerformClick();
+                };
+                user.Start();
+                editor.SetData(editor, "Visible", "true");
+
+                Assert.NotEqual(string.Empty, two.GetProperty("FPDataSetID").Value);
+                System.Data.DataTable saved = ((ChartControl)editor.Controls.Find("_chartControl", true)[0]).SeriesData;
+                Assert.Equal("Series A", saved.Rows[1][0]);
+                Assert.Equal("60", saved.Rows[2][2]);
+            });
+        }
+
+        private static PropertyGroup Chart()
+        {
+            PropertyGroup chart = new PropertyGroup("Chart", Guid.NewGuid());
+            chart.AddProperty("FPDataSetID", string.Empty, false, DataType.Text);
+            chart.AddProperty("FPChartProperties", string.Empty, false, DataType.Text);
+            chart.AddProperty("source", string.Empty, false, DataType.Text);
+            return chart;
+        }
+
         /// <summary>Gives the editor's controls the application the main program would.</summary>
         private static void UseTestManager()
         {

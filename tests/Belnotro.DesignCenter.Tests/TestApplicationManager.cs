@@ -44,7 +44,8 @@ namespace Belnotro.DesignCenter.Tests
         public override bool DebugMode { get { return false; } }
         public override GenericItem<string, string>[] GetPagesFromCurrent() { return new GenericItem<string, string>[0]; }
         public override GenericItem<string, string>[] GetConnectionsFromCurrent() { return new GenericItem<string, string>[0]; }
-        public override object SendCommand(SendCommand command, params object[] args) { return null; }
+        // The chart editor asks for a new data table with an empty id.
+        public override object SendCommand(SendCommand command, params object[] args) { return command == Belnotro.SendCommand.GetData && args != null ? new TestGridData() : null; }
 
         public override object GetValue(string property)
         {
@@ -68,6 +69,20 @@ namespace Belnotro.DesignCenter.Tests
             public bool IsDefaultComponent(Guid id) { return true; }
             public Effect GetEffect(Guid id) { return null; }
             public ReadOnlyCollection<Effect> Effects { get { return new List<Effect>().AsReadOnly(); } }
+        }
+
+        private sealed class TestGridData : IGridData
+        {
+            private readonly Guid _id = Guid.NewGuid();
+
+            public Guid GridDataId { get { return _id; } }
+            public string Name { get { return string.Empty; } }
+            public string Data { get; set; }
+            public DateTime CreateDate { get { return DateTime.Now; } }
+            public DateTime ModifyDate { get { return DateTime.Now; } }
+            public bool Delete() { return true; }
+            public int CompareTo(IGridData other) { return 0; }
+            public void Dispose() { }
         }
 
         private sealed class TestResourceManager : IResourceManager

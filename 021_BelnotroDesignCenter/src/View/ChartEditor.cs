@@ -441,12 +441,11 @@ namespace Belnotro.DesignCenter.View
             else
             {
                 _dbComboBox.SelectedItem = null;
-                // The default table is loaded into the grid only for a single component. With
-                // several components the grid stays empty and only the preview shows the default
-                // data.
+                // The default table is loaded into the grid, which is what OK saves. Only a
+                // single component also gets its name; with several the user types one.
+                FillDataGrid(_defaultData);
                 if (_dataIDs.Count == 1)
                 {
-                    FillDataGrid(_defaultData);
                     _dataNameTextBox.Text = _defaultData.TableName;
                 }
                 _chartControl.SeriesData = _defaultData;
