@@ -93,9 +93,6 @@ namespace Belnotro
                 }
                 fault.OperatingSystem = Environment.OSVersion.ToString();
                 fault.ApplicationName = assemblyName.ToString();
-                // HostName carries the build configuration text from
-                // AssemblyConfigurationAttribute, or an empty string when none is declared.
-                fault.HostName = GetConfiguration(assembly);
                 fault.Version = assemblyName.Version.ToString();
 
                 // Gathering hardware details queries WMI and can be slow or fail; a failure here
