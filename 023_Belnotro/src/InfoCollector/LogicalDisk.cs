@@ -37,7 +37,7 @@ namespace Belnotro.InfoCollector {
     private string m_Name;
     private ulong? m_NumberOfBlocks;
     private string m_PNPDeviceID;
-    private ushort? m_PowerManagementCapabilities;
+    private ushort[] m_PowerManagementCapabilities;
     private bool? m_PowerManagementSupported;
     private string m_ProviderName;
     private string m_Purpose;
@@ -180,7 +180,7 @@ namespace Belnotro.InfoCollector {
       set { m_PNPDeviceID = value; }
     }
     [DataMember(EmitDefaultValue = false)]
-    public virtual ushort? PowerManagementCapabilities {
+    public virtual ushort[] PowerManagementCapabilities {
       get { return m_PowerManagementCapabilities; }
       set { m_PowerManagementCapabilities = value; }
     }

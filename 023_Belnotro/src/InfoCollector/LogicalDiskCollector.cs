@@ -39,7 +39,7 @@ namespace Belnotro.InfoCollector {
       instance.Name = ConvertValue<string>(managementObject.GetPropertyValue("Name"));
       instance.NumberOfBlocks = ConvertValue<ulong?>(managementObject.GetPropertyValue("NumberOfBlocks"));
       instance.PNPDeviceID = ConvertValue<string>(managementObject.GetPropertyValue("PNPDeviceID"));
-      instance.PowerManagementCapabilities = ConvertValue<ushort?>(managementObject.GetPropertyValue("PowerManagementCapabilities"));
+      instance.PowerManagementCapabilities = ConvertValue<ushort[]>(managementObject.GetPropertyValue("PowerManagementCapabilities"));
       instance.PowerManagementSupported = ConvertValue<bool?>(managementObject.GetPropertyValue("PowerManagementSupported"));
       instance.ProviderName = ConvertValue<string>(managementObject.GetPropertyValue("ProviderName"));
       instance.Purpose = ConvertValue<string>(managementObject.GetPropertyValue("Purpose"));

@@ -51,7 +51,7 @@ namespace Belnotro.InfoCollector
 			instance.Name = ConvertValue<System.String>(managementObject.GetPropertyValue("Name"));
 			instance.OtherFamilyDescription = ConvertValue<System.String>(managementObject.GetPropertyValue("OtherFamilyDescription"));
 			instance.PNPDeviceID = ConvertValue<System.String>(managementObject.GetPropertyValue("PNPDeviceID"));
-			instance.PowerManagementCapabilities = ConvertValue<System.UInt16?>(managementObject.GetPropertyValue("PowerManagementCapabilities"));
+			instance.PowerManagementCapabilities = ConvertValue<System.UInt16[]>(managementObject.GetPropertyValue("PowerManagementCapabilities"));
 			instance.PowerManagementSupported = ConvertValue<System.Boolean?>(managementObject.GetPropertyValue("PowerManagementSupported"));
 			instance.ProcessorId = ConvertValue<System.String>(managementObject.GetPropertyValue("ProcessorId"));
 			instance.ProcessorType = ConvertValue<System.UInt16?>(managementObject.GetPropertyValue("ProcessorType"));

@@ -484,10 +484,10 @@ namespace Belnotro.InfoCollector
 		}
 		
 		
-		private System.Nullable<System.UInt16> m_PowerManagementCapabilities;
+		private System.UInt16[] m_PowerManagementCapabilities;
 			
 		[DataMember(EmitDefaultValue = false)]
-		public virtual System.Nullable<System.UInt16> PowerManagementCapabilities
+		public virtual System.UInt16[] PowerManagementCapabilities
 		{
 			get
 			{

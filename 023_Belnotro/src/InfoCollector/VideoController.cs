@@ -23,13 +23,13 @@ namespace Belnotro.InfoCollector
         /// dropped, so a reported 0 or false still reaches the record and stays distinct from "not
         /// reported".
         /// </summary>
-        private ushort? m_AcceleratorCapabilities;
+        private ushort[] m_AcceleratorCapabilities;
         /// <summary>
         /// EmitDefaultValue = false omits the element when the value is null, so readers must treat
         /// a missing element as "not reported", not as zero.
         /// </summary>
         [DataMember(EmitDefaultValue = false)]
-        public virtual ushort? AcceleratorCapabilities
+        public virtual ushort[] AcceleratorCapabilities
         {
             get { return m_AcceleratorCapabilities; }
             set { m_AcceleratorCapabilities = value; }
@@ -76,9 +76,9 @@ namespace Belnotro.InfoCollector
             set { m_Availability = value; }
         }
 
-        private string m_CapabilityDescriptions;
+        private string[] m_CapabilityDescriptions;
         [DataMember(EmitDefaultValue = false)]
-        public virtual string CapabilityDescriptions
+        public virtual string[] CapabilityDescriptions
         {
             get { return m_CapabilityDescriptions; }
             set { m_CapabilityDescriptions = value; }
@@ -411,9 +411,9 @@ namespace Belnotro.InfoCollector
             set { m_PNPDeviceID = value; }
         }
 
-        private ushort? m_PowerManagementCapabilities;
+        private ushort[] m_PowerManagementCapabilities;
         [DataMember(EmitDefaultValue = false)]
-        public virtual ushort? PowerManagementCapabilities
+        public virtual ushort[] PowerManagementCapabilities
         {
             get { return m_PowerManagementCapabilities; }
             set { m_PowerManagementCapabilities = value; }

@@ -18,14 +18,14 @@ namespace Belnotro.InfoCollector
         {
             // The type argument to ConvertValue must match the property's declared type on
             // VideoController. Otherwise this line does not compile.
-            instance.AcceleratorCapabilities = this.ConvertValue<ushort?>(managementObject.GetPropertyValue("AcceleratorCapabilities"));
+            instance.AcceleratorCapabilities = this.ConvertValue<ushort[]>(managementObject.GetPropertyValue("AcceleratorCapabilities"));
             instance.AdapterCompatibility = this.ConvertValue<string>(managementObject.GetPropertyValue("AdapterCompatibility"));
             instance.AdapterDACType = this.ConvertValue<string>(managementObject.GetPropertyValue("AdapterDACType"));
             // Narrowed into uint?, so the memory figure this record can carry tops out at
             // 4294967295 bytes.
             instance.AdapterRAM = this.ConvertValue<uint?>(managementObject.GetPropertyValue("AdapterRAM"));
             instance.Availability = this.ConvertValue<ushort?>(managementObject.GetPropertyValue("Availability"));
-            instance.CapabilityDescriptions = this.ConvertValue<string>(managementObject.GetPropertyValue("CapabilityDescriptions"));
+            instance.CapabilityDescriptions = this.ConvertValue<string[]>(managementObject.GetPropertyValue("CapabilityDescriptions"));
             instance.Caption = this.ConvertValue<string>(managementObject.GetPropertyValue("Caption"));
             instance.ColorTableEntries = this.ConvertValue<uint?>(managementObject.GetPropertyValue("ColorTableEntries"));
             instance.ConfigManagerErrorCode = this.ConvertValue<uint?>(managementObject.GetPropertyValue("ConfigManagerErrorCode"));
@@ -68,7 +68,7 @@ namespace Belnotro.InfoCollector
             // Both DeviceID and PNPDeviceID are stored, so a report can be matched to the device
             // by either identifier.
             instance.PNPDeviceID = this.ConvertValue<string>(managementObject.GetPropertyValue("PNPDeviceID"));
-            instance.PowerManagementCapabilities = this.ConvertValue<ushort?>(managementObject.GetPropertyValue("PowerManagementCapabilities"));
+            instance.PowerManagementCapabilities = this.ConvertValue<ushort[]>(managementObject.GetPropertyValue("PowerManagementCapabilities"));
             instance.PowerManagementSupported = this.ConvertValue<bool?>(managementObject.GetPropertyValue("PowerManagementSupported"));
             instance.ProtocolSupported = this.ConvertValue<ushort?>(managementObject.GetPropertyValue("ProtocolSupported"));
             instance.ReservedSystemPaletteEntries = this.ConvertValue<uint?>(managementObject.GetPropertyValue("ReservedSystemPaletteEntries"));
