@@ -35,11 +35,6 @@ namespace Belnotro.ThemeEditor.Controls
             // This call is required by the Windows.Forms Designer.
             InitializeComponent();
         
-            // The font list is only filled after this, so cboFont has no items when its text is
-            // set here.
-            if (CurrentTheme.Theme != null)
-                FontInfo = CurrentTheme.Theme.MasterFont;
-
             if (!this.DesignMode)
             {
                 foreach (string fontItem in FileManager.Current.FlashFonts)
@@ -47,6 +42,10 @@ namespace Belnotro.ThemeEditor.Controls
                     cboFont.Items.Add(fontItem);
                 }
             }
+
+            // The font list is filled first, so cboFont can select the master font by its text.
+            if (CurrentTheme.Theme != null)
+                FontInfo = CurrentTheme.Theme.MasterFont;
         }
 
 
