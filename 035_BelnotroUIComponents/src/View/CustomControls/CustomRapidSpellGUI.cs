@@ -25,16 +25,9 @@ namespace Belnotro.UIComponents.View.CustomControls
         /// </summary>
         protected override void Resume()
         {
-            // Suggestion lookup is skipped when the word already has a stored replacement.
+            // theBadWord is still the word dealt with last; the one base.Resume shows is only known
+            // once it has run, so suggestions are always looked up for it.
             findSuggestions = true;
-
-            foreach (BadWord badword in m_changeAlls.Keys)
-            {
-                if (theBadWord != null && theBadWord.Word == badword.Word && theBadWord.Reason == BadWord.REASON_SPELLING)
-                {
-                    findSuggestions = false;
-                }
-            }
 
             base.Resume();
 
