@@ -1450,11 +1450,11 @@ namespace Belnotro.UIComponents.View.CustomControls
                 {
                     if (_isClicked)
                     {
-                        // The state images are read from the fields directly, not through the
-                        // properties. Images set only by key are not drawn here.
-                        if (_imageDown != null)
+                        // The state images are read through the properties, so an image set only
+                        // by its key in ImageList is drawn too.
+                        if (ImageDown != null)
                         {
-                            e.Graphics.DrawImage(_imageDown, _ImageLocation.X, _ImageLocation.Y, _imageDown.Width, _imageDown.Height);
+                            e.Graphics.DrawImage(ImageDown, _ImageLocation.X, _ImageLocation.Y, ImageDown.Width, ImageDown.Height);
                         }
                         else if (Image != null)
                         {
@@ -1467,9 +1467,9 @@ namespace Belnotro.UIComponents.View.CustomControls
                     }
                     else if (_isOver)
                     {
-                        if (_imageOver != null)
+                        if (ImageOver != null)
                         {
-                            e.Graphics.DrawImage(_imageOver, _ImageLocation.X, _ImageLocation.Y, _imageOver.Width, _imageOver.Height);
+                            e.Graphics.DrawImage(ImageOver, _ImageLocation.X, _ImageLocation.Y, ImageOver.Width, ImageOver.Height);
                         }
                         else if (Image != null)
                         {
@@ -1480,9 +1480,9 @@ namespace Belnotro.UIComponents.View.CustomControls
                             base.OnPaint(e);
                         }
                     }
-                    else if (_imageActive != null)
+                    else if (ImageActive != null)
                     {
-                        e.Graphics.DrawImage(_imageActive, _ImageLocation.X, _ImageLocation.Y, _imageActive.Width, _imageActive.Height);
+                        e.Graphics.DrawImage(ImageActive, _ImageLocation.X, _ImageLocation.Y, ImageActive.Width, ImageActive.Height);
                     }
                     else if (Image != null)
                     {
@@ -1495,15 +1495,15 @@ namespace Belnotro.UIComponents.View.CustomControls
                 }
                 else
                 {
-                    if (_imageInactive != null)
+                    if (ImageInactive != null)
                     {
-                        e.Graphics.DrawImage(_imageInactive, _ImageLocation.X, _ImageLocation.Y, _imageInactive.Width, _imageInactive.Height);
+                        e.Graphics.DrawImage(ImageInactive, _ImageLocation.X, _ImageLocation.Y, ImageInactive.Width, ImageInactive.Height);
                         // The hover and pressed flags are cleared only when a disabled image is
                         // present. Otherwise they keep their values across the disabled period.
                         _isOver = false;
                         _isClicked = false;
                     }
-                    else if (_imageActive != null)
+                    else if (ImageActive != null)
                     {
                         // Simulate a "disabled" image by drawing with an alpha channel.
                         float[][] matrixItems =  {
@@ -1521,9 +1521,9 @@ namespace Belnotro.UIComponents.View.CustomControls
                           ColorMatrixFlag.Default,
                           ColorAdjustType.Bitmap);
 
-                        e.Graphics.DrawImage(_imageActive
-                          , new Rectangle(_ImageLocation.X, _ImageLocation.Y, _imageActive.Width, _imageActive.Height)
-                          , 0, 0, _imageActive.Width, _imageActive.Height,//draw entire image
+                        e.Graphics.DrawImage(ImageActive
+                          , new Rectangle(_ImageLocation.X, _ImageLocation.Y, ImageActive.Width, ImageActive.Height)
+                          , 0, 0, ImageActive.Width, ImageActive.Height,//draw entire image
                           GraphicsUnit.Pixel, imgAttribute);
                     }
                     else if (Image != null)
