@@ -5,12 +5,13 @@ using System.Runtime.InteropServices;
 namespace Belnotro.Utils.Win32
 {
 	/// <summary>
-	/// lpcs is declared inline as a struct instead of as a pointer.
+	/// lpcs is a pointer to the CREATESTRUCT, as in the native struct; read it with
+	/// Marshal.PtrToStructure.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential)]
 	public struct CBT_CREATEWND
 	{
-		public CREATESTRUCT lpcs;
+		public IntPtr lpcs;
 		public IntPtr hwndInsertAfter;
 	}
 
