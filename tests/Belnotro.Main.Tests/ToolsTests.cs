@@ -1,10 +1,13 @@
 using System;
+using System.Collections.Specialized;
 using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using Belnotro.DesignCenter.View;
 using Belnotro.Domain.Interfaces;
+using Belnotro.Domain.Model;
 using Belnotro.Main.Management;
 using Belnotro.Main.Management.Domain;
 using Belnotro.Main.Management.Draw;
@@ -117,6 +120,51 @@ namespace Belnotro.Main.Tests
                 Assert.True(StoryFileManager.Open(file));
                 Assert.Contains("Variable 1", StoryFileManager.CurrentStory.Variables.Select(v => v.Name));
             });
+        }
+
+        /// <summary>
+        /// Form Information closed with OK, with nothing changed or after a variable was removed
+        /// while a page is open for editing: the story's variables go on reporting their changes.
+        /// </summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void TheStorysVariablesReportChangesAfterFormInformationIsClosed(bool remove)
+        {
+            int page = 0;
+            m_fixture.Run(() =>
+            {
+                Assert.True(StoryFileManager.New());
+                page = StoryEditService.InsertPage();
+                StoryFileManager.CurrentStory.Variables.Add(new StoryVariable("Removed"));
+                StorySelectionManager.Add(page, true, true);
+            });
+            m_fixture.WaitFor(() => EditManagerBase.Current.EditingNodeId == page && !DesignControl.Manager.LoadingModel);
+
+            VariablesEditor form = OpenDialog<VariablesEditor>("menuStripSubItemToolsFormInformation");
+            m_fixture.Run(() =>
+            {
+                if (remove)
+                {
+                    ListBox list = (ListBox)FindControl(form, "_variablesListBox");
+                    list.SelectedItem = list.Items.Cast<IStoryVariable>().Single(v => v.Name == "Removed");
+                    ((Button)FindControl(form, "_deleteButton")).PerformClick();
+                }
+                ((Button)FindControl(form, "_okButton")).PerformClick();
+            });
+            WaitClosed(form);
+
+            int changes = 0;
+            m_fixture.Run(() =>
+            {
+                ICoreCollection<IStoryVariable> variables = StoryFileManager.CurrentStory.Variables;
+                Assert.Equal(!remove, variables.Any(v => v.Name == "Removed"));
+                NotifyCollectionChangedEventHandler count = (s, e) => changes++;
+                variables.CollectionChanged += count;
+                variables.Add(new StoryVariable("Added"));
+                variables.CollectionChanged -= count;
+            });
+            Assert.Equal(1, changes);
         }
 
         [Fact]

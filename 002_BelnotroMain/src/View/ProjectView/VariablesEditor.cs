@@ -123,19 +123,12 @@ namespace Belnotro.Main.View.ProjectView
 
                         editMeasure.PageXML = PageXMLParser.ReplacePropertyValueByType(editMeasure.PageXML, "Variable", renamedVariables);
 
-                        // When the edited page was rewritten, the events suspended above are not
-                        // resumed here.
-                        changed = false;
-
                         EditManagerBase.Current.SetEditingNodeId(editMeasure.NodeId);
                     }
                 }
-
-                if (changed)
-                {
-                    _variables.ResumeEvents();
-                }
             }
+
+            _variables.ResumeEvents();
         }
 
         private bool ValidateForm()
