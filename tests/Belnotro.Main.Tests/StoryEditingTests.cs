@@ -10,6 +10,7 @@ using Belnotro.DesignCenter.View;
 using Belnotro.Domain.Interfaces;
 using Belnotro.Domain.Management;
 using Belnotro.Main.Management;
+using Belnotro.Main.Management.Domain;
 using Belnotro.Main.Management.Draw;
 using Belnotro.Main.Management.Edit;
 using Belnotro.Main.Model.Domain;
@@ -186,6 +187,42 @@ namespace Belnotro.Main.Tests
 
                 StoryLayoutManager.AutoLayoutNodeEdgeSetsAtZLevel(0, PointF.Empty, true);
                 Assert.Equal(2, third.GridX);
+            });
+        }
+
+        /// <summary>
+        /// A chapter whose pages link back to its first page has no first page to take its
+        /// place: ungrouping it is refused with a message.
+        /// </summary>
+        [Fact]
+        public void UngroupingAChapterWhosePagesLoopIsRefusedWithAMessage()
+        {
+            int chapter = 0;
+            m_fixture.Run(() =>
+            {
+                Assert.True(StoryFileManager.New());
+                IStory story = StoryFileManager.CurrentStory;
+                int first = StoryEditService.InsertPage();
+                int second = StoryEditService.InsertPage();
+                StorySelectionManager.Add(first, false, true);
+                StorySelectionManager.Add(second, false, false);
+                StoryEditService.GroupSelectionIntoChapter();
+                chapter = story.Nodes.OfType<ISequence>().Single().NodeId;
+                new Edge(story, second, first, EdgeType.Link);
+            });
+
+            // Chapter > Ungroup on the chapter, selected with the hotspot on it.
+            m_fixture.MainWindow.BeginInvoke(new MethodInvoker(() =>
+            {
+                StorySelectionManager.Add(chapter, false, true);
+                HotSpotManager.SetHotSpotNodeEdgeSet(chapter, HotSpot.Replace);
+                StoryEditService.UngroupSelectedChapters();
+            }));
+            Form box = m_fixture.WaitForForm(v => v.Text == "Cannot Ungroup Chapter");
+            m_fixture.Run(() =>
+            {
+                box.Close();
+                Assert.Equal(chapter, StoryFileManager.CurrentStory.Nodes.OfType<ISequence>().Single().NodeId);
             });
         }
 

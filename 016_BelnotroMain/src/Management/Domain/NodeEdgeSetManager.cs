@@ -201,7 +201,7 @@ namespace Belnotro.Main.Management.Domain
 
         /// <summary>
         /// Finds the last nodes of a single-rooted selection. A single node is its own tail. Throws
-        /// on null, on empty, and when the selection has more than one root.
+        /// on null, on empty, and when the selection has no root (a loop) or more than one.
         /// </summary>
         public static List<INode> GetTailNodes(List<INode> selectedNodes)
         {
@@ -222,7 +222,7 @@ namespace Belnotro.Main.Management.Domain
             }
 
             List<INode> rootNodes = GetRootNodes(selectedNodes);
-            if (rootNodes.Count > 1)
+            if (rootNodes.Count != 1)
             {
                 throw new Exception("Selection has more than 1 root.");
             }

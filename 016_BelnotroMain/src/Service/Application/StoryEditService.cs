@@ -1010,7 +1010,7 @@ namespace Belnotro.Main.Service.Application
                     //check for multiple roots
                     List<INode> rootChildren = NodeEdgeSetManager.GetRootNodes(chapterChildren);
                     // Ungrouping needs exactly one child to take the chapter's incoming link.
-                    if (rootChildren.Count > 1)
+                    if (rootChildren.Count != 1)
                     {
                         MessageBox.Show("Multiple Root Nodes Found for Selection.",
                                         "Cannot Ungroup Chapter",
