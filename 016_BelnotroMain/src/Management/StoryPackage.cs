@@ -459,8 +459,8 @@ namespace Belnotro.Main.Management
 
         private void WriteThirdPartyComponents(IMeasure measure)
         {
-            // A component that is not built in must be found by GetComponent; a null result would
-            // throw on Name.
+            // A component that is not built in and that GetComponent does not find is skipped, as
+            // WritePageComponents does.
             List<Guid> componentIds = PageXMLParser.GetComponentIDs(measure.PageXML);
 
             foreach (Guid id in componentIds)
@@ -468,11 +468,14 @@ namespace Belnotro.Main.Management
                 if (!m_processedComponents.Contains(id) && !ComponentManager.Current.IsDefaultComponent(id))
                 {
                     Component component = ComponentManager.Current.GetComponent(id);
-                    string path = Path.Combine(ThirdPartyComponentDirectoryName, string.Format("{0}.fpc", component.Name));
-                    Stream zos = this.InitializeEntry(path);
-                    ComponentSerialization.Serialize(component, zos);
-                    this.CommitEntry(zos);
-                    m_processedComponents.Add(id);
+                    if (component != null)
+                    {
+                        string path = Path.Combine(ThirdPartyComponentDirectoryName, string.Format("{0}.fpc", component.Name));
+                        Stream zos = this.InitializeEntry(path);
+                        ComponentSerialization.Serialize(component, zos);
+                        this.CommitEntry(zos);
+                        m_processedComponents.Add(id);
+                    }
                 }
             }
         }
