@@ -227,6 +227,26 @@ namespace Belnotro.Main.Tests
         }
 
         /// <summary>
+        /// The first page, which no connection leads to, is no page's sibling and shares no
+        /// parent page with one, as when a page is dragged onto it on the story map.
+        /// </summary>
+        [Fact]
+        public void TheFirstPageIsNoPagesSibling()
+        {
+            m_fixture.Run(() =>
+            {
+                Assert.True(StoryFileManager.New());
+                IStory story = StoryFileManager.CurrentStory;
+                INode first = story.Nodes.FindById(StoryEditService.InsertPage());
+                INode second = story.Nodes.FindById(StoryEditService.InsertPage());
+
+                Assert.False(first.IsSibling(second));
+                Assert.False(second.IsSibling(first));
+                Assert.False(second.HasCommonParentNode(first));
+            });
+        }
+
+        /// <summary>
         /// The story's connections as "from&gt;to", in the order of their source and target ids.
         /// </summary>
         private static string Connections()

@@ -397,8 +397,8 @@ namespace Belnotro.Main.Model.Domain
             }
         }
         /// <summary>
-        /// Both nodes must have an incoming edge: HasCommonParentNode runs before the parent and id
-        /// tests and dereferences EdgeTo on each node.
+        /// A node without an incoming edge is no one's sibling: HasCommonParentNode is false for
+        /// it.
         /// </summary>
         protected bool IsSibling(INode node)
         {
@@ -461,12 +461,14 @@ namespace Belnotro.Main.Model.Domain
         
         /// <summary>
         /// The NodeFrom values are compared as INode, so == is reference equality here, not Node's
-        /// id-based operator.
+        /// id-based operator. A node without an incoming edge has no parent node to share.
         /// </summary>
         protected bool HasCommonParentNode(INode node)
         {
             if (node == null)
                 throw new System.ArgumentNullException("node");
+            if (this.EdgeTo == null || node.EdgeTo == null)
+                return false;
             return (this.EdgeTo.NodeFrom == node.EdgeTo.NodeFrom);
         }
         
