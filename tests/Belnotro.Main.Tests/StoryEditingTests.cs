@@ -247,6 +247,29 @@ namespace Belnotro.Main.Tests
         }
 
         /// <summary>
+        /// Two pages that follow one page are its branches: the later one, dragged onto the first
+        /// on the story map, moves before it.
+        /// </summary>
+        [Fact]
+        public void TheBranchesOfAPageAreReorderedAmongThemselves()
+        {
+            m_fixture.Run(() =>
+            {
+                Assert.True(StoryFileManager.New());
+                IStory story = StoryFileManager.CurrentStory;
+                INode first = story.Nodes.FindById(StoryEditService.InsertPage());
+                INode second = story.Nodes.FindById(StoryEditService.InsertPage());
+                INode third = story.Nodes.FindById(StoryEditService.InsertPage());
+                story.Connections.Single(v => v.NodeIdTo == third.NodeId).Delete();
+                new Edge(story, first.NodeId, third.NodeId, EdgeType.Normal);
+
+                Assert.True(third.IsSibling(second));
+                NodeEdgeSetManager.MoveNodeOrder(second, third);
+                Assert.True(third.DisplayOrder < second.DisplayOrder);
+            });
+        }
+
+        /// <summary>
         /// The story's connections as "from&gt;to", in the order of their source and target ids.
         /// </summary>
         private static string Connections()

@@ -567,7 +567,8 @@ namespace Belnotro.Main.Management.Domain
         /// </summary>
         public static void MoveNodeOrder(INode nodeDrop, INode nodeDrag)
         {
-            // The temporary order makes the sort put nodeDrag just before nodeDrop.
+            // The temporary order makes the sort put nodeDrag just before nodeDrop, unless nodeDrop
+            // is first: the order cannot go below 1, and the move below puts nodeDrag in place.
             nodeDrag.DisplayOrder = nodeDrop.DisplayOrder - 1;
 
             List<INode> siblings = new List<INode>();
@@ -587,7 +588,7 @@ namespace Belnotro.Main.Management.Domain
             if (dragIndex != (dropIndex - 1))
             {
                 siblings.RemoveAt(dragIndex);
-                dragIndex = dropIndex - 1;
+                dragIndex = siblings.IndexOf(nodeDrop);
                 siblings.Insert(dragIndex, nodeDrag);
             }
 
@@ -597,7 +598,7 @@ namespace Belnotro.Main.Management.Domain
             for (int i = 0; i < siblings.Count; i++)
             {
                 sibling = siblings[i];
-                if (sibling != nodeDrag && sibling != nodeDrop)
+                if (sibling != nodeDrag)
                 {
                     sibling.DisplayOrder = i + 1;
                 }
