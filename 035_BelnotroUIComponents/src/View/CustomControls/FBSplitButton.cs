@@ -1450,11 +1450,11 @@ namespace Belnotro.UIComponents.View.CustomControls
                 {
                     if (_isClicked)
                     {
-                        // The state images are read through the properties, so an image set only
-                        // by its key in ImageList is drawn too.
-                        if (ImageDown != null)
+                        // The state images are read once each through the properties, so an image
+                        // set only by its key in ImageList is drawn too.
+                        if (ImageDown is Image imageDown)
                         {
-                            e.Graphics.DrawImage(ImageDown, _ImageLocation.X, _ImageLocation.Y, ImageDown.Width, ImageDown.Height);
+                            e.Graphics.DrawImage(imageDown, _ImageLocation.X, _ImageLocation.Y, imageDown.Width, imageDown.Height);
                         }
                         else if (Image != null)
                         {
@@ -1467,9 +1467,9 @@ namespace Belnotro.UIComponents.View.CustomControls
                     }
                     else if (_isOver)
                     {
-                        if (ImageOver != null)
+                        if (ImageOver is Image imageOver)
                         {
-                            e.Graphics.DrawImage(ImageOver, _ImageLocation.X, _ImageLocation.Y, ImageOver.Width, ImageOver.Height);
+                            e.Graphics.DrawImage(imageOver, _ImageLocation.X, _ImageLocation.Y, imageOver.Width, imageOver.Height);
                         }
                         else if (Image != null)
                         {
@@ -1480,9 +1480,9 @@ namespace Belnotro.UIComponents.View.CustomControls
                             base.OnPaint(e);
                         }
                     }
-                    else if (ImageActive != null)
+                    else if (ImageActive is Image imageActive)
                     {
-                        e.Graphics.DrawImage(ImageActive, _ImageLocation.X, _ImageLocation.Y, ImageActive.Width, ImageActive.Height);
+                        e.Graphics.DrawImage(imageActive, _ImageLocation.X, _ImageLocation.Y, imageActive.Width, imageActive.Height);
                     }
                     else if (Image != null)
                     {
@@ -1495,15 +1495,15 @@ namespace Belnotro.UIComponents.View.CustomControls
                 }
                 else
                 {
-                    if (ImageInactive != null)
+                    if (ImageInactive is Image imageInactive)
                     {
-                        e.Graphics.DrawImage(ImageInactive, _ImageLocation.X, _ImageLocation.Y, ImageInactive.Width, ImageInactive.Height);
+                        e.Graphics.DrawImage(imageInactive, _ImageLocation.X, _ImageLocation.Y, imageInactive.Width, imageInactive.Height);
                         // The hover and pressed flags are cleared only when a disabled image is
                         // present. Otherwise they keep their values across the disabled period.
                         _isOver = false;
                         _isClicked = false;
                     }
-                    else if (ImageActive != null)
+                    else if (ImageActive is Image disabledImage)
                     {
                         // Simulate a "disabled" image by drawing with an alpha channel.
                         float[][] matrixItems =  {
@@ -1521,9 +1521,9 @@ namespace Belnotro.UIComponents.View.CustomControls
                           ColorMatrixFlag.Default,
                           ColorAdjustType.Bitmap);
 
-                        e.Graphics.DrawImage(ImageActive
-                          , new Rectangle(_ImageLocation.X, _ImageLocation.Y, ImageActive.Width, ImageActive.Height)
-                          , 0, 0, ImageActive.Width, ImageActive.Height,//draw entire image
+                        e.Graphics.DrawImage(disabledImage
+                          , new Rectangle(_ImageLocation.X, _ImageLocation.Y, disabledImage.Width, disabledImage.Height)
+                          , 0, 0, disabledImage.Width, disabledImage.Height,//draw entire image
                           GraphicsUnit.Pixel, imgAttribute);
                     }
                     else if (Image != null)
