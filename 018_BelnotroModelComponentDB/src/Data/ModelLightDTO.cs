@@ -91,15 +91,18 @@ namespace Belnotro.ModelComponentDB.Data
             set
             {
                 // While the previous value was true, pending changes are written before AutoSave
-                // is switched off. InnerSave checks the new value after it, so turning AutoSave
-                // back on writes the changes made while it was off.
+                // is switched. While it was false, InnerSave runs after the switch and checks the
+                // new value, so turning AutoSave back on writes the changes made while it was off.
                 if (m_previousAutoSave)
                 {
                     InnerSave();
                 }
 
                 m_autoSave = value;
-                InnerSave();
+                if (!m_previousAutoSave)
+                {
+                    InnerSave();
+                }
 
                 // m_previousAutoSave starts false, so the first assignment to AutoSave never
                 // writes before switching, even though m_autoSave starts true.
