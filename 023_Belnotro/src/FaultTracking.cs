@@ -113,36 +113,6 @@ namespace Belnotro
             }
         }
 
-
-        /// <summary>
-        /// Returns the first AssemblyConfigurationAttribute's value, or an empty string when the
-        /// attribute is absent or its value is null; never returns null.
-        /// </summary>
-        private static string GetConfiguration(Assembly assembly)
-        {
-            object[] attributes = null;
-
-            attributes = assembly.GetCustomAttributes(typeof(AssemblyConfigurationAttribute), false);
-
-            if (attributes.Length > 0)
-            {
-                AssemblyConfigurationAttribute configuration = (AssemblyConfigurationAttribute)attributes[0];
-
-                if (configuration.Configuration != null)
-                {
-                    return configuration.Configuration;
-                }
-                else
-                {
-                    return string.Empty;
-                }
-            }
-            else
-            {
-                return string.Empty;
-            }
-        }
-
         /// <summary>
         /// Calls to this method are removed at compile time unless one of these symbols is defined
         /// in the calling build.
