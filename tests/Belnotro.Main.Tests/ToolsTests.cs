@@ -401,7 +401,9 @@ namespace Belnotro.Main.Tests
             bool open = true;
             for (int i = 0; i < 300 && open; i++)
             {
-                m_fixture.Run(() => open = Application.OpenForms.Cast<Form>().Contains(form));
+                // Mono can run the next call inside a closed dialog's loop, before ShowDialog
+                // returns; it destroys the handle only after that loop has ended.
+                m_fixture.Run(() => open = Application.OpenForms.Cast<Form>().Contains(form) || form.IsHandleCreated);
                 if (open)
                     Thread.Sleep(100);
             }
